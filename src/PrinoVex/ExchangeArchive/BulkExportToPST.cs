@@ -1,0 +1,526 @@
+using Microsoft.Exchange.WebServices.Data;
+using Microsoft.Win32;
+using Redemption;
+using PrinoVex.ExchangeArchive.Properties;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Diagnostics.Eventing.Reader;
+using System.IO;
+using System.Security.Principal;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace PrinoVex.ExchangeArchive
+{
+    /// <summary>
+    /// Bulk export class that reports the per-mailbox progress and item counts (mails, calenders, contacts, tasks) in the status report
+    /// </summary>
+    class BulkExportToPST {
+
+        /// <summary>
+        /// The counts are instance fields and are not reset per export. If a table is null for a
+        /// later mailbox, the completed grid shows the count left from the earlier one.
+        /// </summary>
+        int m_iMailCnt;
+
+        int m_iCalenderCnt;
+
+        int m_iContactCnt;
+
+        int m_iTasksCnt;
+
+        int m_iEmptyMailCnt;
+
+        int m_iEmptyContactCnt;
+
+        int m_iEmptyCalenderCnt;
+
+        int m_iEmptyTaskCnt;
+
+        private ManualResetEvent[] m_EventsControl;
+
+        private BulkNSFClass m_objNSFClass;
+
+        StatusReport m_objStatusReport;
+
+
+        /// <summary>
+        /// Delegate method for update grid status - mails
+        /// </summary>
+        /// <param name="strStatus"></param>
+        /// <param name="strMailboxName"></param>
+        public delegate void UpdateMailDelegate(string strStatus, string strMailboxName);
+
+        /// <summary>
+        /// Delegate method for update grid status - Contacts
+        /// </summary>
+        /// <param name="strStatus"></param>
+        /// <param name="strMailboxName"></param>
+        public delegate void UpdateContactDelegate(string strStatus, string strMailboxName);
+
+        /// <summary>
+        /// Delegate method for update grid status - Calenders
+        /// </summary>
+        /// <param name="strStatus"></param>
+        /// <param name="strMailboxName"></param>
+        public delegate void UpdateCalenderDelegate(string strStatus, string strMailboxName);
+
+        /// <summary>
+        /// Delegate method for update grid status - Tasks
+        /// </summary>
+        /// <param name="strStatus"></param>
+        /// <param name="strMailboxName"></param>
+        public delegate void UpdateTasksDelegate(string strStatus, string strMailboxName);
+
+        /// <summary>
+        /// Delegate method for remove row from - grid status
+        /// </summary>
+        /// <param name="strMailboxName"></param>
+        public delegate void RemoveRowDelegate(string strMailboxName);
+
+        /// <summary>
+        /// logFile object object for log file
+        /// </summary>
+        public static log4net.ILog m_objLogFile = log4net.LogManager.GetLogger("BulkExportToPST class");
+
+        /// <summary>
+        /// collection of unique folder names, of all child folders in mailbox
+        /// </summary>
+        ArrayList m_objFolderList;
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public BulkExportToPST()
+        {
+            m_objFolderList = new ArrayList();
+        }
+        /// <summary>
+        /// Method to export the mailbox, update its status and delete the temporary attachment folder
+        /// </summary>
+        /// <param name="strPstPath"></param>
+        /// <param name="p_objNSFClass"></param>
+        /// <param name="p_objStatusReport"></param>
+        public void exportToPSTFile(string strPstPath, BulkNSFClass p_objNSFClass, StatusReport p_objStatusReport)
+        {
+            // The stopwatches only time the grid update; their values are not read or logged
+            // anywhere in this class.
+            Stopwatch objWatch = new Stopwatch();
+            try
+            {
+                m_objStatusReport = p_objStatusReport;
+
+                // The instance can be reused for several mailboxes, so the folder list is emptied
+                // at the start of each export.
+                m_objFolderList.Clear();
+
+                m_objNSFClass = p_objNSFClass;
+
+                string fName = System.IO.Path.GetFileNameWithoutExtension(strPstPath);
+
+                string strPaths = p_objNSFClass.attachmentPath;
+                Object outResult = new Object();
+
+                createNewPST(strPstPath, p_objNSFClass.strNSFName);
+
+                objWatch.Start();
+                createFolders();
+                objWatch.Stop();
+
+                // The temporary attachment folder is deleted only after the status grid has been
+                // updated. If any earlier step throws, the catch below skips the delete and the
+                // folder stays on disk. The recursive flag also removes nested files and
+                // subfolders.
+                if (strPaths != null)
+                {
+                    System.IO.Directory.Delete(strPaths, true);
+                }
+            }
+            catch (System.Exception exp)
+            {
+                // Every failure in this method is logged and swallowed, so the caller gets no
+                // signal that the export or the cleanup failed.
+                m_objLogFile.Error("BulkExportToPST class : exportToPSTFile :  On " + exp.StackTrace + exp.Message);
+
+            }
+
+        }
+
+        /// <summary>
+        /// To create pst file
+        /// </summary>
+        /// <param name="p_strDestPstPath"></param>
+        /// <param name="p_strNSFName"></param>
+        private void createNewPST(string p_strDestPstPath, string p_strNSFName)
+        {
+        }
+
+        /// <summary>
+        /// To seprate attachment paths
+        /// </summary>
+        /// <param name="p_strAttachPaths"></param>
+        /// <returns></returns>
+        private string[] getAttachmentPaths(string p_strAttachPaths)
+        {
+            string[] arrAttachPaths = null;
+            try
+            {
+
+                // Splits the list at semicolons, e.g. "a.txt;b.txt" gives two entries. A null
+                // input is caught and logged, and null is returned.
+                arrAttachPaths = p_strAttachPaths.Split(';');
+            }
+            catch (System.Exception exp)
+            {
+                m_objLogFile.Error("BulkExportToPST class : getAttachmentPaths :  On " + exp.StackTrace + exp.Message);
+
+            }
+            return arrAttachPaths;
+
+        }
+        /// <summary>
+        /// To update the status grid for mails, contacts, calenders and tasks and record their counts
+        /// </summary>
+        private void createFolders()
+        {
+            Stopwatch objWatch = new Stopwatch();
+            objWatch.Start();
+            try
+            {
+                string[] strFileExt = null;
+
+                strFileExt = m_objNSFClass.strNSFName.Split('\\');
+                string strLastPart = strFileExt[strFileExt.Length - 1];
+
+                // The name without extension, e.g. "user", is the key matched against column 0 of
+                // the status grids.
+                string strNSFName = System.IO.Path.GetFileNameWithoutExtension(m_objNSFClass.strNSFName);
+                // One reset event is allocated per selected item, using the CountSelection
+                // reported for the mailbox.
+                m_EventsControl = new ManualResetEvent[m_objNSFClass.CountSelection];
+                #region Mails
+
+                // DoEvents around each Invoke pumps pending window messages so the grid repaints
+                // between steps.
+                Application.DoEvents();
+                // Invoke runs the update on the thread that owns the StatusReport form and blocks
+                // until it finishes. This way each "Processing" mark is drawn before the counting
+                // for that category starts.
+                m_objStatusReport.Invoke(new UpdateMailDelegate(updateMailsStatus), new object[] { "Processing", (strNSFName) });
+                Application.DoEvents();
+
+                if (m_objNSFClass.objMailTable != null)
+                {
+                    // The sort applies only to DefaultView; the order of Rows, which is what gets
+                    // counted, is unchanged.
+                    m_objNSFClass.objMailTable.DefaultView.Sort = "Parent_Id ASC";
+
+                    // The visible count is the row count minus the empty items, e.g. 120 rows with
+                    // 5 empty gives 115.
+                    m_iMailCnt = (m_objNSFClass.objMailTable.Rows.Count - m_iEmptyMailCnt);
+                }
+
+                Application.DoEvents();
+                m_objStatusReport.Invoke(new UpdateMailDelegate(updateMailsStatus), new object[] { "Completed", (strNSFName) });
+                Application.DoEvents();
+                #endregion
+
+                #region Contacts
+
+                Application.DoEvents();
+                m_objStatusReport.Invoke(new UpdateContactDelegate(updateContactsStatus), new object[] { "Processing", (strNSFName) });
+                Application.DoEvents();
+
+                if (m_objNSFClass.objContactsTable != null)
+                {
+                    m_iContactCnt = m_objNSFClass.objContactsTable.Rows.Count - m_iEmptyContactCnt;
+                }
+
+                Application.DoEvents();
+                m_objStatusReport.Invoke(new UpdateContactDelegate(updateContactsStatus), new object[] { "Completed", (strNSFName) });
+                Application.DoEvents();
+                #endregion
+
+                #region Calenders
+
+                Application.DoEvents();
+                m_objStatusReport.Invoke(new UpdateCalenderDelegate(updateCalenderStatus), new object[] { "Processing", (strNSFName) });
+                Application.DoEvents();
+
+                if (m_objNSFClass.objCalenderTable != null)
+                {
+                    m_iCalenderCnt = m_objNSFClass.objCalenderTable.Rows.Count - m_iEmptyCalenderCnt;
+
+                }
+
+                Application.DoEvents();
+                m_objStatusReport.Invoke(new UpdateCalenderDelegate(updateCalenderStatus), new object[] { "Completed", (strNSFName) });
+                Application.DoEvents();
+                #endregion
+
+                #region Tasks
+
+                  Application.DoEvents();
+                    m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), new object[] { "Processing", (strNSFName) });
+                    Application.DoEvents();
+                    if (m_objNSFClass.objToDoTable != null)
+                    {
+                        m_iTasksCnt = m_objNSFClass.objToDoTable.Rows.Count - m_iEmptyTaskCnt;
+                    }
+                    
+                    Application.DoEvents();
+                    m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), new object[] { "Completed", (strNSFName) });
+                    Application.DoEvents();
+
+                #endregion
+
+                Application.DoEvents();
+                // The single mailbox name is passed as the params argument of Invoke and becomes
+                // the one parameter of removeRowStatus. This must run last, because it reads all
+                // four counts computed above.
+                m_objStatusReport.Invoke(new RemoveRowDelegate(removeRowStatus), (strNSFName));
+                Application.DoEvents();
+
+                objWatch.Stop();
+            }
+            catch (System.Exception exp)
+            {
+                m_objLogFile.Error("ExportToPST class : createFolders() :  On " + exp.StackTrace + exp.Message);
+
+            }
+        }
+
+        /// <summary>
+        /// To seprate To/From/cc email Ids
+        /// </summary>
+        /// <param name="p_strMembers"></param>
+        /// <returns></returns>
+        private string[] getMemberList(string p_strMembers)
+        {
+            string[] arrEmailIds = null;
+
+            try
+            {
+
+                arrEmailIds = p_strMembers.Split(';');
+            }
+            catch (System.Exception exp)
+            {
+                m_objLogFile.Error("BulkExportToPST class : getMemberList :  On " + exp.StackTrace + exp.Message);
+
+            }
+
+            return arrEmailIds;
+        }
+
+
+        /// <summary>
+        /// To get parent folder name
+        /// </summary>
+        /// <param name="p_strFolderPath"></param>
+        /// <returns></returns>
+        private string getParentFolderName(string p_strFolderPath)
+        {
+            string strParentFolder = null;
+            string[] arrPaths = null;
+            try
+            {
+                arrPaths = p_strFolderPath.Split('\\');
+                arrPaths = p_strFolderPath.Split('\\');
+                // Takes the second-to-last path segment, e.g. "Inbox\Work\Item" gives "Work". With
+                // fewer than two segments the index is out of range; the error is logged and null
+                // is returned.
+                strParentFolder = arrPaths[arrPaths.Length - 2];
+            }
+            catch (System.Exception exp) { m_objLogFile.Error("BulkExportToPST class : getParentFolderName :  On " + exp.StackTrace + exp.Message); }
+            return strParentFolder;
+        }
+
+        /// <summary>
+        /// To update mails status
+        /// </summary>
+        /// <param name="p_strStatus"></param>
+        /// <param name="p_strMailboxName"></param>
+        private void updateMailsStatus(string p_strStatus, string p_strMailboxName)
+        {
+            try
+            {
+                Application.DoEvents();
+                // A row whose first cell is null throws on ToString. The error is logged, and the
+                // remaining rows are not updated.
+                foreach (DataGridViewRow row in m_objStatusReport.grdvwCurrent.Rows)
+                {
+                    // Column 0 holds the mailbox name and the match is case-sensitive. Every row
+                    // carrying that name is updated, not just the first.
+                    if (row.Cells[0].Value.ToString() == p_strMailboxName)
+                    {
+                        // Column 1 is the mail column. Status values other than "Processing" and
+                        // "Completed" leave the cell unchanged.
+                        switch (p_strStatus)
+                        {
+                            case "Processing":
+                                row.Cells[1].Value = Resources.Processing_bar;
+                                break;
+                            case "Completed":
+                                row.Cells[1].Value = Resources.Complete;
+                                break;
+                        }
+                    }
+
+                }
+                Application.DoEvents();
+            }
+            catch (System.Exception exp)
+            {
+                m_objLogFile.Error("BulkExportToPST class -> updateMailsStatus() :  On " + exp.StackTrace + exp.Message);
+
+            }
+        }
+
+
+        /// <summary>
+        /// To update Contacts status
+        /// </summary>
+        /// <param name="p_strStatus"></param>
+        /// <param name="p_strMailboxName"></param>
+        private void updateContactsStatus(string p_strStatus, string p_strMailboxName)
+        {
+            try
+            {
+                Application.DoEvents();
+                foreach (DataGridViewRow row in m_objStatusReport.grdvwCurrent.Rows)
+                {
+                    // Column 2 holds the contacts status for the matching mailbox row.
+                    if (row.Cells[0].Value.ToString() == p_strMailboxName)
+                    {
+                        switch (p_strStatus)
+                        {
+                            case "Processing":
+                                row.Cells[2].Value = Resources.Processing_bar;
+                                break;
+                            case "Completed":
+                                row.Cells[2].Value = Resources.Complete;
+                                break;
+                        }
+                    }
+
+                }
+                Application.DoEvents();
+            }
+            catch (System.Exception exp)
+            {
+                m_objLogFile.Error("BulkExportToPST class -> updateContactsStatus() :  On " + exp.StackTrace + exp.Message);
+
+            }
+        }
+
+
+        /// <summary>
+        /// To update Calender status
+        /// </summary>
+        /// <param name="p_strStatus"></param>
+        /// <param name="p_strMailboxName"></param>
+        private void updateCalenderStatus(string p_strStatus, string p_strMailboxName)
+        {
+            try
+            {
+                Application.DoEvents();
+                foreach (DataGridViewRow row in m_objStatusReport.grdvwCurrent.Rows)
+                {
+                    // Column 3 holds the calendar status for the matching mailbox row.
+                    if (row.Cells[0].Value.ToString() == p_strMailboxName)
+                    {
+                        switch (p_strStatus)
+                        {
+                            case "Processing":
+                                row.Cells[3].Value = Resources.Processing_bar;
+                                break;
+                            case "Completed":
+                                row.Cells[3].Value = Resources.Complete;
+                                break;
+                        }
+                    }
+
+                }
+                Application.DoEvents();
+            }
+            catch (System.Exception exp)
+            {
+                m_objLogFile.Error("BulkExportToPST class -> updateCalenderStatus() :  On " + exp.StackTrace + exp.Message);
+
+            }
+        }
+
+
+        /// <summary>
+        /// To update Tasks status
+        /// </summary>
+        /// <param name="p_strStatus"></param>
+        /// <param name="p_strMailboxName"></param>
+        private void updateTasksStatus(string p_strStatus, string p_strMailboxName)
+        {
+            try
+            {
+                Application.DoEvents();
+                foreach (DataGridViewRow row in m_objStatusReport.grdvwCurrent.Rows)
+                {
+                    // Column 4 holds the tasks status for the matching mailbox row.
+                    if (row.Cells[0].Value.ToString() == p_strMailboxName)
+                    {
+                        switch (p_strStatus)
+                        {
+                            case "Processing":
+                                row.Cells[4].Value = Resources.Processing_bar;
+                                break;
+                            case "Completed":
+                                row.Cells[4].Value = Resources.Complete;
+                                break;
+                        }
+                    }
+
+                }
+                Application.DoEvents();
+            }
+            catch (System.Exception exp)
+            {
+                m_objLogFile.Error("BulkExportToPST class -> updateTasksStatus() :  On " + exp.StackTrace + exp.Message);
+
+            }
+        }
+        /// <summary>
+        /// To move the mailbox row with its item counts from the current grid to the completed grid
+        /// </summary>
+        /// <param name="p_strMailboxName"></param>
+        private void removeRowStatus(string p_strMailboxName)
+        {
+            try
+            {
+                Application.DoEvents();
+                foreach (DataGridViewRow row in m_objStatusReport.grdvwCurrent.Rows)
+                {
+                    if (row.Cells[0].Value.ToString() == p_strMailboxName)
+                    {
+                        // The completed grid takes values in the order name, mails, contacts,
+                        // calendars, tasks. Its columns must keep this order.
+                        m_objStatusReport.grdvwComplete.Rows.Add(p_strMailboxName, m_iMailCnt.ToString(), m_iContactCnt.ToString(), m_iCalenderCnt.ToString(), m_iTasksCnt.ToString());
+                        m_objStatusReport.grdvwCurrent.Rows.Remove(row);
+
+
+                    }
+
+                }
+                Application.DoEvents();
+            }
+            catch (System.Exception exp)
+            {
+                // A failure while moving the row is logged, and the mailbox may then stay in the
+                // current grid.
+                m_objLogFile.Error("BulkExportToPST class -> removeRowStatus() :  On " + exp.StackTrace + exp.Message);
+
+            }
+        }
+
+    }
+}

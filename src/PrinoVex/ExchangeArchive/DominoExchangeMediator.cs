@@ -1,0 +1,46 @@
+using System.Windows.Forms;
+using Microsoft.Exchange.WebServices.Data;
+using System.DirectoryServices;
+using System.Security.Principal;
+using System.Security.Cryptography.X509Certificates;
+using Microsoft.Exchange.WebServices.Autodiscover;
+
+namespace PrinoVex.ExchangeArchive
+{
+    #region ExchangeInfoClass
+
+    /// <summary>
+    /// Server login and mailbox placement details passed to mailbox creation; every field starts
+    /// null until filled in.
+    /// </summary>
+    public class ExchangeInfoClass
+    {
+        public string m_strUserName = null;
+        public string m_strPassword = null;
+        public string m_strServerName = null;
+        public string m_strDomainName = null;
+        public string m_strMailStoreName = null;
+        public string m_strHomeMDBPath = null;
+        public string m_strHomeMTAPath = null;
+        public string m_strExchHomeServerName = null;
+        public string m_strUserOUPath = null;
+        public string m_strExchVer = null;
+    }
+
+    #endregion ExchangeInfoClass
+
+    #region Class DominoExchangeMediator
+
+    /// <summary>
+    /// Defines the three migration steps each concrete mediator must supply: export to a PST file,
+    /// mailbox creation, and import into the mail server.
+    /// </summary>
+    internal abstract class DominoExchangeMediator
+    {
+        public abstract void exportToPstFile(string message, MigrationType objMigrationType, StatusReport p_objStatusReport);
+        public abstract void createMailboxUser(ExchangeInfoClass p_objExchInfo, string p_strMailBoxName, MigrationType p_objMigrationType);
+        public abstract void importNSFToExchnage(string strExchServerName, string strExchDomainName, MigrationType objMigrationType, StatusReport p_objStatusReport);
+    }
+
+    #endregion Class DominoExchangeMediator
+}

@@ -1,0 +1,894 @@
+using Domino;
+using Microsoft.Exchange.WebServices.Data;
+using System;
+using System.Collections;
+using System.Configuration;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Windows.Forms;
+
+namespace PrinoVex.ExchangeArchive
+{
+	internal partial class NsfToPstConversion
+	{
+		/// <summary>
+		/// Walks every view of m_serverDatabase and handles only folders. It skips names starting
+		/// with "($", names listed in the comma-separated "OtherFolder" setting, and names in
+		/// p_arrExcludedFolders or beneath them. Each remaining folder is handled in two passes:
+		/// first it collects the NoteIDs that pass the date filter, then it reopens each document
+		/// by ID and dispatches on its Form item.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal void getOtherFolderTable(string attachmentPath, ArrayList p_arrExcludedFolders)
+		{
+			try
+			{
+				if (m_serverDatabase == null)
+				{
+					m_objLogFile.Debug("[getOtherFolderTable]Server Database is null.");
+				}
+				object[] array = (m_serverDatabase as Domino.IDatabase).Views as object[];
+				if (array == null)
+				{
+					m_objLogFile.Debug("docColl is null.");
+				}
+				int num = 0;
+				string text = null;
+				string text2 = null;
+				bool flag = false;
+				string text3 = "";
+				System.Diagnostics.Stopwatch stopwatch = new System.Diagnostics.Stopwatch();
+				object[] array3 = array;
+				foreach (object obj in array3)
+				{
+					Domino.NotesView notesView = null;
+					try
+					{
+						notesView = (obj as Domino.NotesView);
+						m_objLogFile.Debug("View Name -> " + (notesView as Domino.IView).Name.ToString());
+						if (notesView != null && (notesView as Domino.IView).IsFolder)
+						{
+							bool flag2 = false;
+							bool flag3 = false;
+							string text4 = ConfigurationManager.AppSettings["OtherFolder"].ToString();
+							if (text4 != "" && text4 != null)
+							{
+								string[] array4 = text4.Split(',');
+								string[] array5 = array4;
+								foreach (string text5 in array5)
+								{
+									// The OtherFolder entries are compared case-insensitively but
+									// are not trimmed, so a space after a comma in the setting
+									// stops that name from matching.
+									if (text5.ToLower() == (notesView as Domino.IView).Name.ToLower())
+									{
+										flag3 = true;
+										break;
+									}
+								}
+							}
+							if (!(notesView as Domino.IView).Name.StartsWith("($") && !flag3)
+							{
+								if (m_ExportFilter.folderNames != null && m_ExportFilter.folderNames.Count > 0)
+								{
+									// Only the first path segment is matched against
+									// m_ExportFilter.folderNames. Selecting a top-level folder
+									// therefore also brings in every subfolder under it.
+									string[] array6 = (notesView as Domino.IView).Name.Split('\\');
+									if (array6 != null && array6[0] != null && findStringInArrayList(array6[0].ToString()))
+									{
+										flag2 = true;
+									}
+									else
+									{
+										flag2 = false;
+									}
+								}
+								else
+								{
+									flag2 = true;
+								}
+							}
+							if (flag2)
+							{
+								text = (notesView as Domino.IView).Name;
+								m_strNsfFolderPath = text;
+								m_iPstMailCnt = 0;
+								string text6 = "\\";
+								flag = false;
+								if (text.Contains("\\"))
+								{
+									try
+									{
+										int num4 = 0;
+										// num counts the backslashes, which gives the nesting
+										// depth, and text2 holds the leaf name. For
+										// "Projects\2020\Q1", num is 2 and text2 is "Q1".
+										for (int j = 0; j < text.Length; j++)
+										{
+											if (text6.Equals(text[j].ToString()))
+											{
+												num4++;
+											}
+										}
+										num = num4;
+										string[] array7 = text.Split('\\');
+										text2 = array7[array7.Length - 1];
+									}
+									catch (Exception ex)
+									{
+										m_objLogFile.Error("----------------" + m_strNSFName + "-----------------------");
+										m_objLogFile.Debug("[Folder Path] : " + ex.Message);
+										m_objLogFile.Debug("Stack Strace :: " + ex.StackTrace);
+									}
+								}
+								else
+								{
+									num = 0;
+									text2 = text;
+								}
+								// Only the leaf name is upper-cased before Contains, so excluded
+								// names must already be stored in upper case to match.
+								if (!p_arrExcludedFolders.Contains(text2.ToUpper()))
+								{
+									bool isChildOfExcludedFolder = checkChildOfExcludeFolder(text, p_arrExcludedFolders);
+									if (!isChildOfExcludedFolder)
+									{
+										_FolderDoc = (notesView as Domino.IView).GetFirstDocument();
+										// Looks up the matching mail folder ("IPF.Note") under
+										// m_targetFolder. If it returns null, flag stays false and
+										// no document of this view is processed.
+										Folder folder = m_office365Engine.getFolder(m_exchangeService, text, "IPF.Note", m_targetFolder);
+										if (folder != null)
+										{
+											m_saveMailInFolder = folder.Id;
+											flag = true;
+										}
+										if (_FolderDoc != null && flag)
+										{
+											stopwatch.Start();
+											int num6 = 0;
+											int num7 = 0;
+											ArrayList arrayList2 = null;
+											if ((notesView as Domino.IView).AllEntries.Count > 0)
+											{
+												// The view's entry count caps the first pass, so the
+												// walk cannot run past the entries that existed when
+												// it started.
+												num6 = (notesView as Domino.IView).AllEntries.Count;
+												arrayList2 = new ArrayList();
+												try
+												{
+													while (num7 < num6)
+													{
+														if (_FolderDoc != null)
+														{
+															if (m_ExportFilter.EmailDateFilter)
+															{
+																// A document with no DeliveredDate is treated as
+																// DateTime.MinValue, so it passes only when
+																// Email_ReceivedOn_From falls on MinValue's date.
+																DateTime dateTime = DateTime.MinValue;
+																if (!((object[])_FolderDoc.GetItemValue("DeliveredDate"))[0].Equals(DBNull.Value) && !string.IsNullOrEmpty(((object[])_FolderDoc.GetItemValue("DeliveredDate"))[0].ToString()))
+																{
+																	dateTime = (DateTime)((object[])_FolderDoc.GetItemValue("DeliveredDate"))[0];
+																}
+																else
+																{
+																	dateTime = DateTime.MinValue;
+																}
+																// Both ends of the range are inclusive and compare
+																// dates only, ignoring the time. A From and To on
+																// the same day keep that whole day.
+																if (dateTime.Date >= m_ExportFilter.Email_ReceivedOn_From.Date && dateTime.Date <= m_ExportFilter.Email_ReceivedOn_To.Date)
+																{
+																	arrayList2.Add(_FolderDoc.NoteID);
+																}
+															}
+															else
+															{
+																arrayList2.Add(_FolderDoc.NoteID);
+															}
+														}
+														// The current document is kept until GetNextDocument
+														// has used it, and only then released. Releasing it
+														// first would break the walk. The last document is
+														// released at 185 instead.
+														NotesDocument folderDoc = _FolderDoc;
+														_FolderDoc = (notesView as Domino.IView).GetNextDocument(_FolderDoc);
+														num7++;
+														if (_FolderDoc == null)
+														{
+															break;
+														}
+														Marshal.ReleaseComObject(folderDoc);
+													}
+												}
+												catch (Exception ex2)
+												{
+													m_objLogFile.Error("----------------" + m_strNSFName + "-----------------------");
+													m_objLogFile.Error("NsfToPST Conversion -> getOtherFolder[Whileloop-NoteId]" + ex2.Message);
+													m_objLogFile.Error("Stack Strace ::" + ex2.StackTrace);
+												}
+												if (_FolderDoc != null)
+												{
+													Marshal.ReleaseComObject(_FolderDoc);
+												}
+												_FolderDoc = null;
+												try
+												{
+													int num8 = 0;
+													System.Diagnostics.Stopwatch stopwatch2 = new System.Diagnostics.Stopwatch();
+													stopwatch2.Start();
+													for (int k = 0; k < arrayList2.Count; k++)
+													{
+														try
+														{
+															// A NoteID that no longer resolves to a document
+															// adds to m_iOtherContact and is otherwise skipped.
+															_FolderDoc = (m_serverDatabase as Domino.IDatabase).GetDocumentByID(arrayList2[k].ToString());
+															if (_FolderDoc == null)
+															{
+																m_iOtherContact++;
+															}
+															if (_FolderDoc == null)
+															{
+																continue;
+															}
+															string text7 = (((object[])_FolderDoc.GetItemValue("Form"))[0] as string);
+															// Mail forms are matched case-insensitively, and an
+															// empty Form is also treated as mail. The other form
+															// types below are matched case-sensitively, so
+															// something like "task" falls through to the unknown
+															// branch.
+															if (text7 == "" || text7.ToUpper() == "MEMO" || text7.ToUpper() == "REPLY" || text7.ToUpper() == "RETURN RECEIPT" || text7.ToUpper() == "TRACE REPORT" || text7.ToUpper() == "NONDELIVERY REPORT" || text7.ToUpper() == "PERSONAL STATIONERY")
+															{
+																if (addMailTableData(attachmentPath, _FolderDoc, num, text2, text))
+																{
+																	num8++;
+																	// num8 is reset for every folder, so in the demo
+																	// version at most 15 successfully added mails are
+																	// kept per folder, not per database.
+																	if (m_isDemoVersion && num8 >= 15)
+																	{
+																		break;
+																	}
+																}
+															}
+															else if (text7 == "Appointment" || text7 == "Notice")
+															{
+																string text8 = ((object[])_FolderDoc.GetItemValue("Subject"))[0] as string;
+																string text9 = ((object[])_FolderDoc.GetItemValue("From"))[0] as string;
+																DateTime dateTime2 = DateTime.MinValue;
+																DateTime dateTime3 = DateTime.MinValue;
+																if (!((object[])_FolderDoc.GetItemValue("STARTDATETIME"))[0].Equals(DBNull.Value))
+																{
+																	if (!string.IsNullOrEmpty(((object[])_FolderDoc.GetItemValue("STARTDATETIME"))[0].ToString()))
+																	{
+																		dateTime2 = (DateTime)((object[])_FolderDoc.GetItemValue("STARTDATETIME"))[0];
+																	}
+																	else
+																	{
+																		dateTime2 = DateTime.MinValue;
+																	}
+																}
+																// When DeliveredDate is present it overwrites the
+																// STARTDATETIME value read above.
+																if (!((object[])_FolderDoc.GetItemValue("DeliveredDate"))[0].Equals(DBNull.Value))
+																{
+																	if (!string.IsNullOrEmpty(((object[])_FolderDoc.GetItemValue("DeliveredDate"))[0].ToString()))
+																	{
+																		dateTime2 = (DateTime)((object[])_FolderDoc.GetItemValue("DeliveredDate"))[0];
+																	}
+																	else
+																	{
+																		dateTime2 = DateTime.MinValue;
+																	}
+																}
+																if (dateTime3 == DateTime.MinValue)
+																{
+																	dateTime3 = dateTime2;
+																}
+																m_objLogFile.Debug("");
+																m_objLogFile.Debug("[getOtherFolderTable]-> CalenderEntryFound");
+																m_iOtherCalender++;
+																// Calendar, task, contact, journal and unknown
+																// entries are only counted and reported through
+																// catchException with the "FORMTYPE" tag. No item is
+																// created for them in the mailbox.
+																catchException(null, m_strNSFName, null, text7.ToUpper(), text, m_officeUserID, "FORMTYPE");
+															}
+															else if (text7 == "Task")
+															{
+																m_objLogFile.Debug("");
+																m_objLogFile.Debug("[getOtherFolderTable]-> TODOEntryFound");
+																string text8 = ((object[])_FolderDoc.GetItemValue("Subject"))[0] as string;
+																string text9 = ((object[])_FolderDoc.GetItemValue("From"))[0] as string;
+																if (!((object[])_FolderDoc.GetItemValue("STARTDATETIME"))[0].Equals(DBNull.Value))
+																{
+																	if (!string.IsNullOrEmpty(((object[])_FolderDoc.GetItemValue("STARTDATETIME"))[0].ToString()))
+																	{
+																		DateTime dateTime2 = (DateTime)((object[])_FolderDoc.GetItemValue("STARTDATETIME"))[0];
+																	}
+																}
+																m_iOtherTask++;
+																catchException(null, m_strNSFName, null, text7.ToUpper(), text, m_officeUserID, "FORMTYPE");
+															}
+															else if (text7 == "Person")
+															{
+																string text8 = ((object[])_FolderDoc.GetItemValue("FullName"))[0] as string;
+																string text9 = ((object[])_FolderDoc.GetItemValue("InternetAddress"))[0] as string;
+																text3 = ConfigurationManager.AppSettings.Get("Contact");
+																if (text3 == "" || text3 == null)
+																{
+																	text3 = "Contacts";
+																}
+																string target_folderName = text3 + "\\" + (notesView as Domino.IView).Name;
+																m_iOtherContact++;
+																catchException(null, m_strNSFName, null, text7.ToUpper(), text, m_officeUserID, "FORMTYPE");
+															}
+															else if (text7 == "Journal")
+															{
+																m_objLogFile.Debug("");
+																m_objLogFile.Debug("[getOtherFolderTable]-> JournalEntryFound");
+																m_iOtherJournal++;
+																string text8 = ((object[])_FolderDoc.GetItemValue("Subject"))[0] as string;
+																if (!((object[])_FolderDoc.GetItemValue("DiaryDate"))[0].Equals(DBNull.Value))
+																{
+																	if (!string.IsNullOrEmpty(((object[])_FolderDoc.GetItemValue("DiaryDate"))[0].ToString()))
+																	{
+																		DateTime dateTime3 = (DateTime)((object[])_FolderDoc.GetItemValue("DiaryDate"))[0];
+																	}
+																}
+																catchException(null, m_strNSFName, null, text7.ToUpper(), text, m_officeUserID, "FORMTYPE");
+															}
+															else
+															{
+																string text10 = "";
+																try
+																{
+																	text10 = (((object[])_FolderDoc.GetItemValue("Subject"))[0] as string);
+																	string text11 = ((object[])_FolderDoc.GetItemValue("From"))[0] as string;
+																}
+																catch (Exception)
+																{
+																}
+																m_objLogFile.Debug("");
+																m_objLogFile.Debug("[getOtherFolderTable]-> SForm[Unknown] : " + text7);
+																m_objLogFile.Debug("-> Subject : " + text10);
+																catchException(null, m_strNSFName, null, text7.ToUpper(), text, m_officeUserID, "FORMTYPE");
+															}
+															if (_FolderDoc != null)
+															{
+																Marshal.ReleaseComObject(_FolderDoc);
+															}
+															_FolderDoc = null;
+														}
+														catch (Exception)
+														{
+															// A failure on one document is logged with its
+															// NoteID, and the loop moves on to the next ID.
+															string[] logParts = new string[6] { "NSF Name : ", m_strNSFName, " Folder Path : ", m_strNsfFolderPath, " DocID : ", arrayList2[k].ToString() };
+															m_objLogFile.Error(string.Concat(logParts));
+														}
+													}
+													stopwatch.Stop();
+													stopwatch2.Stop();
+												}
+												catch (Exception ex3)
+												{
+													m_objLogFile.Error("----------------" + m_strNSFName + "-----------------------");
+													m_objLogFile.Error("NsfToExchange Conversion -> getOtherFolder[ForLoop-GetDocId]" + ex3.Message);
+													m_objLogFile.Error("Stack Strace ::" + ex3.StackTrace);
+												}
+											}
+											arrayList2 = null;
+										}
+									}
+								}
+							}
+							if (_FolderDoc != null)
+							{
+								Marshal.ReleaseComObject(_FolderDoc);
+							}
+							_FolderDoc = null;
+							// notesView and obj refer to the same runtime wrapper, so its
+							// reference count is decremented twice here.
+							if (notesView != null)
+							{
+								Marshal.ReleaseComObject(notesView);
+								Marshal.ReleaseComObject(obj);
+							}
+							notesView = null;
+							// A collection runs once per folder so that the released COM wrappers
+							// are finalized before the next view is opened.
+							GC.Collect();
+						}
+					}
+					catch (Exception ex4)
+					{
+						m_objLogFile.Error("----------------" + m_strNSFName + "-----------------------");
+						m_objLogFile.Error("[For Loop]" + ex4.Message);
+						m_objLogFile.Error("Stack Strace :: " + ex4.StackTrace);
+					}
+				}
+			}
+			catch (Exception ex5)
+			{
+				m_objLogFile.Error("----------------" + m_strNSFName + "-----------------------");
+				m_objLogFile.Error("NsfToPstConversion -> getOtherFolderTable() : " + ex5.Message);
+				m_objLogFile.Error("Stack Strace :: " + ex5.StackTrace);
+			}
+		}
+
+		/// <summary>
+		/// Returns true when the name equals any entry of m_ExportFilter.folderNames, ignoring
+		/// case. Any exception is swallowed and yields false.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool findStringInArrayList(string p_searchFolderName)
+		{
+			bool result = false;
+			try
+			{
+				foreach (string folderName in m_ExportFilter.folderNames)
+				{
+					if (folderName.ToUpper() == p_searchFolderName.ToUpper())
+					{
+						result = true;
+						break;
+					}
+				}
+			}
+			catch (Exception)
+			{
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool checkChildOfExcludeFolder(string p_strFolderPath, ArrayList p_arrExcludedFolders)
+		{
+			bool result = false;
+			try
+			{
+				foreach (string p_arrExcludedFolder in p_arrExcludedFolders)
+				{
+					// The path is upper-cased but the list entry is not, so entries must already
+					// be upper case. Contains matches any substring: the entry "ARCHIVE" also
+					// matches "OLDARCHIVE\X".
+					if (p_strFolderPath.ToUpper().Contains(p_arrExcludedFolder))
+					{
+						result = true;
+						break;
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				m_objLogFile.Error("NsfToPstConversion class -> checkChildOfExcludeFolder() : " + ex.Message + "Stack Strace : " + ex.StackTrace);
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Tries "name(1)" through "name(99)" and returns the first that has no ".pst" file in
+		/// p_strDestPath. For example, if "Box(1).pst" exists, the result is "Box(2)". If all 99
+		/// exist, it returns "name(99)" anyway.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private string getNewPstName(string p_strDestPath, string p_strPstName)
+		{
+			string result = null;
+			try
+			{
+				for (int num = 1; num < 100; num++)
+				{
+					result = null;
+					result = p_strPstName + "(" + num + ")";
+					if (!File.Exists(Path.Combine(p_strDestPath, result + ".pst")))
+					{
+						break;
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				m_objLogFile.Error("NsfToPstConversion class -> getNewPstName():  On " + ex.StackTrace + ex.Message);
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Builds "yyyy-MM-dd" or "yyyy-MM-dd HH:mm:ss" from the parts, padding single digits with
+		/// a zero; the year is not padded. For example, (2021, 3, 4, 9, 5, 0, false) gives
+		/// "2021-03-04 09:05:00".
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private string ANSIDateFormat(int p_iYear, int p_iMonth, int p_iDay, int p_iHr, int p_iMin, int p_iSec, bool OnlyDate)
+		{
+			int num = 0;
+			int num2 = 0;
+			int num3 = 0;
+			int num4 = 0;
+			int num5 = 0;
+			string text = "";
+			string text2 = "";
+			string text3 = "";
+			string text4 = "";
+			string text5 = "";
+			string text6 = "";
+			string result = "";
+			try
+			{
+				num2 = p_iMonth;
+				num = p_iDay;
+				num3 = p_iHr;
+				num4 = p_iMin;
+				num5 = p_iSec;
+				text4 = p_iYear.ToString();
+				text3 = ((num2 >= 10) ? num2.ToString() : ("0" + num2));
+				text2 = ((num >= 10) ? num.ToString() : ("0" + num));
+				text5 = ((num3 >= 10) ? num3.ToString() : ("0" + num3));
+				text6 = ((num4 >= 10) ? num4.ToString() : ("0" + num4));
+				text = ((num5 >= 10) ? num5.ToString() : ("0" + num5));
+				StringBuilder stringBuilder = new StringBuilder(100);
+				if (OnlyDate)
+				{
+					stringBuilder.AppendFormat("{0}-{1}-{2}", text4, text3, text2);
+				}
+				else
+				{
+					stringBuilder.AppendFormat("{0}-{1}-{2} {3}:{4}:{5}", text4, text3, text2, text5, text6, text);
+				}
+				result = stringBuilder.ToString();
+			}
+			catch (Exception ex)
+			{
+				m_objLogFile.Error("NsfToPstConversion class -> ANSIDateFormat() : " + ex.Message);
+				m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void calculateDayDuration(DateTime StartDate, DateTime EndDate, out int DayDuration)
+		{
+			DayDuration = 0;
+			try
+			{
+				DateTime dateTime = StartDate;
+				DateTime dateTime2 = EndDate;
+				TimeSpan timeSpan = dateTime2.Subtract(dateTime);
+				// Convert.ToInt32 rounds the fractional day count to the nearest integer, with
+				// halves going to the even value. For example, 36 hours becomes 2 and 12 hours
+				// becomes 0. Zero or negative results are raised to 1.
+				DayDuration = Convert.ToInt32(timeSpan.TotalDays);
+				if (DayDuration <= 0)
+				{
+					DayDuration = 1;
+				}
+			}
+			catch (Exception ex)
+			{
+				m_objLogFile.Error("NsfToPstConversion class -> calculateDayDuration() : " + ex.Message);
+				m_objLogFile.Error(" Stack Strace : " + ex.StackTrace);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void calculateWeekDayDifference(DateTime StartDate, DateTime EndDate, out int DayDuration)
+		{
+			DayDuration = 0;
+			try
+			{
+				DateTime dateTime = StartDate;
+				DateTime dateTime2 = EndDate;
+				TimeSpan timeSpan = dateTime2.Subtract(dateTime);
+				// Same rounding as calculateDayDuration, except a negative span becomes 0 rather
+				// than 1.
+				DayDuration = Convert.ToInt32(timeSpan.TotalDays);
+				if (DayDuration < 0)
+				{
+					DayDuration = 0;
+				}
+			}
+			catch (Exception ex)
+			{
+				m_objLogFile.Error("NsfToPstConversion class -> calculateWeekDayDifference() : " + ex.Message);
+				m_objLogFile.Error(" Stack Strace : " + ex.StackTrace);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void calculateWeekDuration(DateTime StartDate, DateTime EndDate, out int WeekDuration)
+		{
+			WeekDuration = 0;
+			try
+			{
+				DateTime dateTime = StartDate;
+				DateTime dateTime2 = EndDate;
+				TimeSpan timeSpan = dateTime2.Subtract(dateTime);
+				int value = Convert.ToInt32(timeSpan.TotalDays);
+				// Integer division truncates and Math.Abs ignores the direction. 20 days gives 2
+				// and -20 gives 2, while anything under 7 days is raised to 1.
+				WeekDuration = Math.Abs(value / 7);
+				if (WeekDuration <= 0)
+				{
+					WeekDuration = 1;
+				}
+			}
+			catch (Exception ex)
+			{
+				m_objLogFile.Error("NsfToPstConversion class -> calculateWeekDuration() : " + ex.Message);
+				m_objLogFile.Error(" Stack Strace : " + ex.StackTrace);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void calculateMonthDuration(DateTime StartDate, DateTime EndDate, out int MonthDuration)
+		{
+			MonthDuration = 0;
+			try
+			{
+				DateTime dateTime = StartDate;
+				DateTime dateTime2 = EndDate;
+				TimeSpan timeSpan = dateTime2.Subtract(dateTime);
+				int value = Convert.ToInt32(timeSpan.TotalDays);
+				// Months are counted as 30 days. 75 days gives 2, and under 30 days gives 1.
+				MonthDuration = Math.Abs(value / 30);
+				if (MonthDuration <= 0)
+				{
+					MonthDuration = 1;
+				}
+			}
+			catch (Exception ex)
+			{
+				m_objLogFile.Error("NsfToPstConversion class -> calculateMonthDuration() : " + ex.Message);
+				m_objLogFile.Error(" Stack Strace : " + ex.StackTrace);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void calculateYearDuration(DateTime StartDate, DateTime EndDate, out int YearDuration)
+		{
+			YearDuration = 0;
+			try
+			{
+				DateTime dateTime = StartDate;
+				DateTime dateTime2 = EndDate;
+				TimeSpan timeSpan = dateTime2.Subtract(dateTime);
+				int value = Convert.ToInt32(timeSpan.TotalDays);
+				// Years are counted as 360 days, so 365 days gives 1 and 719 gives 1.
+				YearDuration = Math.Abs(value / 360);
+				if (YearDuration <= 0)
+				{
+					YearDuration = 1;
+				}
+			}
+			catch (Exception ex)
+			{
+				m_objLogFile.Error("NsfToPstConversion class -> calculateYearDuration() : " + ex.Message);
+				m_objLogFile.Error(" Stack Strace : " + ex.StackTrace);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void calculateTimeDuration(DateTime StartDate, DateTime EndDate, out int Duration)
+		{
+			Duration = 0;
+			try
+			{
+				DateTime dateTime = StartDate;
+				DateTime dateTime2 = EndDate;
+				TimeSpan timeSpan = dateTime2.Subtract(dateTime);
+				// A negative span is read as wrapping past midnight. A start of 23:00 and an end
+				// of 01:00 on the same date give -1320 minutes, which becomes 1440 - 1320 = 120.
+				Duration = Convert.ToInt32(timeSpan.TotalMinutes);
+				if (Duration < 0)
+				{
+					Duration = Math.Abs(Duration);
+					Duration = 1440 - Duration;
+				}
+			}
+			catch (Exception ex)
+			{
+				m_objLogFile.Error("NsfToPstConversion class -> calculateTimeDuration() : " + ex.Message);
+				m_objLogFile.Error(" Stack Strace : " + ex.StackTrace);
+			}
+		}
+
+		/// <summary>
+		/// Collects the distinct weekdays of a comma-separated date list as "0" (Sunday) to "6"
+		/// (Saturday), in first-seen order. DayDuration is always left at 0. If any entry fails
+		/// DateTime.Parse, which depends on the current culture, arrWeekDays stays null.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void calculateDayDuration(string str_dispRepeatDateList, out int DayDuration, out string[] arrWeekDays)
+		{
+			DayDuration = 0;
+			arrWeekDays = null;
+			ArrayList arrayList = new ArrayList();
+			string text = "";
+			try
+			{
+				string[] array = str_dispRepeatDateList.Split(',');
+				foreach (string source in array)
+				{
+					DateTime dateTime = DateTime.Parse(source.ToString());
+					switch (dateTime.DayOfWeek)
+					{
+					case DayOfWeek.Sunday:
+						text = 0.ToString();
+						if (!arrayList.Contains(text))
+						{
+							arrayList.Add(text);
+						}
+						break;
+					case DayOfWeek.Monday:
+						text = 1.ToString();
+						if (!arrayList.Contains(text))
+						{
+							arrayList.Add(text);
+						}
+						break;
+					case DayOfWeek.Tuesday:
+						text = 2.ToString();
+						if (!arrayList.Contains(text))
+						{
+							arrayList.Add(text);
+						}
+						break;
+					case DayOfWeek.Wednesday:
+						text = 3.ToString();
+						if (!arrayList.Contains(text))
+						{
+							arrayList.Add(text);
+						}
+						break;
+					case DayOfWeek.Thursday:
+						text = 4.ToString();
+						if (!arrayList.Contains(text))
+						{
+							arrayList.Add(text);
+						}
+						break;
+					case DayOfWeek.Friday:
+						text = 5.ToString();
+						if (!arrayList.Contains(text))
+						{
+							arrayList.Add(text);
+						}
+						break;
+					case DayOfWeek.Saturday:
+						text = 6.ToString();
+						if (!arrayList.Contains(text))
+						{
+							arrayList.Add(text);
+						}
+						break;
+					}
+				}
+				string text2 = "";
+				for (int j = 0; j < arrayList.Count; j++)
+				{
+					string text3 = arrayList[j].ToString();
+					text2 = text2 + text3 + ";";
+				}
+				// The trailing ';' is trimmed so that Split does not produce an empty last
+				// element.
+				string text4 = text2.TrimEnd(';');
+				text2 = text4;
+				string[] array2 = text4.Split(';');
+				arrWeekDays = array2;
+			}
+			catch (Exception ex)
+			{
+				m_objLogFile.Error("NsfToPstConversion class -> calculateDayDuration() : " + ex.Message);
+				m_objLogFile.Error(" Stack Strace : " + ex.StackTrace);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private string[] getMemberList(string p_strMembers)
+		{
+			string[] result = null;
+			try
+			{
+				// An empty input gives a one-element array containing an empty string, not an
+				// empty array.
+				result = p_strMembers.Split(';');
+				return result;
+			}
+			catch (Exception ex)
+			{
+				m_objLogFile.Error("NsfToPstConversion class -> getMemberList() :  On " + ex.StackTrace + ex.Message);
+				return result;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private string getParentFolderName(string p_strFolderPath)
+		{
+			string result = null;
+			try
+			{
+				string text2 = p_strFolderPath;
+				string[] array2 = text2.Split('\\');
+				// Returns the second-to-last path segment, for example "A" for "A\B". A path with
+				// no backslash throws, which is logged, and null is returned.
+				result = array2[array2.Length - 2];
+			}
+			catch (Exception ex)
+			{
+				m_objLogFile.Error("NsfToPstConversion class -> getParentFolderName() :  On " + ex.StackTrace + ex.Message);
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private string[] getAttachmentPaths(string p_strAttachPaths)
+		{
+			string[] result = null;
+			try
+			{
+				result = p_strAttachPaths.Split(';');
+				return result;
+			}
+			catch (Exception ex)
+			{
+				m_objLogFile.Error("NsfToPstConversion class -> getAttachmentPaths() :  On " + ex.StackTrace + ex.Message);
+				return null;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void updateMailsStatus(string p_strStatus, string p_strMailboxName)
+		{
+			try
+			{
+				// DoEvents before and after the update lets the grid repaint while a long
+				// conversion runs on the UI thread. Column 0 holds the mailbox name and column 2
+				// the mail status.
+				Application.DoEvents();
+				foreach (DataGridViewRow row in m_statusReport.grdvwCurrent.Rows)
+				{
+					if (row.Cells[0].Value.ToString() == p_strMailboxName)
+					{
+						row.Cells[2].Value = p_strStatus;
+					}
+				}
+				Application.DoEvents();
+			}
+			catch (Exception ex)
+			{
+				m_objLogFile.Error("NsfToPstConversion class -> updateMailsStatus() :  On " + ex.StackTrace + ex.Message);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void updateContactsStatus(string p_strStatus, string p_strMailboxName)
+		{
+			try
+			{
+				Application.DoEvents();
+				foreach (DataGridViewRow row in m_statusReport.grdvwCurrent.Rows)
+				{
+					if (row.Cells[0].Value.ToString() == p_strMailboxName)
+					{
+						// Column 3 holds the contact status for the row whose column 0 matches the
+						// mailbox name.
+						row.Cells[3].Value = p_strStatus;
+					}
+				}
+				Application.DoEvents();
+			}
+			catch (Exception ex)
+			{
+				m_objLogFile.Error("NsfToPstConversion class -> updateContactsStatus() :  On " + ex.StackTrace + ex.Message);
+			}
+		}
+	}
+}
