@@ -10,6 +10,16 @@ namespace PrinoVex.ExchangeArchive
 {
     partial class BulkNSFClass
     {
+        private System.Data.DataTable MailTable, ContactTable;
+        internal System.Data.DataTable objMailTable, objContactsTable, objCalenderTable, objToDoTable;
+        internal string strNSFName, attachmentPath;
+        internal int CountSelection;
+        private NotesView _ContactsView;
+        private NotesDocument _ContactsDoc;
+        private NotesDatabase _serverDatabase;
+        private ExportFilterOptions m_ExportFilter;
+        private static ILog m_objLogFile = LogManager.GetLogger("BulkNSFClass");
+        private static int attachCnt;
 
         /// <summary>
         /// Keeps this method as its own stack frame, so the stack trace logged in the catch below

@@ -240,7 +240,7 @@ namespace PrinoVex.ExchangeArchive
                                                         null, (uint)(STGM.DIRECT | STGM.SHARE_EXCLUSIVE),
                                                         IntPtr.Zero, 0, out subStorage);
 
-                                                Marshal.ReleaseComObject(subStorage);
+                                                if (Marshal.IsComObject(subStorage)) Marshal.ReleaseComObject(subStorage);
                                                 break;
                                             }
 
@@ -275,7 +275,7 @@ namespace PrinoVex.ExchangeArchive
                                                 {
                                                     m_strBodyValue = Encoding.ASCII.GetString(data);
                                                 }
-                                                Marshal.ReleaseComObject(subStream);
+                                                if (Marshal.IsComObject(subStream)) Marshal.ReleaseComObject(subStream);
                                                 break;
                                             }
                                     }
@@ -290,10 +290,10 @@ namespace PrinoVex.ExchangeArchive
                             }
                         }
 
-                        Marshal.ReleaseComObject(enumObj);
+                        if (Marshal.IsComObject(enumObj)) Marshal.ReleaseComObject(enumObj);
                     }
 
-                    Marshal.ReleaseComObject(storageObj);
+                    if (Marshal.IsComObject(storageObj)) Marshal.ReleaseComObject(storageObj);
                 }
             }
             catch (Exception ex)

@@ -106,6 +106,7 @@ namespace PrinoVex.ExchangeArchive
             {
                 Splash splash = new Splash();
                 splash.Show();
+                Application.DoEvents();
                 // The splash stays up for a fixed five seconds on the UI thread before
                 // InitializeComponent runs, so the form cannot paint or respond during that time
                 // and every later step in the constructor is delayed by it.

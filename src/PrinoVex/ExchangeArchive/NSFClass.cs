@@ -8,6 +8,15 @@ namespace PrinoVex.ExchangeArchive
 
     internal partial class NSFClass : MigrationType
     {
+        private DataTable mailTable, objMailTable, contactTable, toDoTable, calenderTable, objCalenderTable, GroupTable, objGroupTable;
+        private NotesDatabase _localDatabase;
+        private NotesView _GroupView;
+        private NotesDocument _GroupDoc;
+        private bool m_bViewNsf;
+        private ExportFilterOptions m_ExportFilter;
+        private static log4net.ILog m_objLogFile = log4net.LogManager.GetLogger("NSFClass");
+        private static int attachCnt;
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void insertTodoData(NotesView toDoView, NotesDocument docTodoDoc, string attachmentPath)
         {
@@ -327,7 +336,7 @@ namespace PrinoVex.ExchangeArchive
                 string attachment = null;
                 if (!this.m_bViewNsf)
                 {
-                    attachment = this.getAttachment(docTodoDoc, entryId, attachmentPath);
+                    attachment = getAttachment(docTodoDoc, entryId, attachmentPath);
                 }
                 if (this.m_ExportFilter.ToDoDateFilter)
                 {

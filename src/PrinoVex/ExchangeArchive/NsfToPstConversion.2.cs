@@ -966,7 +966,7 @@ namespace PrinoVex.ExchangeArchive
                 // parameter to null affects only this method's copy.
                 if(docCalendarDoc != null)
                 { 
-                    Marshal.ReleaseComObject(docCalendarDoc);
+                    if (Marshal.IsComObject(docCalendarDoc)) Marshal.ReleaseComObject(docCalendarDoc);
                 }
                 docCalendarDoc = null;
             }

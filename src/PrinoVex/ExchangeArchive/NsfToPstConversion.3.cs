@@ -249,7 +249,7 @@ namespace PrinoVex.ExchangeArchive
                                             // Each COM wrapper is released as soon as it is
                                             // passed, so a large view does not hold one live Notes
                                             // document per entry until the garbage collector runs.
-                                            System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
+                                            if (System.Runtime.InteropServices.Marshal.IsComObject(prevDoc)) System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
                                            
                                         }
                                     }
@@ -264,7 +264,7 @@ namespace PrinoVex.ExchangeArchive
                                     // field afterwards keeps the final cleanup from releasing it a
                                     // second time.
                                     if (_DocInbox != null)
-                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocInbox);
+                                        if (System.Runtime.InteropServices.Marshal.IsComObject(_DocInbox)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocInbox);
                                     _DocInbox = null;
 
                                     // A failure partway through this loop stops the folder but
@@ -302,7 +302,7 @@ namespace PrinoVex.ExchangeArchive
                                             // Each reopened document is released at the end of its
                                             // own iteration, so at most one is held at a time.
                                             if (_DocInbox != null)
-                                                System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocInbox);
+                                                if (System.Runtime.InteropServices.Marshal.IsComObject(_DocInbox)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocInbox);
                                             _DocInbox = null;
                                         }
                                     }
@@ -411,7 +411,7 @@ namespace PrinoVex.ExchangeArchive
                                                 _DocSent = _SentView.GetNextDocument(_DocSent);
                                                 if (_DocSent == null)
                                                     break;
-                                                System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
+                                                if (System.Runtime.InteropServices.Marshal.IsComObject(prevDoc)) System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
                                             }
                                         }
                                         catch (Exception ex)
@@ -421,7 +421,7 @@ namespace PrinoVex.ExchangeArchive
                                             m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
                                         }
                                         if (_DocSent != null)
-                                            System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocSent);
+                                            if (System.Runtime.InteropServices.Marshal.IsComObject(_DocSent)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocSent);
                                         _DocSent = null;
 
                                         try
@@ -446,7 +446,7 @@ namespace PrinoVex.ExchangeArchive
                                                 Totalcarrier = Totalcarrier + 1;
 
                                                 if (_DocSent != null)
-                                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocSent);
+                                                    if (System.Runtime.InteropServices.Marshal.IsComObject(_DocSent)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocSent);
                                                 _DocSent = null;
 
                                             }
@@ -537,7 +537,7 @@ namespace PrinoVex.ExchangeArchive
                                             _DocDrafts = _DraftsView.GetNextDocument(_DocDrafts);
                                             if (_DocDrafts == null)
                                                 break;
-                                            System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
+                                            if (System.Runtime.InteropServices.Marshal.IsComObject(prevDoc)) System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
                                         }
                                     }
                                     catch (Exception ex)
@@ -547,7 +547,7 @@ namespace PrinoVex.ExchangeArchive
                                         m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
                                     }
                                     if (_DocDrafts != null)
-                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocDrafts);
+                                        if (System.Runtime.InteropServices.Marshal.IsComObject(_DocDrafts)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocDrafts);
                                     _DocDrafts = null;
 
                                     try
@@ -568,7 +568,7 @@ namespace PrinoVex.ExchangeArchive
                                             Totalcarrier = Totalcarrier + 1;
 
                                             if (_DocDrafts != null)
-                                                System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocDrafts);
+                                                if (System.Runtime.InteropServices.Marshal.IsComObject(_DocDrafts)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocDrafts);
                                             _DocDrafts = null;
                                         }
                                     }
@@ -676,7 +676,7 @@ namespace PrinoVex.ExchangeArchive
                                                 _DocTrash = _TrashView.GetNextDocument(_DocTrash);
                                                 if (_DocTrash == null)
                                                     break;
-                                                System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
+                                                if (System.Runtime.InteropServices.Marshal.IsComObject(prevDoc)) System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
                                             }
                                         }
                                         catch (Exception ex)
@@ -686,7 +686,7 @@ namespace PrinoVex.ExchangeArchive
                                             m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
                                         }
                                         if (_DocTrash != null)
-                                            System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocTrash);
+                                            if (System.Runtime.InteropServices.Marshal.IsComObject(_DocTrash)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocTrash);
                                         _DocTrash = null;
                                         try
                                         {
@@ -721,7 +721,7 @@ namespace PrinoVex.ExchangeArchive
                                                 Totalcarrier = Totalcarrier + 1;
 
                                                 if (_DocTrash != null)
-                                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocTrash);
+                                                    if (System.Runtime.InteropServices.Marshal.IsComObject(_DocTrash)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocTrash);
                                                 _DocTrash = null;
                                             }
                                         }
@@ -819,7 +819,7 @@ namespace PrinoVex.ExchangeArchive
                                             _DocJunk = _JunkMailsView.GetNextDocument(_DocJunk);
                                             if (_DocJunk == null)
                                                 break;
-                                            System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
+                                            if (System.Runtime.InteropServices.Marshal.IsComObject(prevDoc)) System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
                                         }
                                     }
                                     catch (Exception ex)
@@ -829,7 +829,7 @@ namespace PrinoVex.ExchangeArchive
                                         m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
                                     }
                                     if (_DocJunk != null)
-                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocJunk);
+                                        if (System.Runtime.InteropServices.Marshal.IsComObject(_DocJunk)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocJunk);
                                     _DocJunk = null;
 
                                     try
@@ -850,7 +850,7 @@ namespace PrinoVex.ExchangeArchive
                                             Totalcarrier = Totalcarrier + 1;
 
                                             if (_DocJunk != null)
-                                                System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocJunk);
+                                                if (System.Runtime.InteropServices.Marshal.IsComObject(_DocJunk)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocJunk);
                                             _DocJunk = null;
                                         }
                                     }
@@ -876,15 +876,15 @@ namespace PrinoVex.ExchangeArchive
                 // This releases any document left open by a folder whose loop threw before its own
                 // release.
                 if (_DocInbox != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocInbox);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_DocInbox)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocInbox);
                 if (_DocSent != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocSent);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_DocSent)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocSent);
                 if (_DocDrafts != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocDrafts);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_DocDrafts)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocDrafts);
                 if (_DocTrash != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocTrash);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_DocTrash)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocTrash);
                 if (_DocJunk != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocJunk);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_DocJunk)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocJunk);
                 _DocInbox = null;
                 _DocSent = null;
                 _DocDrafts = null;
@@ -894,15 +894,15 @@ namespace PrinoVex.ExchangeArchive
                 // Views are released only after every folder is done. The fields are then cleared
                 // so a later call starts fresh.
                 if (_InboxView != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_InboxView);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_InboxView)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_InboxView);
                 if (_SentView != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_SentView);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_SentView)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_SentView);
                 if (_DraftsView != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_DraftsView);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_DraftsView)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DraftsView);
                 if (_TrashView != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_TrashView);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_TrashView)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_TrashView);
                 if (_JunkMailsView != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_JunkMailsView);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_JunkMailsView)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_JunkMailsView);
                 _InboxView = null;
                 _SentView = null;
                 _DraftsView = null;

@@ -203,7 +203,7 @@ namespace PrinoVex.ExchangeArchive
 														{
 															break;
 														}
-														Marshal.ReleaseComObject(folderDoc);
+														if (Marshal.IsComObject(folderDoc)) Marshal.ReleaseComObject(folderDoc);
 													}
 												}
 												catch (Exception ex2)
@@ -214,7 +214,7 @@ namespace PrinoVex.ExchangeArchive
 												}
 												if (_FolderDoc != null)
 												{
-													Marshal.ReleaseComObject(_FolderDoc);
+													if (Marshal.IsComObject(_FolderDoc)) Marshal.ReleaseComObject(_FolderDoc);
 												}
 												_FolderDoc = null;
 												try
@@ -362,7 +362,7 @@ namespace PrinoVex.ExchangeArchive
 															}
 															if (_FolderDoc != null)
 															{
-																Marshal.ReleaseComObject(_FolderDoc);
+																if (Marshal.IsComObject(_FolderDoc)) Marshal.ReleaseComObject(_FolderDoc);
 															}
 															_FolderDoc = null;
 														}
@@ -391,15 +391,15 @@ namespace PrinoVex.ExchangeArchive
 							}
 							if (_FolderDoc != null)
 							{
-								Marshal.ReleaseComObject(_FolderDoc);
+								if (Marshal.IsComObject(_FolderDoc)) Marshal.ReleaseComObject(_FolderDoc);
 							}
 							_FolderDoc = null;
 							// notesView and obj refer to the same runtime wrapper, so its
 							// reference count is decremented twice here.
 							if (notesView != null)
 							{
-								Marshal.ReleaseComObject(notesView);
-								Marshal.ReleaseComObject(obj);
+								if (Marshal.IsComObject(notesView)) Marshal.ReleaseComObject(notesView);
+								if (Marshal.IsComObject(obj)) Marshal.ReleaseComObject(obj);
 							}
 							notesView = null;
 							// A collection runs once per folder so that the released COM wrappers

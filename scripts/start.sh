@@ -1,0 +1,9 @@
+#!/bin/bash
+# Builds and starts the program under Mono with the stand-ins from stubs/ (needs an X display, e.g. Xvfb).
+set -euo pipefail
+cd "$(dirname "$0")/.."
+dotnet build src/ExchangeArchive.csproj -nologo -v q
+export MONO_IOMAP=all
+export PATH="$PWD/stubs/path:$PATH"
+cd src/bin/Debug/net48
+exec mono ExchangeArchive.exe "$@"
