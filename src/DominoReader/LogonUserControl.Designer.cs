@@ -302,7 +302,6 @@ namespace DominoReader
             this.lnkLbl_A.TabIndex = 0;
             this.lnkLbl_A.TabStop = true;
             this.lnkLbl_A.Text = "A";
-            this.lnkLbl_A.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_A.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_A_LinkClicked);
             // 
             // lnkLbl_B
@@ -313,7 +312,6 @@ namespace DominoReader
             this.lnkLbl_B.TabIndex = 1;
             this.lnkLbl_B.TabStop = true;
             this.lnkLbl_B.Text = "B";
-            this.lnkLbl_B.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_B.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_B_LinkClicked);
             // 
             // lnkLbl_C
@@ -324,7 +322,6 @@ namespace DominoReader
             this.lnkLbl_C.TabIndex = 2;
             this.lnkLbl_C.TabStop = true;
             this.lnkLbl_C.Text = "C";
-            this.lnkLbl_C.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_C.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_C_LinkClicked);
             // 
             // lnkLbl_D
@@ -335,7 +332,6 @@ namespace DominoReader
             this.lnkLbl_D.TabIndex = 3;
             this.lnkLbl_D.TabStop = true;
             this.lnkLbl_D.Text = "D";
-            this.lnkLbl_D.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_D.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_D_LinkClicked);
             // 
             // lnkLbl_E
@@ -346,7 +342,6 @@ namespace DominoReader
             this.lnkLbl_E.TabIndex = 4;
             this.lnkLbl_E.TabStop = true;
             this.lnkLbl_E.Text = "E";
-            this.lnkLbl_E.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_E.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_E_LinkClicked);
             // 
             // lnkLbl_F
@@ -357,7 +352,6 @@ namespace DominoReader
             this.lnkLbl_F.TabIndex = 5;
             this.lnkLbl_F.TabStop = true;
             this.lnkLbl_F.Text = "F";
-            this.lnkLbl_F.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_F.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_F_LinkClicked);
             // 
             // lnkLbl_G
@@ -368,7 +362,6 @@ namespace DominoReader
             this.lnkLbl_G.TabIndex = 6;
             this.lnkLbl_G.TabStop = true;
             this.lnkLbl_G.Text = "G";
-            this.lnkLbl_G.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_G.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_G_LinkClicked);
             // 
             // lnkLbl_H
@@ -379,7 +372,6 @@ namespace DominoReader
             this.lnkLbl_H.TabIndex = 7;
             this.lnkLbl_H.TabStop = true;
             this.lnkLbl_H.Text = "H";
-            this.lnkLbl_H.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_H.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_H_LinkClicked);
             // 
             // lnkLbl_I
@@ -390,7 +382,6 @@ namespace DominoReader
             this.lnkLbl_I.TabIndex = 8;
             this.lnkLbl_I.TabStop = true;
             this.lnkLbl_I.Text = "I";
-            this.lnkLbl_I.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_I.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_I_LinkClicked);
             // 
             // lnkLbl_J
@@ -401,7 +392,6 @@ namespace DominoReader
             this.lnkLbl_J.TabIndex = 9;
             this.lnkLbl_J.TabStop = true;
             this.lnkLbl_J.Text = "J";
-            this.lnkLbl_J.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_J.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_J_LinkClicked);
             // 
             // lnkLbl_K
@@ -412,7 +402,6 @@ namespace DominoReader
             this.lnkLbl_K.TabIndex = 10;
             this.lnkLbl_K.TabStop = true;
             this.lnkLbl_K.Text = "K";
-            this.lnkLbl_K.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_K.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_K_LinkClicked);
             // 
             // lnkLbl_L
@@ -423,7 +412,6 @@ namespace DominoReader
             this.lnkLbl_L.TabIndex = 11;
             this.lnkLbl_L.TabStop = true;
             this.lnkLbl_L.Text = "L";
-            this.lnkLbl_L.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_L.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_L_LinkClicked);
             // 
             // lnkLbl_M
@@ -434,7 +422,6 @@ namespace DominoReader
             this.lnkLbl_M.TabIndex = 12;
             this.lnkLbl_M.TabStop = true;
             this.lnkLbl_M.Text = "M";
-            this.lnkLbl_M.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_M.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_M_LinkClicked);
             // 
             // lnkLbl_N
@@ -445,7 +432,6 @@ namespace DominoReader
             this.lnkLbl_N.TabIndex = 13;
             this.lnkLbl_N.TabStop = true;
             this.lnkLbl_N.Text = "N";
-            this.lnkLbl_N.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_N.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_N_LinkClicked);
             // 
             // lnkLbl_O
@@ -456,7 +442,6 @@ namespace DominoReader
             this.lnkLbl_O.TabIndex = 14;
             this.lnkLbl_O.TabStop = true;
             this.lnkLbl_O.Text = "O";
-            this.lnkLbl_O.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_O.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_O_LinkClicked);
             // 
             // lnkLbl_P
@@ -467,7 +452,6 @@ namespace DominoReader
             this.lnkLbl_P.TabIndex = 15;
             this.lnkLbl_P.TabStop = true;
             this.lnkLbl_P.Text = "P";
-            this.lnkLbl_P.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_P.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_P_LinkClicked);
             // 
             // lnkLbl_Q
@@ -478,7 +462,6 @@ namespace DominoReader
             this.lnkLbl_Q.TabIndex = 16;
             this.lnkLbl_Q.TabStop = true;
             this.lnkLbl_Q.Text = "Q";
-            this.lnkLbl_Q.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_Q.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_Q_LinkClicked);
             // 
             // lnkLbl_R
@@ -489,7 +472,6 @@ namespace DominoReader
             this.lnkLbl_R.TabIndex = 17;
             this.lnkLbl_R.TabStop = true;
             this.lnkLbl_R.Text = "R";
-            this.lnkLbl_R.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_R.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_R_LinkClicked);
             // 
             // lnkLbl_S
@@ -500,7 +482,6 @@ namespace DominoReader
             this.lnkLbl_S.TabIndex = 18;
             this.lnkLbl_S.TabStop = true;
             this.lnkLbl_S.Text = "S";
-            this.lnkLbl_S.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_S.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_S_LinkClicked);
             // 
             // lnkLbl_T
@@ -511,7 +492,6 @@ namespace DominoReader
             this.lnkLbl_T.TabIndex = 19;
             this.lnkLbl_T.TabStop = true;
             this.lnkLbl_T.Text = "T";
-            this.lnkLbl_T.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_T.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_T_LinkClicked);
             // 
             // lnkLbl_U
@@ -522,7 +502,6 @@ namespace DominoReader
             this.lnkLbl_U.TabIndex = 20;
             this.lnkLbl_U.TabStop = true;
             this.lnkLbl_U.Text = "U";
-            this.lnkLbl_U.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_U.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_U_LinkClicked);
             // 
             // lnkLbl_V
@@ -533,7 +512,6 @@ namespace DominoReader
             this.lnkLbl_V.TabIndex = 21;
             this.lnkLbl_V.TabStop = true;
             this.lnkLbl_V.Text = "V";
-            this.lnkLbl_V.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_V.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_V_LinkClicked);
             // 
             // lnkLbl_W
@@ -544,7 +522,6 @@ namespace DominoReader
             this.lnkLbl_W.TabIndex = 22;
             this.lnkLbl_W.TabStop = true;
             this.lnkLbl_W.Text = "W";
-            this.lnkLbl_W.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_W.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_W_LinkClicked);
             // 
             // lnlLbl_X
@@ -555,7 +532,6 @@ namespace DominoReader
             this.lnlLbl_X.TabIndex = 23;
             this.lnlLbl_X.TabStop = true;
             this.lnlLbl_X.Text = "X";
-            this.lnlLbl_X.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnlLbl_X.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnlLbl_X_LinkClicked);
             // 
             // lnkLbl_Y
@@ -566,7 +542,6 @@ namespace DominoReader
             this.lnkLbl_Y.TabIndex = 24;
             this.lnkLbl_Y.TabStop = true;
             this.lnkLbl_Y.Text = "Y";
-            this.lnkLbl_Y.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_Y.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_Y_LinkClicked);
             // 
             // lnkLbl_Z
@@ -577,7 +552,6 @@ namespace DominoReader
             this.lnkLbl_Z.TabIndex = 25;
             this.lnkLbl_Z.TabStop = true;
             this.lnkLbl_Z.Text = "Z";
-            this.lnkLbl_Z.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_Z.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_Z_LinkClicked);
             // 
             // lnkLbl_All
@@ -588,7 +562,6 @@ namespace DominoReader
             this.lnkLbl_All.TabIndex = 26;
             this.lnkLbl_All.TabStop = true;
             this.lnkLbl_All.Text = "All";
-            this.lnkLbl_All.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lnkLbl_All.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLbl_All_LinkClicked);
             // 
             // lblPrev

@@ -29,7 +29,7 @@ namespace DominoReader
         /// Offset in m_objFilteredRows where the next page begins.
         /// </summary>
         int m_iMaintainRowIndex = 0;
-        int m_iPageLimit = 0,
+        int m_iPageLimit = 10,
              m_iStartPageLimit = 0,
              m_iEndPageLimit = 0;
         /// <summary>
@@ -99,7 +99,7 @@ namespace DominoReader
             {
                 dgviewForDominoMailbox.Columns[3].Visible = true;
             }
-            else if (p_strOptionSelected == @"DominoToExchange")
+            else if (p_strOptionSelected == @"DominoToExchangeOnline")
             {
                 dgviewForDominoMailbox.Columns[3].Visible = false;
             
@@ -121,7 +121,7 @@ namespace DominoReader
             {
                 dgviewForDominoMailbox.Columns[3].Visible = true;
             }
-            else if (p_strOptionSelected == @"DominoToExchange")
+            else if (p_strOptionSelected == @"DominoToExchangeOnline")
             {
                 dgviewForDominoMailbox.Columns[3].Visible = false;
             
@@ -484,6 +484,13 @@ namespace DominoReader
                     counter++;
                     m_iEndPageLimit = i + 1;
 
+                    // Stops one row past the page size and keeps that row's index as the next
+                    // page's start, so the row is not skipped.
+                    if (counter == m_iPageLimit + 1)
+                    {
+                        m_iMaintainRowIndex = i;
+                        break;
+                    }
                     // On the last row the offset is rounded up to a whole number of pages. For
                     // example, with 23 rows and a limit of 10, the last page covers rows 20 to 22:
                     // 23 % 10 = 3, so 7 is added to reach 30.
@@ -495,13 +502,6 @@ namespace DominoReader
                         {
                             m_iMaintainRowIndex += (m_iPageLimit - counter);
                         }
-                    }
-                    // Stops one row past the page size and keeps that row's index as the next
-                    // page's start, so the row is not skipped.
-                    if (counter == m_iPageLimit + 1)
-                    {
-                        m_iMaintainRowIndex = i;
-                        break;
                     }
                     Object[] newRow = m_objFilteredRows[i].ItemArray;
                     dgviewForDominoMailbox.Rows.Add(newRow);
@@ -517,8 +517,8 @@ namespace DominoReader
         }
 
         /// <summary>
-        /// Steps the offset back by 10 rows and redraws from there. At offset 0 the previous link
-        /// is disabled and nothing is redrawn.
+        /// Steps the offset back by two pages (past the page shown and the one before it) and
+        /// redraws from there. At offset 0 the previous link is disabled and nothing is redrawn.
         /// </summary>
         private void lblPrev_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
@@ -530,7 +530,7 @@ namespace DominoReader
                     lblPrev.Enabled = false;
                     return;
                 }
-                m_iMaintainRowIndex = m_iMaintainRowIndex - 10;
+                m_iMaintainRowIndex = m_iMaintainRowIndex - 2 * m_iPageLimit;
                 if (m_iMaintainRowIndex == 0)
                 {
                     lblPrev.Enabled = false;
@@ -542,17 +542,17 @@ namespace DominoReader
                 {
                     counter++;
                     m_iEndPageLimit = i + 1;
-                    // Reaching the last row disables next and returns before that row is added.
-                    if (i == m_objFilteredRows.Length - 1)
-                    {
-                        lblNext.Enabled = false;
-                        return;
-                    }
                     if (counter == m_iPageLimit + 1)
                     {
                         m_iMaintainRowIndex = i;
 
                         break;
+                    }
+                    // Reaching the last row disables next and returns before that row is added.
+                    if (i == m_objFilteredRows.Length - 1)
+                    {
+                        lblNext.Enabled = false;
+                        return;
                     }
 
                     Object[] newRow = m_objFilteredRows[i].ItemArray;
@@ -1144,7 +1144,7 @@ namespace DominoReader
                     DataGridViewCheckBoxCell dc = dgviewForDominoMailbox[e.ColumnIndex, e.RowIndex] as DataGridViewCheckBoxCell;
                     // The table stores the opposite of the cell's current value, which is the
                     // state the checkbox takes once this click is committed.
-                    if (dc.Value == dc.TrueValue)
+                    if (Equals(dc.Value, dc.TrueValue))
                         m_objDominoDataTable.Rows[rowIndex][e.ColumnIndex] = false;
                     else
                         m_objDominoDataTable.Rows[rowIndex][e.ColumnIndex] = true;

@@ -114,6 +114,7 @@ namespace PrinoVex.ExchangeArchive
                 }
                 else if (rbtnDominoToOffice365.Checked || rbtnDominoToExchange.Checked)
                 {
+                    m_strOptionSelected = rbtnDominoToExchange.Checked ? "DominoToExchange" : "DominoToExchangeOnline";
                     DominoReader.LogonUserControl m_objLogonUsrCntrl = null;
                     m_objLogonUsrCntrl = new DominoReader.LogonUserControl(m_bIsDemoVersion, m_strOptionSelected, MessageClass.CompanyName, MessageClass.strAppTitle);
                     m_objLogonUsrCntrl.Dock = DockStyle.Fill;
