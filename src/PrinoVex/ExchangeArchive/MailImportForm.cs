@@ -7,6 +7,8 @@ using System.Runtime.InteropServices.ComTypes;
 using System.Runtime.InteropServices;
 using STATSTG = System.Runtime.InteropServices.ComTypes.STATSTG;
 using log4net;
+using Redemption;
+using static PrinoVex.ExchangeArchive.Ole32;
 
 namespace PrinoVex.ExchangeArchive
 {
@@ -25,16 +27,6 @@ namespace PrinoVex.ExchangeArchive
         string m_strSubjectValue;
 
         int m_iTotalMsgCount;
-
-        /// <summary>
-        /// Both ole32 calls return an HRESULT, where 0 means S_OK.
-        /// </summary>
-        [DllImport("ole32.dll")]
-        static extern int StgIsStorageFile([MarshalAs(UnmanagedType.LPWStr)] string pwcsName);
-
-        [DllImport("ole32.dll")]
-        static extern int StgOpenStorage([MarshalAs(UnmanagedType.LPWStr)] string pwcsName,
-            IStorage pstgPriority, STGM grfMode, IntPtr snbExclude, uint reserved, out IStorage ppstgOpen);
 
         protected override void Dispose(bool disposing)
         {
@@ -73,7 +65,7 @@ namespace PrinoVex.ExchangeArchive
                 if (selectDestMsgFolder.ShowDialog() == DialogResult.Cancel )
                     return;
 
-                string[] strMSGFileList = Directory.GetFiles(selectDestMsgFolder.SelectedPath, "*.MSG");
+                string[] strMSGFileList = Array.FindAll(Directory.GetFiles(selectDestMsgFolder.SelectedPath), f => f.EndsWith(".msg", StringComparison.OrdinalIgnoreCase));
                 int iMSGFileCount = strMSGFileList.Length;
 
                 if (iMSGFileCount == 0)
@@ -98,6 +90,30 @@ namespace PrinoVex.ExchangeArchive
         /// </summary>
         private void importMSGFiles()
         {
+            // Each .msg file becomes one message in the PST's Inbox. An error ends the import and goes to
+            // btnImport_Click's catch, so no success is shown then.
+            string[] strMSGFileList = Array.FindAll(Directory.GetFiles(m_strMSGFolderPath), f => f.EndsWith(".msg", StringComparison.OrdinalIgnoreCase));
+            m_iTotalMsgCount = strMSGFileList.Length;
+
+            RDOSession objSession = new RDOSession();
+            objSession.LogonPstStore(m_strDestPstPath);
+            RDOFolder objInbox = objSession.GetDefaultFolder(rdoDefaultFolders.olFolderInbox);
+
+            for (int iMsgCount = 1; iMsgCount <= m_iTotalMsgCount; iMsgCount++)
+            {
+                m_strToValue = m_strCcValue = m_strBodyValue = m_strSubjectValue = "";
+                readMSG(strMSGFileList[iMsgCount - 1]);
+
+                RDOMail objMail = objInbox.Items.Add("IPM.Note");
+                objMail.Subject = m_strSubjectValue;
+                objMail.To = m_strToValue;
+                objMail.CC = m_strCcValue;
+                objMail.Body = m_strBodyValue;
+                objMail.Save();
+
+                updateProgress(iMsgCount);
+            }
+            objSession.Logoff();
         }
 
         /// <summary>
@@ -211,6 +227,7 @@ namespace PrinoVex.ExchangeArchive
 
                         if (uResult == 0)
                         {
+                            statStorageObj = arrStatStorageObj[0];
                             // Next returns 1 (S_FALSE) when no element is left, which ends the
                             // loop.
                             while (uResult != 1)

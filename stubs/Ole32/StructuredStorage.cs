@@ -1,3 +1,4 @@
+// Stand-in for the Windows structured-storage declarations (IStorage, IEnumSTATSTG, STGM) that the .msg reader calls.
 using System;
 using System.Runtime.InteropServices.ComTypes;
 
@@ -7,14 +8,14 @@ namespace PrinoVex.ExchangeArchive
     /// The parts of the structured-storage interfaces that the .msg reader calls.
     /// </summary>
     [Flags]
-    enum STGM : int
+    public enum STGM : int
     {
         DIRECT = 0x00000000,
         READ = 0x00000000,
         SHARE_EXCLUSIVE = 0x00000010
     }
 
-    interface IStorage
+    public interface IStorage
     {
         void OpenStream(string pwcsName, IntPtr reserved1, uint grfMode, uint reserved2, out IStream ppstm);
         void OpenStorage(string pwcsName, IStorage pstgPriority, uint grfMode, IntPtr snbExclude, uint reserved, out IStorage ppstg);
@@ -22,7 +23,7 @@ namespace PrinoVex.ExchangeArchive
         void Stat(out STATSTG pstatstg, uint grfStatFlag);
     }
 
-    interface IEnumSTATSTG
+    public interface IEnumSTATSTG
     {
         uint Next(uint celt, STATSTG[] rgelt, out uint pceltFetched);
     }
