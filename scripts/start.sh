@@ -3,7 +3,9 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build src/ExchangeArchive.csproj -nologo -v q
+bash stubs/Directory/start.sh
+trap "bash '$PWD/stubs/Directory/stop.sh'" EXIT
 export MONO_IOMAP=all
 export PATH="$PWD/stubs/path:$PATH"
 cd src/bin/Debug/net48
-exec mono ExchangeArchive.exe "$@"
+mono ExchangeArchive.exe "$@"

@@ -5,4 +5,6 @@ cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 export PATH="$PWD/stubs/path:$PATH"
 dotnet build MailMigration.slnx -nologo -v q
+bash stubs/Directory/start.sh
+trap 'bash stubs/Directory/stop.sh' EXIT
 xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test MailMigration.slnx --no-build -nologo

@@ -187,9 +187,9 @@ namespace Office365Writer
                 }
                 if (!string.IsNullOrEmpty(p_calendarProperties.PublicAccess))
                 {
-                    // Only "1" marks the meeting private. Other values keep the default
-                    // sensitivity.
-                    if (p_calendarProperties.PublicAccess == "1")
+                    // "1" (public, as Notes' $PublicAccess and the task writer read it) keeps the
+                    // default sensitivity; any other value marks the meeting private.
+                    if (p_calendarProperties.PublicAccess != "1")
                     {
                         office365Appointment.Sensitivity = Sensitivity.Private;
                     }

@@ -768,9 +768,9 @@ namespace PrinoVex.ExchangeArchive
                 {
                     return;
                 }
-                // Skips the directory lookup for empty text and for the text "<Enter Mailbox
-                // Name>".
-                if (NSfGridView.CurrentCell.Value.ToString() == "" || NSfGridView.CurrentCell.Value.ToString() == "<Enter Mailbox Name>")
+                // Skips the directory lookup for empty text, for the text "<Enter Mailbox
+                // Name>" and for column 3, the password.
+                if (NSfGridView.CurrentCell.Value.ToString() == "" || NSfGridView.CurrentCell.Value.ToString() == "<Enter Mailbox Name>" || NSfGridView.CurrentCell.ColumnIndex == 3)
                 {
                     return;
                 }

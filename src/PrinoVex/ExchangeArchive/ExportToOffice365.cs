@@ -91,13 +91,13 @@ namespace PrinoVex.ExchangeArchive
 
                 #region CREATING ATTACHMENT PATH
                 //Creating a temp folder to save Attachments in half migration
-                m_AttachmentPath = System.Windows.Forms.Application.StartupPath + "\\Office365";
+                m_AttachmentPath = System.Windows.Forms.Application.StartupPath + "\\Office365\\" + strMailboxName;
                 //Create Attachment Temp folder
                 try
                 {
-                    // The folder is shared by every export because it sits under the startup path.
-                    // A failure to create it is swallowed, and later attachment writes then see
-                    // the missing folder.
+                    // One folder per mailbox under the startup path, so exports running side by side
+                    // do not empty each other's. A failure to create it is swallowed, and later
+                    // attachment writes then see the missing folder.
                     if (!System.IO.Directory.Exists(m_AttachmentPath))
                     {
                         System.IO.Directory.CreateDirectory(m_AttachmentPath);
@@ -155,6 +155,14 @@ namespace PrinoVex.ExchangeArchive
                             if (m_objExportFilterOptions.AllFolders || m_objExportFilterOptions.customFolder)
                             {
                                 m_nsfToPstConversion.getOtherFolderTable(m_AttachmentPath, new ArrayList());
+                            }
+                            if (m_objExportFilterOptions.CalendarSelected)
+                            {
+                                m_nsfToPstConversion.getCalendarTable(m_AttachmentPath);
+                            }
+                            if (m_objExportFilterOptions.ContactSelected)
+                            {
+                                m_nsfToPstConversion.getGroupTable(m_nsfToPstConversion.m_serverDatabase);
                             }
                         }
 

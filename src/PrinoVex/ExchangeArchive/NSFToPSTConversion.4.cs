@@ -147,5 +147,52 @@ namespace PrinoVex.ExchangeArchive
                 m_objLogFile.Error(" Stack Strace : " + Ex.StackTrace);
             }
         }
+
+        /// <summary>
+        /// Extracts the files of the document's $FILE items into attachmentPath\folderName and returns
+        /// their paths joined with ";", or null when none was extracted. A name already there goes into
+        /// a new Dup_N folder instead (N counts on over the whole run).
+        /// </summary>
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        private string getAttachment(NotesDocument docAttachment, string folderName, string attachmentPath)
+        {
+            string filePaths = null;
+            try
+            {
+                string dirPath = Path.Combine(attachmentPath, folderName);
+                foreach (NotesItem item in (object[])docAttachment.Items)
+                {
+                    if (item.Name.ToUpper() != "$FILE")
+                    {
+                        continue;
+                    }
+                    foreach (object value in (object[])item.Values)
+                    {
+                        // Only the file name is kept, so the extraction stays inside dirPath.
+                        string fileName = Path.GetFileName(value.ToString());
+                        NotesEmbeddedObject embObject = docAttachment.GetAttachment(value.ToString());
+                        if (embObject == null || string.IsNullOrEmpty(fileName) || fileName == "." || fileName == "..")
+                        {
+                            continue;
+                        }
+                        string filePlace = dirPath;
+                        if (File.Exists(Path.Combine(filePlace, fileName)))
+                        {
+                            filePlace = Path.Combine(dirPath, "Dup_" + m_siAttachCnt++);
+                        }
+                        Directory.CreateDirectory(filePlace);
+                        embObject.ExtractFile(Path.Combine(filePlace, fileName));
+                        filePaths = (filePaths == null ? "" : filePaths + ";") + Path.Combine(filePlace, fileName);
+                    }
+                }
+            }
+            catch (Exception Ex)
+            {
+                m_objLogFile.Error("NsfToPstConversion class -> getAttachment() : " + Ex.Message);
+                m_objLogFile.Error(" Stack Strace : " + Ex.StackTrace);
+                return null;
+            }
+            return filePaths;
+        }
     }
 }

@@ -916,8 +916,157 @@ namespace PrinoVex.ExchangeArchive
                 m_objLogFile.Error(" Stack Strace : " + ex.StackTrace);
             }
         }
+
+        /// <summary>
+        /// Writes one mail document into m_saveMailInFolder: reads it into a MailTable row with its
+        /// attachments (and its doclinks as .ndl files when AllowDocLinks is set), converts the row and
+        /// saves it. True only when the mail was saved; the demo cap of 15 per folder counts these.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool addMailTableData(string attachmentPath, Domino.NotesDocument doc, int parentId, string folderName, string folderPath)
+        {
+            bool isSaved = false;
+            DataRow drRow = null;
+            try
+            {
+                if (doc == null)
+                {
+                    return false;
+                }
+                // The unmigrated-item handlers report the folder under these names.
+                m_FolderName = folderName;
+                m_FolderPath = folderPath;
+                if (MailTable == null)
+                {
+                    CreateMailTable();
+                }
+
+                string subject = readCalendarAttribute(doc, "Subject");
+                // The internet addresses are preferred; the Notes names are used when there are none.
+                string from = readCalendarAttribute(doc, "INetFrom");
+                if (from == "" || from == ".")
+                {
+                    from = readCalendarAttribute(doc, "From");
+                }
+                string sendTo = joinItemValues(doc.GetItemValue("InetSendTo"));
+                if (sendTo == "")
+                {
+                    sendTo = joinItemValues(doc.GetItemValue("SendTo"));
+                }
+                string copyTo = joinItemValues(doc.GetItemValue("InetCopyTo"));
+                if (copyTo == "")
+                {
+                    copyTo = joinItemValues(doc.GetItemValue("CopyTo"));
+                }
+                string blindCopyTo = joinItemValues(doc.GetItemValue("InetBlindCopyTo"));
+                if (blindCopyTo == "")
+                {
+                    blindCopyTo = joinItemValues(doc.GetItemValue("BlindCopyTo"));
+                }
+                // Sent mail and drafts have no delivery date; the posted date stands in for it.
+                DateTime deliveredDate = readDateAttribute(doc, "DeliveredDate");
+                if (deliveredDate == DateTime.MinValue)
+                {
+                    deliveredDate = readDateAttribute(doc, "PostedDate");
+                }
+                // The body goes as plain text: the rich text's formatted text, unwrapped.
+                Domino.NotesRichTextItem bodyItem = doc.GetFirstItem("Body") as Domino.NotesRichTextItem;
+                string body = bodyItem != null ? bodyItem.GetFormattedText(false, 0) : readCalendarAttribute(doc, "Body");
+
+                string attachments = null;
+                if (doc.HasItem("$FILE"))
+                {
+                    attachments = getAttachment(doc, folderName, attachmentPath);
+                }
+                if (m_ExportFilter.AllowDocLinks && bodyItem != null)
+                {
+                    ArrayList ndlPaths;
+                    readDocLinkMails(doc, subject, out ndlPaths);
+                    foreach (string ndlPath in ndlPaths)
+                    {
+                        if (ndlPath != null)
+                        {
+                            attachments = attachments == null ? ndlPath : attachments + ";" + ndlPath;
+                        }
+                    }
+                }
+                int size = 0;
+                try
+                {
+                    size = doc.Size;
+                }
+                catch (Exception)
+                {
+                }
+                string priority = readCalendarAttribute(doc, "DeliveryPriority").ToUpper();
+                int flagStatus;
+                int.TryParse(readCalendarAttribute(doc, "FollowUpStatus"), out flagStatus);
+
+                // The values follow MailTable's columns (see CreateMailTable) by position.
+                drRow = MailTable.Rows.Add(parentId, folderName, folderPath, readCalendarAttribute(doc, "Received"), readCalendarAttribute(doc, "MIME_Version"),
+                    readCalendarAttribute(doc, "In_Reply_To"), readCalendarAttribute(doc, "References"), deliveredDate, readCalendarAttribute(doc, "Form"), from,
+                    readCalendarAttribute(doc, "AltFrom"), readCalendarAttribute(doc, "Logo"), readCalendarAttribute(doc, "dLogo"), readCalendarAttribute(doc, "UseApplet"),
+                    readCalendarAttribute(doc, "DefaultMailSaveOptions"), readCalendarAttribute(doc, "Query_String"), readCalendarAttribute(doc, "ExpandPersonalGroup"),
+                    sendTo, copyTo, blindCopyTo, readCalendarAttribute(doc, "ConfidentialString"), readCalendarAttribute(doc, "Encrypt"), readCalendarAttribute(doc, "Sign"),
+                    readCalendarAttribute(doc, "EnterSendTo"), readCalendarAttribute(doc, "EnterCopyTo"), readCalendarAttribute(doc, "EnterBlindCopyTo"), subject, body,
+                    "PLAINTEXT", size.ToString(), "False", attachments, doc.Verifier, doc.UniversalID, doc.Signer, doc.NotesURL, doc.NameOfProfile, doc.Key, doc.HttpURL,
+                    joinItemValues(doc.Authors), joinItemValues(doc.EncryptionKeys), doc.IsProfile, doc.IsNewNote, doc.IsEncrypted, doc.IsDeleted, doc.IsSigned,
+                    doc.IsResponse, doc.HasEmbedded, doc.IsUIDocOpen, doc.IsValid, doc.SentByAgent, doc.SaveMessageOnSend, doc.SignOnSend, doc.FTSearchScore,
+                    priority == "H" ? 2 : (priority == "L" ? 0 : 1), flagStatus, readCalendarAttribute(doc, "ReturnReceipt") == "1");
+
+                m_emailProperties = new ConvertToOffice365WriterObject().convertEmailProperties(drRow, size);
+                if (m_saveMailInFolder != null && m_emailProperties != null && m_office365Engine.saveEmail(m_exchangeService, m_saveMailInFolder, m_emailProperties))
+                {
+                    isSaved = true;
+                    m_iMailCnt++;
+                    m_statusReport.Invoke(new UpdateMailDelegate(updateMailsStatus), m_iMailCnt.ToString(), m_strNSFName);
+                }
+            }
+            catch (Exception ex)
+            {
+                m_objLogFile.Error("-------------" + m_strNSFName + "---------------");
+                m_objLogFile.Error("NsfToPstConversion class -> addMailTableData() : " + ex.Message);
+                m_objLogFile.Error(" Stack Strace : " + ex.StackTrace);
+            }
+            finally
+            {
+                // The table holds the one row being written, saved or not.
+                if (drRow != null)
+                {
+                    MailTable.Rows.Remove(drRow);
+                }
+            }
+            return isSaved;
+        }
         #endregion
         #region Extra Functions
+
+        /// <summary>
+        /// The text values of an item joined with commas, leaving out empty ones and the "." Notes
+        /// writes for no address; "" when there are none.
+        /// </summary>
+        private string joinItemValues(object values)
+        {
+            string joined = "";
+            foreach (object value in (object[])values)
+            {
+                string text = value as string;
+                if (!string.IsNullOrEmpty(text) && text != ".")
+                {
+                    joined = joined == "" ? text : joined + "," + text;
+                }
+            }
+            return joined;
+        }
+
+        /// <summary>
+        /// The first value of a date item, or DateTime.MinValue when it holds no date.
+        /// </summary>
+        private DateTime readDateAttribute(Domino.NotesDocument doc, string key)
+        {
+            object value = ((object[])doc.GetItemValue(key))[0];
+            return value is DateTime ? (DateTime)value : DateTime.MinValue;
+        }
 
         /// <summary>
         /// this function store all table index data as null so blank entry as no mails exists from lotus notes

@@ -59,7 +59,7 @@ namespace PrinoVex.ExchangeArchive
         private string m_ConfigContactCNValue;
 
         public ExportFilterOptions m_ExportFilter;                     ///< Object to export filter options.
-        public static ILog m_objLogFile;                            ///< Object of Log file class (log4net).
+        public static ILog m_objLogFile = LogManager.GetLogger("NsfToPstConversion");   ///< Object of Log file class (log4net).
 
         public static int m_siAttachCnt = 1;
         private Stopwatch m_sw = new Stopwatch();
@@ -339,6 +339,11 @@ namespace PrinoVex.ExchangeArchive
             try
             {
                 CreateGroupTable();
+                // The groups go to the contacts folder (setting "Contact") under the target root; without
+                // that folder nothing is saved.
+                string contactFolderName = System.Configuration.ConfigurationManager.AppSettings["Contact"];
+                Folder contacts = m_office365Engine.getFolder(m_exchangeService, string.IsNullOrEmpty(contactFolderName) ? "Contacts" : contactFolderName, "IPF.Contact", m_targetFolder);
+                m_saveMailInFolder = contacts == null ? null : contacts.Id;
                 _GroupView = _Database.GetView("Groups");
 
                 if (_GroupView != null)
@@ -607,17 +612,89 @@ namespace PrinoVex.ExchangeArchive
 
             try
             {
-                // This only walks and counts the remaining calendar documents starting from the
-                // one passed in; the count is not kept after the method returns.
+                // Walks the calendar documents starting from the one passed in and hands each to
+                // addCalendarTableData, which releases it; so the next one is fetched first.
                 while (docCalendarDoc != null)
                 {
                     cnt++;
-                    docCalendarDoc = calendarView.GetNextDocument(docCalendarDoc);
+                    NotesDocument nextCalendarDoc = calendarView.GetNextDocument(docCalendarDoc);
+                    addCalendarTableData(docCalendarDoc, attachmentPath);
+                    docCalendarDoc = nextCalendarDoc;
                 }
             }
             catch (Exception ex)
             {
                 m_objLogFile.Error("NsfToPstConversion class -> insertCalendarData() :  On " + ex.StackTrace + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Copies the calendar view into the "Calendar" folder under the target root: one appointment
+        /// per entry (a repeating one once, by its ApptUNID).
+        /// </summary>
+        internal void getCalendarTable(string attachmentPath)
+        {
+            try
+            {
+                CreateCalendarTable();
+                m_objListOfAppt = new ArrayList();
+                Folder calendar = m_office365Engine.getFolder(m_exchangeService, "Calendar", "IPF.Appointment", m_targetFolder);
+                m_saveMailInFolder = calendar == null ? null : calendar.Id;
+                _CalendarView = m_serverDatabase.GetView("($Calendar)");
+                if (_CalendarView != null && m_saveMailInFolder != null)
+                {
+                    _DocCalendar = _CalendarView.GetFirstDocument();
+                    insertCalendarData(_CalendarView, _DocCalendar, attachmentPath);
+                }
+                _DocCalendar = null;
+                _CalendarView = null;
+            }
+            catch (Exception ex)
+            {
+                m_objLogFile.Error("NsfToPstConversion class -> getCalendarTable() : " + ex.Message);
+                m_objLogFile.Error(" Stack Strace :: " + ex.StackTrace);
+            }
+        }
+
+        /// <summary>
+        /// The calendar table: one column per value addCalendarTableData adds, in its order. The
+        /// columns take any type, so the dates and numbers keep theirs.
+        /// </summary>
+        private void CreateCalendarTable()
+        {
+            CalendarTable = new DataTable();
+            foreach (string column in new string[] { "Parent_Id", "Folder_Name", "Folder_Path", "AppointmentType", "ApptUNID", "Body",
+                "bodyFormat", "AltChair", "Categories", "Chair", "PublicAccess", "BusyPriority", "Subject", "ConferenceCallInfo",
+                "dispAlarms", "dispAlarmsRd", "dispAppointmentType", "DispDuration", "dispDuration_1", "dispRepeatAdjust",
+                "dispRepeatDateList", "dispRepeateDates", "dispRepeateText", "dispRestrictAttendence", "Encrypt", "EndDate",
+                "EndDateTime", "EndTimeZone", "EnterBlindCopyTo", "EnterCopyTo", "EnterSendTo", "Form", "From", "Location", "Notes",
+                "OnlineLocation", "OnlineMeeting", "OnlinePlace", "Resources", "ReturnReceipt", "StartDate", "STARTDATETIME",
+                "StartTime", "StartTimeZone", "AltFYINames", "AltOptionalNames", "AltRequiredNames", "UpdateSeq", "BlindCopyTo",
+                "CopyTo", "DeliveryReport", "dispRepeateDateList", "dispNum", "EndTime", "INetBlindCopyTo", "INetCopyTo",
+                "INetSendTo", "IsExternal", "MeetingPassword", "MeetingType", "OrgRepeat", "Presenters", "RepeatAdjust", "RepeatFor",
+                "RepeatForUnit", "RepeatHow", "RepeatInterval", "Repeats", "RepeatStartDate", "RepeatUnit", "RepeatUntil",
+                "RepeatWeekends", "SendTo", "Empty", "Attachments", "LastDate", "CalendarDateTime", "CalendarEndDateTime",
+                "RepeatInstanceDate", "LastRepeatInstanceDate", "Alarms", "AlarmOffset", "OrgConfidential" })
+            {
+                CalendarTable.Columns.Add(column, typeof(object));
+            }
+        }
+
+        /// <summary>
+        /// The mail table: the columns of addIntoBlankMailTable's rows (the layout BulkNSFClass uses too).
+        /// </summary>
+        private void CreateMailTable()
+        {
+            MailTable = new DataTable();
+            foreach (string column in new string[] { "Parent_Id", "Folder_Name", "Folder_Path", "Received", "MIME_Version", "In_Reply_To",
+                "References", "DeliveredDate", "form", "From", "AltFrom", "Logo", "dLogo", "UseApplet", "DefaultMailSaveOptions",
+                "Query_String", "ExpandPersonalGroup", "SendTo", "CopyTo", "BlindCopyTo", "ConfidentialString", "Encrypt", "Sign",
+                "EnterSendTo", "EnterCopyTo", "EnterBlindCopyTo", "Subject", "Body", "bodyFormat", "Size", "Empty", "Attachments",
+                "Verifier", "UniversalID", "Signer", "NotesURL", "NameOfProfile", "Key", "HttpURL", "Author", "EncryptionKey",
+                "IsProfile", "IsNewNote", "IsEncrypted", "IsDeleted", "IsSigned", "IsResponse", "HasEmbedded", "IsUIDocOpen", "IsValid",
+                "SentByAgent", "SaveMessageOnSend", "SignOnSend", "FTSearchScore", "DeliveryPriority", "FlagStatus", "ReturnReceiptStatus" })
+            {
+                MailTable.Columns.Add(column, typeof(object));
             }
         }
         #endregion

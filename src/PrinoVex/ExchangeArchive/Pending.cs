@@ -1,4 +1,4 @@
-// Members of the NSF readers that the NSF-readers issue (3) and the Office 365 issue (5) fill; declared here so the tree builds.
+// Members of the NSF readers that the NSF-readers issue (3) fills; declared here so the tree builds.
 using System;
 using Domino;
 
@@ -19,11 +19,5 @@ namespace PrinoVex.ExchangeArchive
         private void createContactTable() { throw new NotImplementedException(); }
         private void addContactTableData(NotesView view, ref NotesDocument doc) { throw new NotImplementedException(); }
         private void addIntoBlankMailTable(int parentId, string folderName, string folderPath) { throw new NotImplementedException(); }
-    }
-
-    partial class NsfToPstConversion
-    {
-        private string getAttachment(NotesDocument doc, string folderName, string attachmentPath) { throw new NotImplementedException(); }
-        private bool addMailTableData(string attachmentPath, NotesDocument doc, int parentId, string folderName, string folderPath) { throw new NotImplementedException(); }
     }
 }
