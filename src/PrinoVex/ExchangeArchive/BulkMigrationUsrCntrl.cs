@@ -831,6 +831,8 @@ namespace PrinoVex.ExchangeArchive
                 {
                     DataGridViewCellStyle style = new DataGridViewCellStyle();
                     style.Font = new Font(NSfGridView.Font, FontStyle.Strikeout);
+                    // Mono draws no strike-out, so the refused row is shown in red as well.
+                    style.ForeColor = Color.Red;
                     NSfGridView.Rows[NSfGridView.CurrentCell.RowIndex].DefaultCellStyle = style;
                 }
             }
