@@ -57,6 +57,8 @@ namespace PrinoVex.ExchangeArchive
             this.Office365UserPassword = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.notesSession = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.notesDatabase = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.NsfContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.viewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.mainTable.SuspendLayout();
             this.pnlBulkMigrationHeading.SuspendLayout();
             this.pnlSelectNsfFiles.SuspendLayout();
@@ -64,6 +66,7 @@ namespace PrinoVex.ExchangeArchive
             this.tblInnerView.SuspendLayout();
             this.pnlInnerLeft.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.NSfGridView)).BeginInit();
+            this.NsfContextMenu.SuspendLayout();
             this.SuspendLayout();
             // 
             // mainTable
@@ -291,6 +294,7 @@ namespace PrinoVex.ExchangeArchive
             this.NSfGridView.AllowUserToResizeColumns = false;
             this.NSfGridView.AllowUserToResizeRows = false;
             this.NSfGridView.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.NSfGridView.ContextMenuStrip = this.NsfContextMenu;
             this.NSfGridView.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.colNsfName,
             this.colMailboxName,
@@ -344,6 +348,20 @@ namespace PrinoVex.ExchangeArchive
             this.notesDatabase.Name = "notesDatabase";
             this.notesDatabase.Visible = false;
             // 
+            // NsfContextMenu
+            // 
+            this.NsfContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.viewToolStripMenuItem});
+            this.NsfContextMenu.Name = "NsfContextMenu";
+            this.NsfContextMenu.Size = new System.Drawing.Size(100, 26);
+            // 
+            // viewToolStripMenuItem
+            // 
+            this.viewToolStripMenuItem.Name = "viewToolStripMenuItem";
+            this.viewToolStripMenuItem.Size = new System.Drawing.Size(99, 22);
+            this.viewToolStripMenuItem.Text = "View";
+            this.viewToolStripMenuItem.Click += new System.EventHandler(this.View_NsfContextMenu_Click);
+            // 
             // BulkMigrationUsrCntrl
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -363,6 +381,7 @@ namespace PrinoVex.ExchangeArchive
             this.tblInnerView.ResumeLayout(false);
             this.pnlInnerLeft.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.NSfGridView)).EndInit();
+            this.NsfContextMenu.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
@@ -395,5 +414,7 @@ namespace PrinoVex.ExchangeArchive
         private System.Windows.Forms.DataGridViewTextBoxColumn Office365UserPassword;
         private System.Windows.Forms.DataGridViewTextBoxColumn notesSession;
         private System.Windows.Forms.DataGridViewTextBoxColumn notesDatabase;
+        internal System.Windows.Forms.ContextMenuStrip NsfContextMenu;
+        private System.Windows.Forms.ToolStripMenuItem viewToolStripMenuItem;
     }
 }

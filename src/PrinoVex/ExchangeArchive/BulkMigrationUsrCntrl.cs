@@ -598,9 +598,10 @@ namespace PrinoVex.ExchangeArchive
             try
             {
                 string nsfPath = NSfGridView.SelectedRows[0].Cells[0].Value as string;
-                // The handlers are added again on every menu click, so after n clicks each run
-                // calls them n times. RunWorkerAsync throws while a run is still going, and the
-                // catch logs it.
+                // The handlers are taken off before they are added, so each run calls them once.
+                // RunWorkerAsync throws while a run is still going, and the catch logs it.
+                loadNSFThread.DoWork -= new DoWorkEventHandler(loadNSFThread_DoWork);
+                loadNSFThread.ProgressChanged -= new ProgressChangedEventHandler(loadNSFThread_ProgressChanged);
                 loadNSFThread.DoWork += new DoWorkEventHandler(loadNSFThread_DoWork);
                 loadNSFThread.ProgressChanged += new ProgressChangedEventHandler(loadNSFThread_ProgressChanged);
                 loadNSFThread.RunWorkerAsync(nsfPath);

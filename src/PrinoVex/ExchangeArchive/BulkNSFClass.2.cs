@@ -61,9 +61,10 @@ namespace PrinoVex.ExchangeArchive
             // only the columns added before the failure.
             try
             {
-                // Both tables are replaced on every call, so rows from an earlier run are dropped.
+                // Both names are given one new table on every call, so rows from an earlier run are
+                // dropped.
                 objMailTable = new DataTable { };
-                MailTable = new DataTable { };
+                MailTable = objMailTable;
                 // Callers that fill rows by position depend on this column order; inserting or
                 // reordering columns shifts every later index.
                 MailTable.Columns.Add("Parent_Id", typeof(Int32));
@@ -344,6 +345,31 @@ namespace PrinoVex.ExchangeArchive
             // DataTable converts the string on insert.
             blankRow[166] = "True";
             ContactTable.Rows.Add(blankRow);
+        }
+
+        /// <summary>
+        /// Function for creating the contact table (the 167 columns of ContactColumns)
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void createContactTable()
+        {
+            ContactTable = createTable(ContactColumns);
+        }
+
+        /// <summary>
+        /// Function to add one contact to the contact table
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void addContactTableData(NotesView view, ref NotesDocument doc)
+        {
+            try
+            {
+                addTableRow(ContactTable, doc, "Contacts", null);
+            }
+            catch (Exception exception)
+            {
+                m_objLogFile.Error("BulkNSFClass class : addContactTableData :  On " + exception.StackTrace + exception.Message);
+            }
         }
         #endregion
 

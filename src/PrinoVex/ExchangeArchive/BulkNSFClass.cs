@@ -565,7 +565,7 @@ namespace PrinoVex.ExchangeArchive
                             // columns of MailTable. Inserting or moving one shifts every later
                             // column. The unfiltered Add below uses the same list and must be kept
                             // identical.
-                            MailTable.Rows.Add(parentId, FolderName, FolderPath, temp, MIME_Version, In_Reply_To, References, delivereddateVal, Mail_Form, Mail_From, AltFrom, Logo, dLogo, UseApplet, DefaultMailSaveOptions, Query_String, ExpandPersonalGroup, Mail_SendTo, Mail_CopyTo, Mail_BlindCopyTo, ConfidentialString, Encrypt, Sign, EnterSendTo, EnterCopyTo, EnterBlindCopyTo, Mail_Subject, BodyText, BodyType, Mail_Size, mail_soft_delete, Aattachmentfilename, docVerifier, docUniversalID, docSigner, docNoteID, docNameOfProfile, docKey, docHttpURL, docAuthors, docEncryptionKeys, docIsProfile, docIsNewNote, docIsEncrypted, docIsDeleted, docIsSigned, docIsResponse, docHasEmbedded, docIsValid, docIsUIDocOpen, docSentByAgent, docSaveMessageOnSend, docSignOnSend, docFTSearchScore, DeliveryPriorityIntValue, FollowUpStatusIntValue, returnReceipt);
+                            MailTable.Rows.Add(parentId, FolderName, FolderPath, temp, MIME_Version, In_Reply_To, References, delivereddateVal, Mail_Form, Mail_From, AltFrom, Logo, dLogo, UseApplet, DefaultMailSaveOptions, Query_String, ExpandPersonalGroup, Mail_SendTo, Mail_CopyTo, Mail_BlindCopyTo, ConfidentialString, Encrypt, Sign, EnterSendTo, EnterCopyTo, EnterBlindCopyTo, Mail_Subject, BodyText, BodyType, Mail_Size, mail_soft_delete, Aattachmentfilename, docVerifier, docUniversalID, docSigner, CurDocInbox.NotesURL, docNameOfProfile, docKey, docHttpURL, docAuthors, docEncryptionKeys, docIsProfile, docIsNewNote, docIsEncrypted, docIsDeleted, docIsSigned, docIsResponse, docHasEmbedded, docIsUIDocOpen, docIsValid, docSentByAgent, docSaveMessageOnSend, docSignOnSend, docFTSearchScore, DeliveryPriorityIntValue, FollowUpStatusIntValue, returnReceipt);
                         }
                         else
                         {
@@ -577,7 +577,7 @@ namespace PrinoVex.ExchangeArchive
                     }
                     else
                     {
-                        MailTable.Rows.Add(parentId, FolderName, FolderPath, temp, MIME_Version, In_Reply_To, References, delivereddateVal, Mail_Form, Mail_From, AltFrom, Logo, dLogo, UseApplet, DefaultMailSaveOptions, Query_String, ExpandPersonalGroup, Mail_SendTo, Mail_CopyTo, Mail_BlindCopyTo, ConfidentialString, Encrypt, Sign, EnterSendTo, EnterCopyTo, EnterBlindCopyTo, Mail_Subject, BodyText, BodyType, Mail_Size, mail_soft_delete, Aattachmentfilename, docVerifier, docUniversalID, docSigner, docNoteID, docNameOfProfile, docKey, docHttpURL, docAuthors, docEncryptionKeys, docIsProfile, docIsNewNote, docIsEncrypted, docIsDeleted, docIsSigned, docIsResponse, docHasEmbedded, docIsValid, docIsUIDocOpen, docSentByAgent, docSaveMessageOnSend, docSignOnSend, docFTSearchScore, DeliveryPriorityIntValue, FollowUpStatusIntValue, returnReceipt);
+                        MailTable.Rows.Add(parentId, FolderName, FolderPath, temp, MIME_Version, In_Reply_To, References, delivereddateVal, Mail_Form, Mail_From, AltFrom, Logo, dLogo, UseApplet, DefaultMailSaveOptions, Query_String, ExpandPersonalGroup, Mail_SendTo, Mail_CopyTo, Mail_BlindCopyTo, ConfidentialString, Encrypt, Sign, EnterSendTo, EnterCopyTo, EnterBlindCopyTo, Mail_Subject, BodyText, BodyType, Mail_Size, mail_soft_delete, Aattachmentfilename, docVerifier, docUniversalID, docSigner, CurDocInbox.NotesURL, docNameOfProfile, docKey, docHttpURL, docAuthors, docEncryptionKeys, docIsProfile, docIsNewNote, docIsEncrypted, docIsDeleted, docIsSigned, docIsResponse, docHasEmbedded, docIsUIDocOpen, docIsValid, docSentByAgent, docSaveMessageOnSend, docSignOnSend, docFTSearchScore, DeliveryPriorityIntValue, FollowUpStatusIntValue, returnReceipt);
                     }
                 }
 
@@ -587,6 +587,30 @@ namespace PrinoVex.ExchangeArchive
                 // The stack trace is written before the message text.
                 m_objLogFile.Error("NSFClass  : addMailTableData :  On " + Ex.StackTrace + Ex.Message);
             }
+        }
+
+        /// <summary>
+        /// this function store all table index data as null so blank entry as no mails exists from lotus notes
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void addIntoBlankMailTable(int parentID, string FolderName, string FolderPath)
+        {
+            // One placeholder row for a folder with no mail, positional in the 57 columns of MailTable:
+            // "True" in Empty, DateTime.MinValue as the date, false flags and zero counts.
+            System.Data.DataRowCollection dataRows = MailTable.Rows;
+            dataRows.Add(new object[] {     parentID,   FolderName,       FolderPath,    null,  null, 
+                                            null,       null,       DateTime.MinValue,   null,  null,
+                                            null,       null,       null,    null,  null,  
+                                            null,       null,       null,    null,  null,
+                                            null,       null,       null,    null,  null,
+                                            null,       null,       null,    null,  null,
+                                            "True",     null,       null,    null,  null,
+                                            null,       null,       null,    null,  null,
+ 
+                                            null,       false,      false,   false, false,
+                                            false,      false,      false,   false, false,
+                                            false,      false,      false,   0,     0,
+                                            0,          false});
         }
 
     }

@@ -5,5 +5,10 @@ namespace PrinoVex.ExchangeArchive
     /// </summary>
     public class ConfigureDetails
     {
+        /// <summary>
+        /// The Notes ID password given under Options -> Lotus Notes Password; the Notes sessions of the NSF jobs
+        /// are initialised with it.
+        /// </summary>
+        public string m_strNotesPassword;
     }
 }

@@ -364,6 +364,20 @@ namespace PrinoVex.ExchangeArchive
 
         private void lotusNotesPasswordToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            try
+            {
+                // The password is only kept here; a wrong one is refused when an NSF file is read with it.
+                string strNotesPassword = Util.AskPassword(MessageClass.strAppTitle, "Enter the Lotus Notes ID password:");
+                if (strNotesPassword != null)
+                {
+                    m_objConfigureDtls.m_strNotesPassword = strNotesPassword;
+                }
+            }
+            catch (Exception ex)
+            {
+                m_objLogFile.Error("MainForm Class -> lotusNotesPasswordToolStripMenuItem_Click() :: " + ex.Message);
+                m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+            }
         }
 
        

@@ -34,11 +34,11 @@ namespace PrinoVex.ExchangeArchive
                     // 2013 10:00:00 +0530".
                     ReceiveDate = receivdOn.Split(';');
                     string ReceiveTimeZone = ReceiveDate[ReceiveDate.Length - 1];
-                    // Splitting that segment on '-' and taking the second-to-last piece keeps the
-                    // text before the final '-'. A segment with no '-' gives an array of length 1,
-                    // so index Length - 2 is -1 and throws.
-                    ReceiveDate = ReceiveTimeZone.Split('-');
-                    receivedOn = ReceiveDate[ReceiveDate.Length - 2];
+                    // Splitting that segment on '-' or '+' (the sign of the time zone) and taking the
+                    // second-to-last piece keeps the text before the final sign. A segment with
+                    // neither is kept whole.
+                    ReceiveDate = ReceiveTimeZone.Split('-', '+');
+                    receivedOn = ReceiveDate[Math.Max(ReceiveDate.Length - 2, 0)];
                 }
                 else
                 {
@@ -482,7 +482,7 @@ namespace PrinoVex.ExchangeArchive
                         // the unfiltered case below, and both copies must change together.
                         mailTable.Rows.Add(parentId, FolderName, FolderPath, receivedOn, MIME_Version, In_Reply_To, References, DeliveredDate, Form, From1, altFrom, Logo, dLogo, UseApplet, DefaultMailSaveOptions, Query_String, ExpandPersonalGroup, sendto, copyto, bcc, ConfidentialString, Encrypt, Sign,
                                                      EnterSendTo, EnterCopyTo, EnterBlindCopyTo, Subject, BodyText, ContenType, Size, IsSaved, attachmentData, Verifier, UniversalID, Signer, NotesURL,
-                                                     NoteID, NameOfProfile, Key, HttpURL, author, EncryptionKey, IsProfile, IsNewNote, IsEncrypted, IsDeleted, IsSigned, IsResponse, HasEmbedded, IsValid, IsUIDocOpen, SentByAgent, SaveMessageOnSend, SignOnSend, FTSearchScore, delPriorityC, followUpStatus, readstatus);
+                                                     NoteID, NameOfProfile, Key, HttpURL, author, EncryptionKey, IsProfile, IsNewNote, IsEncrypted, IsDeleted, IsSigned, IsResponse, HasEmbedded, IsUIDocOpen, IsValid, SentByAgent, SaveMessageOnSend, SignOnSend, FTSearchScore, delPriorityC, followUpStatus, readstatus);
                     }
                     else
                     {
@@ -495,7 +495,7 @@ namespace PrinoVex.ExchangeArchive
                 {
                     mailTable.Rows.Add(parentId, FolderName, FolderPath, receivedOn, MIME_Version, In_Reply_To, References, DeliveredDate, Form, From1, altFrom, Logo, dLogo, UseApplet, DefaultMailSaveOptions, Query_String, ExpandPersonalGroup, sendto, copyto, bcc, ConfidentialString, Encrypt, Sign,
                                                      EnterSendTo, EnterCopyTo, EnterBlindCopyTo, Subject, BodyText, ContenType, Size, IsSaved, attachmentData, Verifier, UniversalID, Signer, NotesURL,
-                                                     NoteID, NameOfProfile, Key, HttpURL, author, EncryptionKey, IsProfile, IsNewNote, IsEncrypted, IsDeleted, IsSigned, IsResponse, HasEmbedded, IsValid, IsUIDocOpen, SentByAgent, SaveMessageOnSend, SignOnSend, FTSearchScore, delPriorityC, followUpStatus, readstatus);
+                                                     NoteID, NameOfProfile, Key, HttpURL, author, EncryptionKey, IsProfile, IsNewNote, IsEncrypted, IsDeleted, IsSigned, IsResponse, HasEmbedded, IsUIDocOpen, IsValid, SentByAgent, SaveMessageOnSend, SignOnSend, FTSearchScore, delPriorityC, followUpStatus, readstatus);
                 }
                 #endregion
             }

@@ -52,12 +52,12 @@ namespace PrinoVex.ExchangeArchive
             try
             {
                 #region Create Table
-                // Both tables are recreated on every call, so rows from an earlier run are
+                // Both names get one new table on every call, so rows from an earlier run are
                 // dropped. Columns must be added in this order because rows may be filled by
                 // position.
                 mailTable = null;
                 objMailTable = new System.Data.DataTable();
-                mailTable = new System.Data.DataTable();
+                mailTable = objMailTable;
                 mailTable.Columns.Add("Parent_Id", typeof(int));
                 mailTable.Columns.Add("Folder_Name", typeof(string));
                 mailTable.Columns.Add("Folder_Path", typeof(string));
@@ -271,6 +271,38 @@ namespace PrinoVex.ExchangeArchive
                 // check for null.
                 return null;
             }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void createContactTable()
+        {
+            contactTable = BulkNSFClass.createTable(BulkNSFClass.ContactColumns);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void addContactTableData(NotesView docNotesView, ref NotesDocument docMail)
+        {
+            try
+            {
+                BulkNSFClass.addTableRow(contactTable, docMail, "Contacts", null);
+            }
+            catch (Exception ex)
+            {
+                m_objLogFile.Error("NSFClass class : addContactTableData : " + ex.Message);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AddBlankContactTable()
+        {
+            // As in BulkNSFClass: 167 values for the 167 columns, "True" in the last (Empty).
+            Object[] blankRow = new Object[167];
+            blankRow[0] = 0;
+            blankRow[1] = "Contact";
+            blankRow[7] = DateTime.MinValue;
+            blankRow[10] = DateTime.MinValue;
+            blankRow[166] = "True";
+            contactTable.Rows.Add(blankRow);
         }
         #endregion
     }

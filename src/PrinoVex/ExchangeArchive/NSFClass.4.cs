@@ -50,7 +50,7 @@ namespace PrinoVex.ExchangeArchive
                 objCalenderTable = new DataTable();
 
                 // Create the columns of table
-                calenderTable = new DataTable();
+                calenderTable = objCalenderTable;
                 calenderTable.Columns.Add("Parent_Id", typeof(int));
                 calenderTable.Columns.Add("Folder_Name", typeof(string));
                 calenderTable.Columns.Add("Folder_Path", typeof(string));
@@ -235,6 +235,43 @@ namespace PrinoVex.ExchangeArchive
             {
                 m_objLogFile.Error("NSFClass class : createCalendarTable() : " + ex.Message);
             }
+        }
+
+        // Adds one calendar entry found in a folder; as for to-dos, an entry outside the date range leaves a blank
+        // row in its place.
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void addCalendarTableData(NotesView calendarView, ref NotesDocument docCalendar, string attachmentPath)
+        {
+            try
+            {
+                string entryId = "Calendar";
+                string attachment = null;
+                if (!m_bViewNsf)
+                {
+                    attachment = getAttachment(docCalendar, entryId, attachmentPath);
+                }
+                object startDateValue = ((object[])docCalendar.GetItemValue("StartDate"))[0];
+                DateTime startDate = startDateValue is DateTime ? (DateTime)startDateValue : DateTime.MinValue;
+                if (m_ExportFilter.CalendarDateFilter && (startDate.Date < m_ExportFilter.Calendar_CreatedOn_From.Date || startDate.Date > m_ExportFilter.Calendar_CreatedOn_To.Date))
+                {
+                    AddBlankCalendarTable(entryId);
+                }
+                else
+                {
+                    BulkNSFClass.addTableRow(calenderTable, docCalendar, entryId, attachment);
+                }
+            }
+            catch (Exception ex)
+            {
+                m_objLogFile.Error("NSFClass class : addCalendarTableData() : " + ex.Message);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AddBlankCalendarTable(string folderName)
+        {
+            BulkNSFClass.addBlankRow(calenderTable, folderName);
         }
 
         // Parse database to filter out user made folders and their content
@@ -543,7 +580,7 @@ namespace PrinoVex.ExchangeArchive
                         // shifts every value after it.
                         GroupTable.Rows.Add(0,"Contacts","Contacts",us,Categories,Comment,DisplayName,Comment1,DisplayName1,dspCategory,dspDesc,dspMembers,
                             dspOwners,dspSync,Form,GroupTitle,GroupType,ISNEWDOC,ListDescription,ListName,ListAdmin,Members,
-                            MNOTE,SavedUpdate,"False");
+                            MNOTE,SavedUpdate,Type,"False");
                         _GroupDoc = _GroupView.GetNextDocument(_GroupDoc);
                     }
                 }
@@ -565,7 +602,7 @@ namespace PrinoVex.ExchangeArchive
 
                 //  Create the columns of table
 
-                GroupTable = new DataTable();
+                GroupTable = objGroupTable;
                 GroupTable.Columns.Add("Parent_Id", typeof(int));
                 GroupTable.Columns.Add("Folder_Name", typeof(string));
                 GroupTable.Columns.Add("Folder_Path", typeof(string));

@@ -17,6 +17,40 @@ namespace PrinoVex.ExchangeArchive
         private static log4net.ILog m_objLogFile = log4net.LogManager.GetLogger("NSFClass");
         private static int attachCnt;
 
+        /// <summary>
+        /// The reader of one opened Notes database for the mediator, with the export filter to apply. The tables
+        /// the readers fill without creating them (calendar and to-do; mail and contacts for the blank rows of
+        /// getOtherFolderTable) are made here.
+        /// </summary>
+        public NSFClass(DominoExchangeMediator p_objMediator, NotesDatabase p_objDatabase, ExportFilterOptions p_objExportFilter)
+            : base(p_objMediator)
+        {
+            _localDatabase = p_objDatabase;
+            m_ExportFilter = p_objExportFilter;
+            createMailTable();
+            createContactTable();
+            createCalendarTable();
+            createToDoTable();
+        }
+
+        /// <summary>
+        /// Creates the to-do table: the 102 columns in the order of the rows of addToDoTableData.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void createToDoTable()
+        {
+            toDoTable = BulkNSFClass.createTable(BulkNSFClass.ToDoColumns);
+        }
+
+        /// <summary>
+        /// A placeholder to-do row for an entry outside the date range.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AddBlankToDoTable(string entryId)
+        {
+            BulkNSFClass.addBlankRow(toDoTable, entryId);
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void insertTodoData(NotesView toDoView, NotesDocument docTodoDoc, string attachmentPath)
         {

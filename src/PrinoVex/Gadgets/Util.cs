@@ -168,12 +168,20 @@ namespace PrinoVex.Gadgets
             }
         }
 
-        private static string AskText(string title, string prompt)
+        /// <summary>
+        /// Asks for a password (the typed text is masked); null when cancelled.
+        /// </summary>
+        public static string AskPassword(string title, string prompt)
+        {
+            return AskText(title, prompt, true);
+        }
+
+        private static string AskText(string title, string prompt, bool password = false)
         {
             using (Form form = new Form())
             {
                 Label label = new Label() { Text = prompt, Left = 12, Top = 12, Width = 320 };
-                TextBox textBox = new TextBox() { Name = "txtKey", Left = 12, Top = 36, Width = 320 };
+                TextBox textBox = new TextBox() { Name = "txtKey", Left = 12, Top = 36, Width = 320, UseSystemPasswordChar = password };
                 Button ok = new Button() { Text = "OK", Left = 176, Top = 68, DialogResult = DialogResult.OK };
                 Button cancel = new Button() { Text = "Cancel", Left = 257, Top = 68, DialogResult = DialogResult.Cancel };
                 form.Text = title;
