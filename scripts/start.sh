@@ -5,5 +5,6 @@ cd "$(dirname "$0")/.."
 dotnet build src/ExchangeArchive.csproj -nologo -v q
 export MONO_IOMAP=all
 export PATH="$PWD/stubs/path:$PATH"
+export MONO_HELP_VIEWER="${MONO_HELP_VIEWER:-help-viewer}"
 cd src/bin/Debug/net48
 exec mono ExchangeArchive.exe "$@"

@@ -4,5 +4,6 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 export PATH="$PWD/stubs/path:$PATH"
+export MONO_HELP_VIEWER="${MONO_HELP_VIEWER:-help-viewer}"
 dotnet build MailMigration.slnx -nologo -v q
 xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test MailMigration.slnx --no-build -nologo

@@ -166,7 +166,7 @@ namespace PrinoVex.ExchangeArchive
                         {
                             // m_saveMailInFolder keeps its earlier value if the folder lookup
                             // returns null. Mail would then go to whichever folder was set last.
-                            Folder inbox = m_office365Engine.getFolder(m_exchangeService, "Inbox", "IPF.Note", m_targetFolder);
+                            Folder inbox = m_office365Engine.getFolder(m_exchangeService, FolderName, "IPF.Note", m_targetFolder);
                             if(inbox!=null)
                             {
                                 // addMailTableData relies on this field for the destination, so it
@@ -343,7 +343,7 @@ namespace PrinoVex.ExchangeArchive
                         {
                             if (m_ExportFilter.AllFolders || m_ExportFilter.SentItems)
                             {
-                                Folder Sent = m_office365Engine.getFolder(m_exchangeService, "Sent Items", "IPF.Note", m_targetFolder);
+                                Folder Sent = m_office365Engine.getFolder(m_exchangeService, FolderName, "IPF.Note", m_targetFolder);
                                 if(Sent!=null)
                                 {
                                     m_saveMailInFolder = Sent.Id;
@@ -488,7 +488,7 @@ namespace PrinoVex.ExchangeArchive
 
                         if (m_ExportFilter.AllFolders || m_ExportFilter.Drafts)
                         {
-                            Folder Drafts = m_office365Engine.getFolder(m_exchangeService, "Drafts", "IPF.Note", m_targetFolder);
+                            Folder Drafts = m_office365Engine.getFolder(m_exchangeService, FolderName, "IPF.Note", m_targetFolder);
                             if(Drafts!=null)
                             {
                                 m_saveMailInFolder = Drafts.Id;
@@ -623,7 +623,7 @@ namespace PrinoVex.ExchangeArchive
                                 }
                                 else
                                 {
-                                    Folder Trash = m_office365Engine.getFolder(m_exchangeService, "Deleted Items", "IPF.Note", m_targetFolder);
+                                    Folder Trash = m_office365Engine.getFolder(m_exchangeService, FolderName, "IPF.Note", m_targetFolder);
                                     if(Trash!=null)
                                     {
                                         m_saveMailInFolder = Trash.Id;
@@ -767,9 +767,7 @@ namespace PrinoVex.ExchangeArchive
                         if (m_ExportFilter.AllFolders || m_ExportFilter.JunkMail)
                         {
                             m_strNsfFolderPath = "JunkMail";
-                            // The Exchange folder is looked up by the name "JunkMail", not by the
-                            // configured FolderName.
-                            Folder JunkMail = m_office365Engine.getFolder(m_exchangeService, "JunkMail", "IPF.Note", m_targetFolder);
+                            Folder JunkMail = m_office365Engine.getFolder(m_exchangeService, FolderName, "IPF.Note", m_targetFolder);
                             if(JunkMail!=null)
                             {
                                 m_saveMailInFolder = JunkMail.Id;
