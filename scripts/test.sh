@@ -4,6 +4,7 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 export PATH="$PWD/stubs/path:$PATH"
+export MONO_HELP_VIEWER="${MONO_HELP_VIEWER:-help-viewer}"
 dotnet build MailMigration.slnx -nologo -v q
 bash stubs/Directory/start.sh
 trap 'bash stubs/Directory/stop.sh' EXIT
