@@ -1,0 +1,134 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DominoReader;
+using Xunit;
+
+namespace PrinoVex.ExchangeArchive.Tests
+{
+    /// <summary>
+    /// Domino server mailboxes (J7): the sign-in page the Domino options open, against the sample server Mail01
+    /// (stubs/Domino/data/servers), and what Next hands on.
+    /// </summary>
+    [Collection("Windows")]
+    public class DominoTests
+    {
+        static T Find<T>(Control owner, string name) where T : Control
+        {
+            return (T)owner.Controls.Find(name, true).Single();
+        }
+
+        static void ClickLink(LinkLabel link)
+        {
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+        }
+
+        /// <summary>A mouse click in the middle of a grid cell, as the grid gets it from the user.</summary>
+        static void ClickCell(DataGridView grid, int column, int row)
+        {
+            Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            MouseEventArgs at = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            foreach (string name in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                typeof(DataGridView).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { at });
+        }
+
+        static string[] Names(DataGridView grid, int column)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column].Value.ToString()).ToArray();
+        }
+
+        /// <summary>Opens the sign-in page as the user does: Migration, a Domino option, Next.</summary>
+        static LogonUserControl Open(MainForm main, string option)
+        {
+            main.Show();
+            main.toolStrpMigrationBtn.PerformClick();
+            OptionUsrControls options = (OptionUsrControls)main.pnlMainBody.Controls[0];
+            Ui.Field<RadioButton>(options, option).Checked = true;
+            Ui.Field<Button>(options, "btnNext").PerformClick();
+            return (LogonUserControl)main.pnlMainBody.Controls.Cast<Control>().Single();
+        }
+
+        [Fact]
+        public void ConnectListsTheMailboxesByLetterAndNextHandsTheChosenOnesToTheBulkGrid()
+        {
+            Ui.SetAppSetting("ImpersonatedUserID", "admin@example.com");
+            Ui.Run(() =>
+            {
+                using (DialogAnswerer answerer = new DialogAnswerer(form => Ui.Click(form, "OK")))
+                {
+                    MainForm main = new MainForm();
+                    LogonUserControl logon = Open(main, "rbtnDominoToExchange");
+                    DataGridView grid = Find<DataGridView>(logon, "dgviewForDominoMailbox");
+                    Assert.True(grid.Columns[3].Visible);
+                    logon.dominoServerTxt.Text = "Mail01";
+                    answerer.Alerts.Clear();
+                    logon.connectButton.PerformClick();
+                    logon.notesPasswordTxt.Text = "wrong";
+                    logon.connectButton.PerformClick();
+                    Assert.Equal(new[] { "Please enter the password.", "Connection failed, please enter valid server name and password." }, answerer.Alerts);
+                    Assert.True(logon.connectButton.Enabled);
+
+                    logon.notesPasswordTxt.Text = "NotesPass2010";
+                    logon.connectButton.PerformClick();
+                    Assert.Equal(new[] { "amoreno", "asantos" }, Names(grid, 2));
+                    Assert.Equal("1 - 2 of 2", Find<Label>(logon, "lblPageCount").Text);
+                    Assert.False(logon.connectButton.Enabled);
+
+                    // Tick both A mailboxes, untick asantos again; J's page ticks jdoe; back on A the choice is kept.
+                    ClickCell(grid, 1, 0);
+                    ClickCell(grid, 1, 1);
+                    ClickCell(grid, 1, 1);
+                    ClickLink(Find<LinkLabel>(logon, "lnkLbl_J"));
+                    Assert.Equal(new[] { "jdoe" }, Names(grid, 2));
+                    ClickCell(grid, 1, 0);
+                    ClickLink(Find<LinkLabel>(logon, "lnkLbl_A"));
+                    Assert.Equal(new object[] { true, false }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value).ToArray());
+
+                    ClickLink(Find<LinkLabel>(logon, "lnkLbl_All"));
+                    Assert.Equal(6, grid.Rows.Count);
+                    Find<Button>(logon, "btnNext").PerformClick();
+                    BulkMigrationUsrCntrl bulk = (BulkMigrationUsrCntrl)main.pnlMainBody.Controls.Cast<Control>().Single();
+                    Assert.Equal(new[] { "amoreno", "jdoe" }, Names(bulk.NSfGridView, 0));
+                    Assert.Equal(@"mail\jdoe.nsf", ((Domino.NotesDatabase)bulk.NSfGridView.Rows[1].Cells[5].Value).FilePath);
+                    main.Dispose();
+                }
+            });
+        }
+
+        [Fact]
+        public void PreviousAndNextStepThroughTheLetterPagesTenAtATime()
+        {
+            string server = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DominoData", "servers", "Paging", "mail");
+            Directory.CreateDirectory(server);
+            for (int i = 1; i <= 21; i++)
+                File.WriteAllText(Path.Combine(server, string.Format("m{0:00}.nsf", i)), "");
+            Ui.Run(() =>
+            {
+                LogonUserControl logon = new LogonUserControl(true, "DominoToExchangeOnline", "PrinoVex", "Test");
+                logon.dominoServerTxt.Text = "Paging";
+                logon.notesPasswordTxt.Text = "NotesPass2010";
+                logon.connectButton.PerformClick();
+                ClickLink(Find<LinkLabel>(logon, "lnkLbl_M"));
+                LinkLabel next = Find<LinkLabel>(logon, "lblNext"), previous = Find<LinkLabel>(logon, "lblPrev");
+                Label count = Find<Label>(logon, "lblPageCount");
+                Assert.Equal("1 - 10 of 21", count.Text);
+                ClickLink(next);
+                Assert.Equal("11 - 20 of 21", count.Text);
+                Assert.True(next.Enabled);
+                ClickLink(next);
+                Assert.Equal("21 - 21 of 21", count.Text);
+                ClickLink(previous);
+                Assert.Equal("11 - 20 of 21", count.Text);
+                ClickLink(previous);
+                Assert.Equal(new[] { "1 - 10 of 21", "m01" }, new[] { count.Text, Names(Find<DataGridView>(logon, "dgviewForDominoMailbox"), 2)[0] });
+                Assert.False(previous.Enabled);
+                logon.Dispose();
+            });
+            Directory.Delete(Path.GetDirectoryName(server), true);
+        }
+    }
+}
