@@ -41,7 +41,8 @@ namespace System.Management.Automation
             {
                 { "mail", upn },
                 { "mailNickname", alias },
-                { "homeMDB", Text(parameters, "Database") },
+                { "homeMDB", DatabaseDN(Text(parameters, "Database"), directory.DomainDN) },
+                { "homeMTA", "CN=Microsoft MTA,CN=" + DirectoryConnection.EscapeRdn(directory.ServerName) + ",CN=Servers,CN=Configuration," + directory.DomainDN },
                 { "msExchHomeServerName", directory.ServerName },
             };
             SearchResult existing = directory.FindOne("(sAMAccountName=" + DirectoryConnection.EscapeFilter(alias) + ")");
@@ -62,7 +63,8 @@ namespace System.Management.Automation
             }
             else
             {
-                if (existing.Properties["mail"].Count > 0)
+                // Mono gives null, not an empty collection, for an attribute the entry lacks.
+                if (existing.Properties["mail"] != null && existing.Properties["mail"].Count > 0)
                 {
                     throw new InvalidOperationException("The user '" + alias + "' already has a mailbox.");
                 }
@@ -75,6 +77,13 @@ namespace System.Management.Automation
             user.CommitChanges();
 
             ExchangeStore.AddAccount(upn, password, false);
+        }
+
+        /// <summary>The DN of a mailbox database given by name, as Exchange keeps it in homeMDB (a DN is kept as given).</summary>
+        private static string DatabaseDN(string database, string domainDN)
+        {
+            return string.IsNullOrEmpty(database) || database.Contains("=") ? database
+                : "CN=" + DirectoryConnection.EscapeRdn(database) + ",CN=Databases,CN=Configuration," + domainDN;
         }
 
         private static string Text(Dictionary<string, object> parameters, string name)

@@ -1,12 +1,14 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Security.Policy;
 using System.Runtime.InteropServices;
 
 using Microsoft.Exchange.WebServices.Data;
+using Office365Writer;
 
 
 //Using Log4Net
@@ -42,6 +44,11 @@ namespace PrinoVex.ExchangeArchive
         private bool m_bExchLogon;
         private bool m_bUserExist;
         private ArrayList m_objFolderList;
+        // The Exchange logon of the import: the items are written through the Office 365 writer (EWS).
+        private Office365Engine m_objOffice365Engine;
+        private ExchangeService m_objExchangeService;
+        // The demo version writes at most 15 mails per folder.
+        private bool m_bIsDemoVersion = !PrinoVex.Gadgets.Util.IsFullVersion();
         //Variable for logging
         public static ILog m_objLogFile;
 
@@ -206,6 +213,7 @@ namespace PrinoVex.ExchangeArchive
                 m_strDomainName = p_strDomainName;
                 m_objStatusReport = p_objStatusReport;
                 m_objNSFClass = p_objNsfClass;
+                m_bExchLogon = exchangeLogon(p_strMailboxName);
 
                 // createFolders runs only when m_bExchLogon is true. The temporary directory after
                 // this block is deleted either way, unless an earlier step throws.
@@ -310,6 +318,7 @@ namespace PrinoVex.ExchangeArchive
                 {
                     // The sort only affects the DefaultView; it does not reorder Rows, and the
                     // table is cleared right after.
+                    writeMails();
                     m_objNSFClass.objMailTable.DefaultView.Sort = "Parent_Id ASC";
                     // The count must be read before Clear() empties the table. The stored value is
                     // the row count minus the empty-item counter, e.g. 120 rows with
@@ -325,6 +334,7 @@ namespace PrinoVex.ExchangeArchive
                 m_objStatusReport.Invoke(new UpdateContactDelegate(updateContactsStatus), new Object[] { "Processing", m_objNSFClass.strNSFName });
                 if (m_objNSFClass.objContactsTable != null)
                 {
+                    m_iEmptyContactCnt = writeItems(m_objNSFClass.objContactsTable, WellKnownFolderName.Contacts);
                     m_iContactCnt = m_objNSFClass.objContactsTable.Rows.Count - m_iEmptyContactCnt;
                     m_objNSFClass.objContactsTable.Clear();
                 }
@@ -336,6 +346,7 @@ namespace PrinoVex.ExchangeArchive
                 m_objStatusReport.Invoke(new UpdateCalenderDelegate(updateCalenderStatus), new Object[] { "Processing", m_objNSFClass.strNSFName });
                 if (m_objNSFClass.objCalenderTable != null)
                 {
+                    m_iEmptyCalenderCnt = writeItems(m_objNSFClass.objCalenderTable, WellKnownFolderName.Calendar);
                     m_iCalenderCnt = m_objNSFClass.objCalenderTable.Rows.Count - m_iEmptyCalenderCnt;
                     m_objNSFClass.objCalenderTable.Clear();
                 }
@@ -347,6 +358,7 @@ namespace PrinoVex.ExchangeArchive
                 m_objStatusReport.Invoke(new UpdateTasksDelegate(updateTasksStatus), new Object[] { "Processing", m_objNSFClass.strNSFName });
                 if (m_objNSFClass.objToDoTable != null)
                 {
+                    m_iEmptyTaskCnt = writeItems(m_objNSFClass.objToDoTable, WellKnownFolderName.Tasks);
                     m_iTasksCnt = m_objNSFClass.objToDoTable.Rows.Count - m_iEmptyTaskCnt;
                     m_objNSFClass.objToDoTable.Clear();
                 }                
@@ -360,6 +372,217 @@ namespace PrinoVex.ExchangeArchive
             {
                 m_objLogFile.Error("BulkExportToExchangeMailBox class createFolders() : " + ex.Message);
             }
+        }
+
+        /// <summary>
+        /// The Exchange logon of the import: the admin account of the migrations (ImpersonatedUserID, handed on in
+        /// the export filter) signs in and impersonates the mailbox of the directory user whose mailNickname is the
+        /// mailbox name (its mail address; nickname@domain, the address the mailbox creation gives, when it has none).
+        /// </summary>
+        private bool exchangeLogon(string p_strMailboxName)
+        {
+            string strMailAddress = p_strMailboxName + "@" + m_strDomainName;
+            try
+            {
+                DirectorySearcher objSearcher = new DirectorySearcher(new DirectoryEntry("LDAP://" + m_strDomainName));
+                objSearcher.Filter = "(&(objectClass=user)(mailNickname=" + p_strMailboxName + "))";
+                SearchResult objResult = objSearcher.FindOne();
+                if (objResult != null && objResult.Properties["mail"] != null && objResult.Properties["mail"].Count > 0)
+                {
+                    strMailAddress = objResult.Properties["mail"][0].ToString();
+                }
+            }
+            catch (Exception ex)
+            {
+                m_objLogFile.Error("BulkExportToExchangeMailBox class exchangeLogon() [mail address] : " + ex.Message);
+            }
+            m_objOffice365Engine = new Office365Engine();
+            // Exchange 2007 SP1 requests are served by Exchange 2007 and 2010 alike.
+            m_objExchangeService = m_objOffice365Engine.Authenticate(m_objNSFClass.m_ExportFilter.impersonatedUserName, m_objNSFClass.m_ExportFilter.impersonatedUserPassword,
+                null, true, strMailAddress, Office365Engine.ExchangeServerVersion.EXCHANGE2007SP1);
+            if (m_objExchangeService == null)
+            {
+                m_objLogFile.Error("BulkExportToExchangeMailBox class exchangeLogon() : the Exchange logon to " + strMailAddress + " failed.");
+            }
+            return m_objExchangeService != null;
+        }
+
+        /// <summary>
+        /// Writes the mails of objMailTable into their folders (the NSF's folder path under the top of the mailbox).
+        /// Rows not written (blank folder entries, over the demo limit, failed) are counted in m_iEmptyMailCnt.
+        /// </summary>
+        private void writeMails()
+        {
+            Hashtable objFolders = new Hashtable();
+            Hashtable objFolderCnt = new Hashtable();
+            m_iEmptyMailCnt = 0;
+            foreach (DataRow objRow in m_objNSFClass.objMailTable.Rows)
+            {
+                try
+                {
+                    string strFolderPath = objRow["Folder_Path"].ToString();
+                    if (!objFolders.ContainsKey(strFolderPath))
+                    {
+                        Folder objFolder = m_objOffice365Engine.getFolder(m_objExchangeService, strFolderPath, "IPF.Note", WellKnownFolderName.MsgFolderRoot);
+                        objFolders[strFolderPath] = objFolder == null ? null : objFolder.Id;
+                        m_objFolderList.Add(strFolderPath);
+                    }
+                    int iFolderCnt = objFolderCnt.ContainsKey(strFolderPath) ? (int)objFolderCnt[strFolderPath] : 0;
+                    int iSize;
+                    int.TryParse(objRow["Size"].ToString(), out iSize);
+                    EmailProperties objEmail = objRow["Empty"].ToString().ToUpper() == "TRUE" || (m_bIsDemoVersion && iFolderCnt >= 15)
+                        ? null : new ConvertToOffice365WriterObject().convertEmailProperties(objRow, iSize);
+                    if (objEmail != null && m_objOffice365Engine.saveEmail(m_objExchangeService, (FolderId)objFolders[strFolderPath], objEmail))
+                    {
+                        objFolderCnt[strFolderPath] = iFolderCnt + 1;
+                        continue;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    m_objLogFile.Error("BulkExportToExchangeMailBox class writeMails() : " + ex.Message);
+                }
+                m_iEmptyMailCnt++;
+            }
+        }
+
+        /// <summary>
+        /// Writes the contacts, calendar entries or to-dos of a table into the mailbox's folder of that kind and
+        /// returns the number of rows not written (blank entries and failed ones).
+        /// </summary>
+        private int writeItems(DataTable p_objTable, WellKnownFolderName p_objFolder)
+        {
+            int iNotWritten = 0;
+            foreach (DataRow objRow in p_objTable.Rows)
+            {
+                bool bSaved = false;
+                try
+                {
+                    if (objRow["Empty"].ToString().ToUpper() != "TRUE")
+                    {
+                        if (p_objFolder == WellKnownFolderName.Contacts)
+                            bSaved = m_objOffice365Engine.saveContact(m_objExchangeService, p_objFolder, getContactProperties(objRow));
+                        else if (p_objFolder == WellKnownFolderName.Calendar)
+                            bSaved = m_objOffice365Engine.saveCalendar(m_objExchangeService, p_objFolder, getCalendarProperties(objRow));
+                        else
+                            bSaved = m_objOffice365Engine.saveTask(m_objExchangeService, p_objFolder, getTaskProperties(objRow));
+                    }
+                }
+                catch (Exception ex)
+                {
+                    m_objLogFile.Error("BulkExportToExchangeMailBox class writeItems() " + p_objFolder + " : " + ex.Message);
+                }
+                if (!bSaved)
+                {
+                    iNotWritten++;
+                }
+            }
+            return iNotWritten;
+        }
+
+        private ContactProperties getContactProperties(DataRow p_objRow)
+        {
+            ContactProperties objContact = new ContactProperties();
+            objContact.GivenName = p_objRow["FirstName"].ToString();
+            objContact.MiddleName = p_objRow["MiddleInitial"].ToString();
+            objContact.Surname = p_objRow["LastName"].ToString();
+            objContact.NickName = p_objRow["NickName"].ToString();
+            objContact.JobTitle = p_objRow["JobTitle"].ToString();
+            objContact.CompanyName = p_objRow["CompanyName"].ToString();
+            objContact.Department = p_objRow["Department"].ToString();
+            objContact.Manager = p_objRow["Manager"].ToString();
+            objContact.AssistantName = p_objRow["Assistant"].ToString();
+            objContact.SpouseName = p_objRow["Spouse"].ToString();
+            objContact.BusinessHomePage = p_objRow["WebSite"].ToString();
+            objContact.EmailAddress1 = p_objRow["MailAddress"].ToString() != "" ? p_objRow["MailAddress"].ToString() : p_objRow["InternetAddress"].ToString();
+            objContact.BusinessPhone = p_objRow["OfficePhoneNumber"].ToString();
+            objContact.HomePhone = p_objRow["PhoneNumber"].ToString();
+            objContact.MobilePhone = p_objRow["CellPhoneNumber"].ToString();
+            objContact.BusinessFax = p_objRow["OfficeFAXPhoneNumber"].ToString();
+            objContact.HomeFax = p_objRow["HomeFAXPhoneNumber"].ToString();
+            objContact.Pager = p_objRow["PagerNumber"].ToString();
+            objContact.Home_StreetAddress = p_objRow["StreetAddress"].ToString();
+            objContact.Home_City = p_objRow["City"].ToString();
+            objContact.Home_State = p_objRow["State"].ToString();
+            objContact.Home_Zip = p_objRow["Zip"].ToString();
+            objContact.Home_Country = p_objRow["Country"].ToString();
+            objContact.Business_StreetAddress = p_objRow["OfficeStreetAddress"].ToString();
+            objContact.Business_City = p_objRow["OfficeCity"].ToString();
+            objContact.Business_State = p_objRow["OfficeState"].ToString();
+            objContact.Business_Zip = p_objRow["OfficeZip"].ToString();
+            objContact.Business_Country = p_objRow["OfficeCountry"].ToString();
+            objContact.OfficeLocation = p_objRow["OfficeLocation"].ToString();
+            objContact.Categories = p_objRow["Categories"].ToString();
+            objContact.Body = p_objRow["Comment"].ToString();
+            objContact.Birthday = p_objRow["Birthday"] is DateTime ? (DateTime)p_objRow["Birthday"] : DateTime.MinValue;
+            objContact.WeddingAnniversary = p_objRow["Anniversary"] is DateTime ? (DateTime)p_objRow["Anniversary"] : DateTime.MinValue;
+            return objContact;
+        }
+
+        /// <summary>
+        /// A calendar entry; a repeating one runs from RepeatStartDate to RepeatUntil.
+        /// </summary>
+        private CalendarProperties getCalendarProperties(DataRow p_objRow)
+        {
+            CalendarProperties objCalendar = new CalendarProperties();
+            objCalendar.Subject = p_objRow["Subject"].ToString();
+            objCalendar.Body = p_objRow["Body"].ToString();
+            objCalendar.bodyFormat = p_objRow["bodyFormat"].ToString();
+            objCalendar.Location = p_objRow["Location"].ToString();
+            objCalendar.Categories = p_objRow["Categories"].ToString();
+            objCalendar.From = p_objRow["From"].ToString();
+            objCalendar.SendTo = p_objRow["SendTo"].ToString();
+            objCalendar.CopyTo = p_objRow["CopyTo"].ToString();
+            objCalendar.BlindCopyTo = p_objRow["BlindCopyTo"].ToString();
+            objCalendar.STARTDATETIME = (DateTime)p_objRow["STARTDATETIME"];
+            objCalendar.ENDDATETIME = (DateTime)p_objRow["EndDateTime"];
+            objCalendar.Repeats = p_objRow["Repeats"].ToString();
+            objCalendar.RepeatUnit = p_objRow["RepeatUnit"].ToString();
+            objCalendar.RepeatInterval = p_objRow["RepeatInterval"].ToString();
+            objCalendar.RepeatAdjust = p_objRow["RepeatAdjust"].ToString();
+            objCalendar.RepeatHow = p_objRow["RepeatHow"].ToString();
+            objCalendar.RepeatFor = (int)p_objRow["RepeatFor"];
+            objCalendar.RepeatForUnit = p_objRow["RepeatForUnit"].ToString();
+            objCalendar.RepeatWeekends = p_objRow["RepeatWeekends"].ToString();
+            objCalendar.RepeatStartDate = (DateTime)p_objRow["RepeatStartDate"];
+            objCalendar.RepeatUntil = (DateTime)p_objRow["RepeatUntil"];
+            objCalendar.dispRepeatDateList = p_objRow["dispRepeatDateList"].ToString();
+            if (objCalendar.RepeatStartDate != DateTime.MinValue)
+            {
+                objCalendar.RepeatInstStartDateTime = objCalendar.RepeatStartDate;
+                objCalendar.RepeatInstEndDateTime = objCalendar.RepeatUntil;
+            }
+            objCalendar.ListOfAttachments = getAttachmentList(p_objRow["Attachments"]);
+            return objCalendar;
+        }
+
+        private TaskProperties getTaskProperties(DataRow p_objRow)
+        {
+            TaskProperties objTask = new TaskProperties();
+            int iImportance;
+            objTask.Subject = p_objRow["Subject"].ToString();
+            objTask.Body = p_objRow["Body"].ToString();
+            objTask.From = p_objRow["From"].ToString();
+            objTask.SendTo = p_objRow["SendTo"].ToString();
+            objTask.CopyTo = p_objRow["CopyTo"].ToString();
+            objTask.BlindCopyTo = p_objRow["BlindCopyTo"].ToString();
+            objTask.Categories = p_objRow["Categories"].ToString();
+            objTask.StartDate = (DateTime)p_objRow["StartDate"];
+            objTask.DueDate = (DateTime)p_objRow["DueDate"];
+            objTask.DueDateTime = (DateTime)p_objRow["DueDateTime"];
+            objTask.STARTDATETIME = (DateTime)p_objRow["STARTDATETIME"];
+            int.TryParse(p_objRow["Importance"].ToString(), out iImportance);
+            objTask.Importance = iImportance;
+            objTask.ListOfAttachments = getAttachmentList(p_objRow["Attachments"]);
+            return objTask;
+        }
+
+        /// <summary>
+        /// The files the reader extracted (their paths joined with ";"), or null.
+        /// </summary>
+        private ArrayList getAttachmentList(object p_objAttachPaths)
+        {
+            return p_objAttachPaths is DBNull || p_objAttachPaths.ToString() == "" ? null : new ArrayList(getAttachmentPaths(p_objAttachPaths.ToString()));
         }
 
         //Get members divided by semicolon
@@ -565,10 +788,12 @@ namespace PrinoVex.ExchangeArchive
                 {
                     if (objRow.Cells[0].Value.ToString() == strMailboxName)
                     {
-                        // Rows are matched by mailbox name, so a completed row is added once for
-                        // every current-grid row carrying that name.
+                        // Rows are matched by mailbox name; the first row carrying that name is moved
+                        // (Mono's enumerator throws once the collection has changed).
                         m_objStatusReport.grdvwComplete.Rows.Add(strMailboxName, m_iMailCnt.ToString(), m_iContactCnt.ToString(), m_iCalenderCnt.ToString(), m_iTasksCnt.ToString());
+                        m_objStatusReport.m_objReportDataTable.Rows.Add(strMailboxName, m_iMailCnt.ToString(), m_iContactCnt.ToString(), m_iCalenderCnt.ToString(), m_iTasksCnt.ToString(), "0", "", "", "Done");
                         m_objStatusReport.grdvwCurrent.Rows.Remove(objRow);
+                        break;
 
                     }
                 }

@@ -15,8 +15,9 @@ namespace PrinoVex.ExchangeArchive
 
         // Column lists of the contact, calendar and to-do tables: a column holds the Notes item of its name
         // (":I" int, ":D" DateTime, ":N" double, else text). The calendar list is the one of
-        // NSFClass.createCalendarTable, the to-do list follows the row of NSFClass.addToDoTableData, and the
-        // contact list has the 167 columns of AddBlankContactTable.
+        // NSFClass.createCalendarTable plus RepeatAdjust (the days a weekly entry repeats on), the
+        // to-do list follows the row of NSFClass.addToDoTableData, and the contact list has the 167
+        // columns of AddBlankContactTable.
         internal const string ContactColumns =
             "Parent_Id:I,Folder_Name,Folder_Path,AltFullName,AltFullNameLanguage,AltFullNameSort,AltOrgUnit,Anniversary:D," +
             "Assistant,AvailableForDirSync,Birthday:D,BusinessCategory,CalendarDomain,Categories,CellPhoneNumber," +
@@ -60,7 +61,7 @@ namespace PrinoVex.ExchangeArchive
             "tmpStartTimeTZTText,tmpStartTime_Local,tmpSubEncrypt,tmpSubSign,tmpTopicEdit,tmpTopicRead,tmpTZText," +
             "UpdateSeq,WebDateTimeInit,WhiteBoardContent,AudioVideoFlags,BlindCopyTo,CopyTo,DeliveryReport," +
             "dispRepeateDateList,dispNum,EndTime:D,INetBlindCopyTo,INetCopyTo,INetSendTo ,IsExternal,MeetingPassword," +
-            "MeetingType,Moderator,OnlinePlaceToReserve,OrgRepeat,Presenters,RepeatFor:I,RepeatForUnit,RepeatHow," +
+            "MeetingType,Moderator,OnlinePlaceToReserve,OrgRepeat,Presenters,RepeatAdjust,RepeatFor:I,RepeatForUnit,RepeatHow," +
             "RepeatInterval,Repeats,RepeatStartDate:D,RepeatUnit,RepeatUntil:D,RepeatWeekends,RestrictAttendence ,RR2," +
             "SametimeType,SendTo,STPermissions,STPermPresent ,STRecordMeeting,tmpappttype,tmpWhichList,txtNum,xMtg ," +
             "xToDo,Empty,Attachments";

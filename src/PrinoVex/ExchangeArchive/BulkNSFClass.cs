@@ -17,7 +17,7 @@ namespace PrinoVex.ExchangeArchive
         private NotesView _ContactsView;
         private NotesDocument _ContactsDoc;
         private NotesDatabase _serverDatabase;
-        private ExportFilterOptions m_ExportFilter;
+        internal ExportFilterOptions m_ExportFilter;
         private static ILog m_objLogFile = LogManager.GetLogger("BulkNSFClass");
         private static int attachCnt;
 

@@ -396,11 +396,12 @@ namespace PrinoVex.ExchangeArchive
             {
                 m_objLogFile.Error("CheckExchangeValidation class executeOnServerQuery() : " + ex.Message);
                 m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
-                if (ex.Message.Contains("Logon failure: unknown user name or bad password."))
+                // Windows' texts first, then Mono's ("Invalid Credentials", "Connect Error").
+                if (ex.Message.Contains("Logon failure: unknown user name or bad password.") || ex.Message.Contains("Invalid Credentials"))
                 {
                     strErrMsg = "LOG_ON_FAILURE";
                 }
-                else if (ex.Message.Contains("The server is not operational."))
+                else if (ex.Message.Contains("The server is not operational.") || ex.Message.Contains("Connect Error"))
                 {
                     strErrMsg = "RESULT_COLL_FAILURE";
                 }

@@ -325,13 +325,13 @@ namespace PrinoVex.ExchangeArchive
                             //assigning sAMAccountname
                             ChildEntry.Properties["mailNickname"].Value = strMailNickName;
                             ChildEntry.Properties["homeMDB"].Value = m_strHomeMDBPath;
-                            ChildEntry.Properties["mDBUseDefaults"].Value = true;
+                            ChildEntry.Properties["mDBUseDefaults"].Value = "TRUE";
                             ChildEntry.Properties["msExchHomeServerName"].Value = m_strExchHomeServerName;
                             
                             ChildEntry.CommitChanges();
 
                             //set the account control flags of the user account
-                            ChildEntry.Properties["userAccountControl"].Value = 32;
+                            ChildEntry.Properties["userAccountControl"].Value = "32";
 
                             ChildEntry.CommitChanges();
 
@@ -382,6 +382,8 @@ namespace PrinoVex.ExchangeArchive
                     ("LDAP://" + m_strDomainName + "/" + p_strOUPath + "," + strDCString, m_strUserName, m_strPassword, AuthenticationTypes.Secure);
 
                 DirectoryEntry newUser = objDirEntry.Children.Add("cn=" + strMailBoxName, "user");
+                // Mono's directory classes do not send the class given to Add.
+                newUser.Properties["objectClass"].Value = "user";
 
                 newUser.Properties["sAMAccountName"].Add(strLoginName);
                 newUser.Properties["homeMTA"].Value = m_strHomeMTAPath;
@@ -395,7 +397,7 @@ namespace PrinoVex.ExchangeArchive
                 newUser.CommitChanges();
 
                 //set the account control flags of the user account
-                newUser.Properties["userAccountControl"].Value = 32;
+                newUser.Properties["userAccountControl"].Value = "32";
 
                 newUser.CommitChanges();
             }

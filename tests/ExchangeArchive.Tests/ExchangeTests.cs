@@ -1,0 +1,155 @@
+using System;
+using System.DirectoryServices;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Domino;
+using Xunit;
+
+namespace PrinoVex.ExchangeArchive.Tests
+{
+    /// <summary>
+    /// NSF files to on-premises Exchange (J5): the details dialog, the mailbox creation (CreateMailbox) and the
+    /// import (BulkExportToExchangeMailBox) against the directory (slapd), PowerShell and Exchange stand-ins.
+    /// </summary>
+    [Collection("Windows")]
+    public class ExchangeTests
+    {
+        static readonly string Exchange = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExchangeData");
+
+        /// <summary>The details the dialog hands on (stubs/Directory: the admin's DN and password).</summary>
+        static ExchangeInfoClass Details(string version)
+        {
+            return new ExchangeInfoClass { m_strServerName = "localhost", m_strDomainName = "example.com", m_strMailStoreName = "Mailbox Database",
+                m_strUserName = "CN=admin,DC=example,DC=com", m_strPassword = "Secret1", m_strUserOUPath = "CN=Users", m_strExchVer = version,
+                m_strHomeMDBPath = "CN=Mailbox Database,CN=Databases,CN=Configuration,DC=example,DC=com",
+                m_strHomeMTAPath = "CN=Microsoft MTA,CN=EXCH01,CN=Servers,CN=Configuration,DC=example,DC=com", m_strExchHomeServerName = "EXCH01" };
+        }
+
+        /// <summary>A mailbox name not yet in the directory or the Exchange stand-in (both keep their data between runs).</summary>
+        static string NewName()
+        {
+            return "nsf" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        }
+
+        static ResultPropertyCollection DirectoryUser(string sAMAccountName)
+        {
+            DirectorySearcher searcher = new DirectorySearcher(new DirectoryEntry("LDAP://example.com"), "(sAMAccountName=" + sAMAccountName + ")");
+            SearchResult result = searcher.FindOne();
+            return result == null ? null : result.Properties;
+        }
+
+        static string Value(ResultPropertyCollection user, string attribute)
+        {
+            return user[attribute] == null || user[attribute].Count == 0 ? null : user[attribute][0].ToString();
+        }
+
+        [Fact]
+        public void NsfGoesIntoANewMailboxMadeInTheDirectoryAndExchange()
+        {
+            string name = NewName();
+            Assert.Equal(name, new CreateMailbox().createActiveDirUser(Details("exch2010"), name));
+
+            ResultPropertyCollection user = DirectoryUser(name);
+            Assert.Equal(name + "@example.com", Value(user, "mail"));
+            Assert.Equal(name + "@example.com", Value(user, "userPrincipalName"));
+            Assert.Equal(name, Value(user, "mailNickname"));
+            Assert.NotNull(Value(user, "homeMDB"));
+            Assert.NotNull(Value(user, "msExchHomeServerName"));
+
+            StatusReport report = new StatusReport();
+            Ui.Run(() =>
+            {
+                report.grdvwCurrent.AllowUserToAddRows = report.grdvwComplete.AllowUserToAddRows = false;
+                report.grdvwCurrent.Columns.Add("Mailbox", "Mailbox");
+                for (int i = 1; i < 5; i++)
+                    report.grdvwCurrent.Columns.Add(new DataGridViewImageColumn());
+                for (int i = 0; i < 5; i++)
+                    report.grdvwComplete.Columns.Add("c" + i, "c" + i);
+                for (int i = 0; i < 9; i++)
+                    report.m_objReportDataTable.Columns.Add("c" + i);
+                report.Show();
+                report.grdvwCurrent.Rows.Add("sample");
+                string nsfPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DominoData", "sample.nsf");
+                NotesSession session = new NotesSessionClass();
+                session.Initialize("NotesPass2010");
+                ExportFilterOptions filter = new ExportFilterOptions { MailSelected = true, ContactSelected = true, CalendarSelected = true, ToDoSelected = true,
+                    AllFolders = true, impersonatedUserName = "admin@example.com", impersonatedUserPassword = "Secret1" };
+                BulkNSFClass nsf = new BulkNSFClass(session.GetDatabase("", nsfPath, false), filter);
+                nsf.strNSFName = nsfPath;
+                nsf.attachmentPath = Path.Combine(Application.StartupPath, "sample");
+                nsf.readNsf();
+                Thread worker = new Thread(() => new BulkExportToExchangeMailBox().importNSFToMailbox(nsf, "localhost", "example.com", report, name));
+                worker.Start();
+                while (worker.IsAlive)
+                    Application.DoEvents();
+                report.Hide();
+            });
+
+            string mailbox = Path.Combine(Exchange, name + "@example.com");
+            Func<string, string, string[]> items = (folder, pattern) => Directory.GetFiles(Path.Combine(mailbox, folder), pattern).Select(File.ReadAllText).ToArray();
+            Assert.Contains(items("MsgFolderRoot/Inbox", "*.eml"), m => m.Contains("Subject: Budget 2010 draft"));
+            Assert.Single(Directory.GetFiles(Path.Combine(mailbox, "MsgFolderRoot/Inbox"), "budget-2010.txt", SearchOption.AllDirectories));
+            Assert.Equal(2, items("MsgFolderRoot/Projects/2010", "*.eml").Length);
+            Assert.Contains(items("Contacts", "*.contact"), c => c.Contains("alex.moreno@example.com"));
+            Assert.Contains(items("Calendar", "*.appointment"), a => a.Contains("Subject: Weekly team meeting") && a.Contains("Recurrence: Weekly"));
+            Assert.Contains(items("Tasks", "*.task"), t => t.Contains("Subject: Book the moving van"));
+            Assert.Empty(report.grdvwCurrent.Rows.Cast<DataGridViewRow>());
+            Assert.Equal(new object[] { "sample", "11", "3", "3", "2" }, report.grdvwComplete.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+        }
+
+        [Fact]
+        public void AnExistingUserWithoutMailboxIsGivenOne()
+        {
+            // Exchange 2003: the user is made over LDAP with its mail store attributes (the server adds the address later).
+            string name = NewName();
+            Assert.Equal(name, new CreateMailbox().createActiveDirUser(Details("exch2003"), name));
+            ResultPropertyCollection user = DirectoryUser(name);
+            Assert.Equal(new[] { name, "32", null }, new[] { Value(user, "mailNickname"), Value(user, "userAccountControl"), Value(user, "mail") });
+
+            // The second run (Exchange 2010) finds the user without a mailbox and gives it one.
+            Assert.Equal(name, new CreateMailbox().createActiveDirUser(Details("exch2010"), name));
+            Assert.Equal(name + "@example.com", Value(DirectoryUser(name), "mail"));
+            Assert.Contains(File.ReadAllLines(Path.Combine(Exchange, "accounts.txt")), l => l.StartsWith(name + "@example.com;"));
+        }
+
+        [Fact]
+        public void WrongAdminPasswordAndUnreachableServerAreRefusedInTheDetailsDialog()
+        {
+            Ui.Run(() =>
+            {
+                using (DialogAnswerer answerer = new DialogAnswerer(form =>
+                {
+                    if (form is MaiboxDtlsFrm)
+                        foreach (string box in new[] { "txtHomeMDBPath", "txtHomeMTAPath", "txtHomeServerName" })
+                            form.Controls.Find(box, true)[0].Text = "CN=" + box;
+                    Ui.Click(form, "OK");
+                }))
+                {
+                    ExchangeDtlsForm details = new ExchangeDtlsForm();
+                    details.Show();
+                    Action<string, string> ok = (host, password) =>
+                    {
+                        string[] values = { "txtNameofServer", host, "txtNameofDomain", host, "txtNameofMailStore", "Mailbox Database", "txtUsrName", "CN=admin,DC=example,DC=com",
+                            "txtPwd", password, "txtSysMailboxPath", "Users", "txtOUPath", "CN=Users", "txtExchServerName", "EXCH01" };
+                        for (int i = 0; i < values.Length; i += 2)
+                            Ui.Field<TextBox>(details, values[i]).Text = values[i + 1];
+                        Ui.Field<Button>(details, "btnOk").PerformClick();
+                    };
+
+                    ok("example.com", "wrong");
+                    Assert.StartsWith("User name or password is invalid.", answerer.Alerts.Last());
+                    ok("nowhere.invalid", "Secret1");
+                    Assert.Contains("The server is not operational.", answerer.Alerts.Last());
+                    Assert.False(details.m_bIsSuccessfull);
+                    Assert.True(details.Visible);
+
+                    ok("example.com", "Secret1");
+                    Assert.True(details.m_bIsSuccessfull);
+                    Assert.Equal("exch2010", details.m_strExchVer);
+                }
+            });
+        }
+    }
+}
