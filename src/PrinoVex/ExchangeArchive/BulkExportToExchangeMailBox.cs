@@ -307,7 +307,7 @@ namespace PrinoVex.ExchangeArchive
         //Update status of mails, contacts, calender and tasks and clear the tables
         private void createFolders()
         {
-            // Each category is reported "Processing", then counted and cleared, then reported
+            // Each category is reported "Processing", then written, counted and cleared, then reported
             // "Completed", in the order mail, contacts, calendar, tasks. If a table is null, its
             // count keeps the value from the previous mailbox.
             try
@@ -316,9 +316,9 @@ namespace PrinoVex.ExchangeArchive
                 m_objStatusReport.Invoke(new UpdateMailDelegate(updateMailsStatus), new Object[] { "Processing", m_objNSFClass.strNSFName });
                 if (m_objNSFClass.objMailTable != null)
                 {
+                    writeMails();
                     // The sort only affects the DefaultView; it does not reorder Rows, and the
                     // table is cleared right after.
-                    writeMails();
                     m_objNSFClass.objMailTable.DefaultView.Sort = "Parent_Id ASC";
                     // The count must be read before Clear() empties the table. The stored value is
                     // the row count minus the empty-item counter, e.g. 120 rows with
