@@ -7,5 +7,6 @@ bash stubs/Directory/start.sh
 trap "bash '$PWD/stubs/Directory/stop.sh'" EXIT
 export MONO_IOMAP=all
 export PATH="$PWD/stubs/path:$PATH"
+export MONO_HELP_VIEWER="${MONO_HELP_VIEWER:-help-viewer}"
 cd src/bin/Debug/net48
 mono ExchangeArchive.exe "$@"
