@@ -400,11 +400,17 @@ namespace PrinoVex.ExchangeArchive
             // Exchange 2007 SP1 requests are served by Exchange 2007 and 2010 alike.
             m_objExchangeService = m_objOffice365Engine.Authenticate(m_objNSFClass.m_ExportFilter.impersonatedUserName, m_objNSFClass.m_ExportFilter.impersonatedUserPassword,
                 null, true, strMailAddress, Office365Engine.ExchangeServerVersion.EXCHANGE2007SP1);
-            if (m_objExchangeService == null)
+            try
             {
-                m_objLogFile.Error("BulkExportToExchangeMailBox class exchangeLogon() : the Exchange logon to " + strMailAddress + " failed.");
+                // The sign-in alone does not reach the mailbox: opening its top folder does.
+                Folder.Bind(m_objExchangeService, WellKnownFolderName.MsgFolderRoot);
+                return true;
             }
-            return m_objExchangeService != null;
+            catch (Exception ex)
+            {
+                m_objLogFile.Error("BulkExportToExchangeMailBox class exchangeLogon() : the Exchange logon to " + strMailAddress + " failed : " + ex.Message);
+                return false;
+            }
         }
 
         /// <summary>
