@@ -330,7 +330,7 @@ namespace PrinoVex.ExchangeArchive
                             
                             ChildEntry.CommitChanges();
 
-                            //set the account control flags of the user account
+                            //set the account control flags of the user account (as text: Mono sends text values only)
                             ChildEntry.Properties["userAccountControl"].Value = "32";
 
                             ChildEntry.CommitChanges();
@@ -396,7 +396,7 @@ namespace PrinoVex.ExchangeArchive
                 // separate commits.
                 newUser.CommitChanges();
 
-                //set the account control flags of the user account
+                //set the account control flags of the user account (as text: Mono sends text values only)
                 newUser.Properties["userAccountControl"].Value = "32";
 
                 newUser.CommitChanges();
