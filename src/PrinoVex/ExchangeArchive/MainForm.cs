@@ -24,7 +24,7 @@ namespace PrinoVex.ExchangeArchive
         public delegate void EnableForm();
         public delegate void EnableOkBtn();
         private ArrayList arrMailBoxes = new ArrayList();
-        bool m_bIsDemoVersion;
+        bool m_bIsDemoVersion = !Util.IsFullVersion();
         #endregion
 
         #region User Controls
