@@ -78,6 +78,7 @@ namespace PrinoVex.ExchangeArchive.Tests
         {
             Ui.SetAppSetting("ImpersonatedUserID", "admin@example.com");
             string migrationXml = Path.Combine(Application.StartupPath, "Migration.xml");
+            File.Delete(migrationXml);
             Ui.Run(() =>
             {
                 string answer = "OK";
