@@ -62,7 +62,7 @@ namespace PrinoVex.ExchangeArchive.Tests
                     control.NsfContextMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "View").PerformClick();
                     System.ComponentModel.BackgroundWorker worker = Ui.Field<System.ComponentModel.BackgroundWorker>(control, "loadNSFThread");
                     Stopwatch watch = Stopwatch.StartNew();
-                    while (worker.IsBusy && watch.Elapsed.TotalSeconds < 60)
+                    while ((worker.IsBusy || !control.Enabled || !File.Exists(extracted)) && watch.Elapsed.TotalSeconds < 60)
                         Application.DoEvents();
                     Assert.True(File.Exists(extracted) && control.Enabled);
                     Assert.Empty(answerer.Alerts.Where(a => !a.StartsWith("Demo Version")));
