@@ -391,14 +391,14 @@ namespace DominoReader
                 dtUserMappingTable.Columns.Add("NotesSession", typeof(NotesSession));
                 dtUserMappingTable.Columns.Add("NotesDatabase", typeof(NotesDatabase));
 
-                for (int i = 0; i < dgviewForDominoMailbox.Rows.Count; i++)
+                // The table is read, not the grid: the grid shows one letter or page only, while
+                // the table keeps the choice made for every mailbox.
+                for (int i = 0; i < m_objDominoDataTable.Rows.Count; i++)
                 {
-                    // Value is checked for null first, because the cast to bool would throw on a
-                    // cell that was never set.
-                    if (dgviewForDominoMailbox.Rows[i].Cells[1] != null && dgviewForDominoMailbox.Rows[i].Cells[1].Value != null && (bool)dgviewForDominoMailbox.Rows[i].Cells[1].Value == true)
+                    if ((bool)m_objDominoDataTable.Rows[i][1] == true)
                     {
                         IsSelected = true;
-                        string strMailboxName = dgviewForDominoMailbox.Rows[i].Cells[2].Value + ".nsf";
+                        string strMailboxName = m_objDominoDataTable.Rows[i][2] + ".nsf";
                         _serverDatabase = logonServerDB(strMailboxName);
                         // A mailbox whose file could not be opened is left out of the table
                         // without a message. The event still fires because something was selected.
@@ -406,7 +406,7 @@ namespace DominoReader
                         {
                             // Every row carries the same session object, so all the databases it
                             // holds belong to one logon.
-                            dtUserMappingTable.Rows.Add(dgviewForDominoMailbox.Rows[i].Cells[2].Value, _lotesNotesSession, _serverDatabase);
+                            dtUserMappingTable.Rows.Add(m_objDominoDataTable.Rows[i][2], _lotesNotesSession, _serverDatabase);
                         }
                     }
                 

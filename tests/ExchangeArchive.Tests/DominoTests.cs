@@ -88,8 +88,7 @@ namespace PrinoVex.ExchangeArchive.Tests
                     ClickLink(Find<LinkLabel>(logon, "lnkLbl_A"));
                     Assert.Equal(new object[] { true, false }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value).ToArray());
 
-                    ClickLink(Find<LinkLabel>(logon, "lnkLbl_All"));
-                    Assert.Equal(6, grid.Rows.Count);
+                    // Next hands on the mailboxes ticked on every page, not only on the one shown.
                     Find<Button>(logon, "btnNext").PerformClick();
                     BulkMigrationUsrCntrl bulk = (BulkMigrationUsrCntrl)main.pnlMainBody.Controls.Cast<Control>().Single();
                     Assert.Equal(new[] { "amoreno", "jdoe" }, Names(bulk.NSfGridView, 0));
