@@ -5,6 +5,7 @@ using PrinoVex.ExchangeArchive.Properties;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Security.Principal;
@@ -43,6 +44,18 @@ namespace PrinoVex.ExchangeArchive
         private BulkNSFClass m_objNSFClass;
 
         StatusReport m_objStatusReport;
+
+        /// <summary>
+        /// The session holding the PST of the export, made by createNewPST.
+        /// </summary>
+        private RDOSession m_objRDOSession;
+
+        private RDOPstStore m_objPstStore;
+
+        /// <summary>
+        /// The demo version writes at most 15 mails per folder.
+        /// </summary>
+        private bool m_bIsDemoVersion = !PrinoVex.Gadgets.Util.IsFullVersion();
 
 
         /// <summary>
@@ -127,6 +140,7 @@ namespace PrinoVex.ExchangeArchive
                 objWatch.Start();
                 createFolders();
                 objWatch.Stop();
+                m_objRDOSession.Logoff();
 
                 // The temporary attachment folder is deleted only after the status grid has been
                 // updated. If any earlier step throws, the catch below skips the delete and the
@@ -154,6 +168,128 @@ namespace PrinoVex.ExchangeArchive
         /// <param name="p_strNSFName"></param>
         private void createNewPST(string p_strDestPstPath, string p_strNSFName)
         {
+            string strPstName = System.IO.Path.GetFileNameWithoutExtension(p_strNSFName);
+            // An existing PST is kept: the new one is named "name(1)", "name(2)", ... as
+            // NsfToPstConversion.getNewPstName does.
+            if (File.Exists(Path.Combine(p_strDestPstPath, strPstName + ".pst")))
+            {
+                for (int num = 1; num < 100; num++)
+                {
+                    if (!File.Exists(Path.Combine(p_strDestPstPath, strPstName + "(" + num + ").pst")))
+                    {
+                        strPstName = strPstName + "(" + num + ")";
+                        break;
+                    }
+                }
+            }
+            m_objRDOSession = new RDOSession();
+            m_objPstStore = m_objRDOSession.LogonPstStore(Path.Combine(p_strDestPstPath, strPstName + ".pst"), 1, strPstName);
+        }
+
+        /// <summary>
+        /// The PST folder of an NSF folder path: the NSF's Inbox, Sent, Drafts, Trash and JunkMail go to the PST's
+        /// own folders, every other folder (with its sub-folders, e.g. "Projects\2010") under the top of the PST.
+        /// </summary>
+        private RDOFolder getPstFolder(string p_strFolderPath)
+        {
+            RDOFolder objParent = m_objPstStore.IPMRootFolder;
+            string strFolderName = p_strFolderPath;
+            if (p_strFolderPath.Contains("\\"))
+            {
+                strFolderName = p_strFolderPath.Substring(p_strFolderPath.LastIndexOf('\\') + 1);
+                objParent = getPstFolder(p_strFolderPath.Substring(0, p_strFolderPath.LastIndexOf('\\')));
+            }
+            else
+            {
+                switch (p_strFolderPath.ToUpper())
+                {
+                    case "INBOX":
+                        return m_objPstStore.GetDefaultFolder(rdoDefaultFolders.olFolderInbox);
+                    case "SENT":
+                        return m_objPstStore.GetDefaultFolder(rdoDefaultFolders.olFolderSentMail);
+                    case "DRAFTS":
+                        return m_objPstStore.GetDefaultFolder(rdoDefaultFolders.olFolderDrafts);
+                    case "TRASH":
+                        return m_objPstStore.GetDefaultFolder(rdoDefaultFolders.olFolderDeletedItems);
+                    case "JUNKMAIL":
+                        strFolderName = "Junk E-mail";
+                        break;
+                }
+            }
+            RDOFolder objFolder = objParent.Folders.Item(strFolderName);
+            if (objFolder == null)
+            {
+                objFolder = objParent.Folders.Add(strFolderName);
+                m_objFolderList.Add(p_strFolderPath);
+            }
+            return objFolder;
+        }
+
+        /// <summary>
+        /// Writes the mails of objMailTable into their PST folders. A placeholder row (Empty "True") only makes its
+        /// folder; rows not written (placeholders, over the demo limit, failed) are counted in m_iEmptyMailCnt.
+        /// </summary>
+        private void writeMails()
+        {
+            Hashtable objFolderCnt = new Hashtable();
+            m_iEmptyMailCnt = 0;
+            foreach (DataRow objRow in m_objNSFClass.objMailTable.Rows)
+            {
+                try
+                {
+                    string strFolderPath = objRow["Folder_Path"].ToString();
+                    RDOFolder objFolder = getPstFolder(strFolderPath);
+                    int iFolderCnt = objFolderCnt.ContainsKey(strFolderPath) ? (int)objFolderCnt[strFolderPath] : 0;
+                    if (objRow["Empty"].ToString().ToUpper() == "TRUE" || (m_bIsDemoVersion && iFolderCnt >= 15))
+                    {
+                        m_iEmptyMailCnt++;
+                        continue;
+                    }
+                    RDOMail objMail = objFolder.Items.Add("IPM.Note");
+                    objMail.Subject = objRow["Subject"].ToString();
+                    objMail.Body = objRow["Body"].ToString();
+                    objMail.SenderName = objRow["From"].ToString();
+                    objMail.SenderEmailAddress = objRow["From"].ToString();
+                    // The reader joins the recipients with commas; Outlook separates them with semicolons.
+                    objMail.To = string.Join("; ", getMemberList(objRow["SendTo"].ToString().Replace(',', ';')));
+                    objMail.CC = string.Join("; ", getMemberList(objRow["CopyTo"].ToString().Replace(',', ';')));
+                    objMail.BCC = string.Join("; ", getMemberList(objRow["BlindCopyTo"].ToString().Replace(',', ';')));
+                    if (objRow["DeliveredDate"] is DateTime && (DateTime)objRow["DeliveredDate"] != DateTime.MinValue)
+                    {
+                        objMail.SentOn = (DateTime)objRow["DeliveredDate"];
+                        objMail.ReceivedTime = (DateTime)objRow["DeliveredDate"];
+                    }
+                    // DeliveryPriority holds 0 low, 1 normal, 2 high, as Importance does.
+                    objMail.Importance = Convert.ToInt32(objRow["DeliveryPriority"] is DBNull ? 1 : objRow["DeliveryPriority"]);
+                    objMail.UnRead = false;
+                    addAttachments(objMail, objRow["Attachments"]);
+                    objMail.Save();
+                    objFolderCnt[strFolderPath] = iFolderCnt + 1;
+                }
+                catch (System.Exception exp)
+                {
+                    m_iEmptyMailCnt++;
+                    m_objLogFile.Error("BulkExportToPST class : writeMails :  On " + exp.StackTrace + exp.Message);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Attaches the files the reader extracted (their paths joined with ";").
+        /// </summary>
+        private void addAttachments(RDOMail p_objItem, object p_objAttachPaths)
+        {
+            if (p_objAttachPaths is DBNull || p_objAttachPaths == null || p_objAttachPaths.ToString() == "")
+            {
+                return;
+            }
+            foreach (string strAttachPath in getAttachmentPaths(p_objAttachPaths.ToString()))
+            {
+                if (File.Exists(strAttachPath))
+                {
+                    p_objItem.Attachments.Add(strAttachPath);
+                }
+            }
         }
 
         /// <summary>
@@ -212,6 +348,7 @@ namespace PrinoVex.ExchangeArchive
 
                 if (m_objNSFClass.objMailTable != null)
                 {
+                    writeMails();
                     // The sort applies only to DefaultView; the order of Rows, which is what gets
                     // counted, is unchanged.
                     m_objNSFClass.objMailTable.DefaultView.Sort = "Parent_Id ASC";
@@ -504,6 +641,7 @@ namespace PrinoVex.ExchangeArchive
                         // The completed grid takes values in the order name, mails, contacts,
                         // calendars, tasks. Its columns must keep this order.
                         m_objStatusReport.grdvwComplete.Rows.Add(p_strMailboxName, m_iMailCnt.ToString(), m_iContactCnt.ToString(), m_iCalenderCnt.ToString(), m_iTasksCnt.ToString());
+                        m_objStatusReport.m_objReportDataTable.Rows.Add(p_strMailboxName, m_iMailCnt.ToString(), m_iContactCnt.ToString(), m_iCalenderCnt.ToString(), m_iTasksCnt.ToString(), "0", "", "", "Done");
                         m_objStatusReport.grdvwCurrent.Rows.Remove(row);
 
 

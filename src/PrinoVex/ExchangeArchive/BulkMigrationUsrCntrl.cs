@@ -129,12 +129,13 @@ namespace PrinoVex.ExchangeArchive
             // Stays off until at least one row is added.
             Remove_btn.Enabled = false;
             m_strOptionSelected = p_strOptionSelected;
-            // The column order "NSF Name", "Mailbox Name", "Type" lines up with grid columns 0, 1
+            // The column order "NSF Name", "Mailbox Name", "Office365UserID" lines up with grid columns 0, 1
             // and 2. This matters because NSfGridView_CellEndEdit writes to the cell at the same
             // row and column index.
             m_objSelNsfDataTable = new DataTable();
             m_objSelNsfDataTable.Columns.Add("NSF Name", typeof(String));
             m_objSelNsfDataTable.Columns.Add("Mailbox Name", typeof(String));
+            m_objSelNsfDataTable.Columns.Add("Office365UserID", typeof(String));
             m_objSelNsfDataTable.Columns.Add("Type", typeof(String));
         }
 
@@ -286,11 +287,21 @@ namespace PrinoVex.ExchangeArchive
                             isFount = true;
                         }
                     }
+                    if (!isFount)
+                    {
+                        PrinoVex.Gadgets.Util.ShowAlert(MessageClass.CompanyName, MessageClass.strAppTitle, "Please enter the correct sAMAccountName.", PrinoVex.Gadgets.Choice.OK, PrinoVex.Gadgets.IconType.ERROR);
+                        return;
+                    }
                 }
-                if (!isFount)
+                else if (m_strOptionSelected == CommonUtils.EnumConvSelected.NsfToExchange.ToString())
                 {
-                    PrinoVex.Gadgets.Util.ShowAlert(MessageClass.CompanyName, MessageClass.strAppTitle, "Please enter the correct sAMAccountName.", PrinoVex.Gadgets.Choice.OK, PrinoVex.Gadgets.IconType.ERROR);
-                    return;
+                    // Each NSF needs a mailbox name without spaces or special characters.
+                    m_bIsSpecialChar = false;
+                    if (checkMailBoxNames() || m_bIsSpecialChar)
+                    {
+                        PrinoVex.Gadgets.Util.ShowAlert(MessageClass.CompanyName, MessageClass.strAppTitle, "Please enter a mailbox name without spaces or special characters for each NSF.", PrinoVex.Gadgets.Choice.OK, PrinoVex.Gadgets.IconType.INFORMATION);
+                        return;
+                    }
                 }
                 // Sets m_isImpersonatedUserNameSpecified only when both config values are present.
                 // When they are not, the wizard stays on this step.
@@ -423,7 +434,7 @@ namespace PrinoVex.ExchangeArchive
                                 NSfGridView.Rows.Add(path, Path.GetFileNameWithoutExtension(path));
                             }
                             selectedNSF.Add(path, Path.GetFileNameWithoutExtension(path));
-                            m_objSelNsfDataTable.Rows.Add(path, Path.GetFileNameWithoutExtension(path), "File");
+                            m_objSelNsfDataTable.Rows.Add(path, Path.GetFileNameWithoutExtension(path), null, "File");
                         }
                     }
                 }
@@ -477,7 +488,7 @@ namespace PrinoVex.ExchangeArchive
                         // A path that is in selectedNSF but not in the grid would make
                         // ListDictionary.Add throw here and end the loop.
                         selectedNSF.Add(filePath, Path.GetFileNameWithoutExtension(filePath));
-                        m_objSelNsfDataTable.Rows.Add(filePath, Path.GetFileNameWithoutExtension(filePath), "Folder");
+                        m_objSelNsfDataTable.Rows.Add(filePath, Path.GetFileNameWithoutExtension(filePath), null, "Folder");
                     }
                 }
                 this.Remove_btn.Enabled = true;
@@ -984,7 +995,7 @@ namespace PrinoVex.ExchangeArchive
         /// <summary>
         /// Create Manifest File
         /// </summary>
-        private void createMigrationXmlFile()
+        internal void createMigrationXmlFile()
         {
             try
             {
@@ -1007,16 +1018,16 @@ namespace PrinoVex.ExchangeArchive
                     if (m_strOptionSelected == CommonUtils.EnumConvSelected.NsfToExchangeOnline.ToString())
                     {
                         objManifestWriter.WriteAttributeString("Path", nsfPath);
-                        objManifestWriter.WriteAttributeString("Office365UserID", dr[2].ToString());
+                        objManifestWriter.WriteAttributeString("Office365UserID", dr["Office365UserID"].ToString());
                         objManifestWriter.WriteAttributeString("Status", "Pending");
-                        objManifestWriter.WriteAttributeString("DestFileType", "File");
+                        objManifestWriter.WriteAttributeString("DestFileType", dr["Type"].ToString());
                     }
                     else
                     {
                         objManifestWriter.WriteAttributeString("Path", nsfPath);
                         objManifestWriter.WriteAttributeString("ExchangeMailbox", dr[1].ToString());
                         objManifestWriter.WriteAttributeString("Status", "Pending");
-                        objManifestWriter.WriteAttributeString("DestFileType", "File");
+                        objManifestWriter.WriteAttributeString("DestFileType", dr["Type"].ToString());
                     }
                     objManifestWriter.WriteEndElement();
                 }

@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace PrinoVex.ExchangeArchive
 {
-    partial class BulkNSFClass
+    partial class BulkNSFClass : MigrationType
     {
         private System.Data.DataTable MailTable, ContactTable;
         internal System.Data.DataTable objMailTable, objContactsTable, objCalenderTable, objToDoTable;

@@ -5,5 +5,6 @@ namespace PrinoVex.ExchangeArchive
     /// </summary>
     public class ConfigureDetails
     {
+        public string m_strNotesPassword;
     }
 }

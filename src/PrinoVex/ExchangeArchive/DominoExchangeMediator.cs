@@ -43,4 +43,32 @@ namespace PrinoVex.ExchangeArchive
     }
 
     #endregion Class DominoExchangeMediator
+
+    #region Class BulkDominoExchangeMediator
+
+    /// <summary>
+    /// The mediator of the NSF file jobs: each step hands the NSF read by BulkNSFManager to its back end.
+    /// </summary>
+    internal class BulkDominoExchangeMediator : DominoExchangeMediator
+    {
+        private string m_strMailboxName;
+
+        public override void exportToPstFile(string message, MigrationType objMigrationType, StatusReport p_objStatusReport)
+        {
+            // message is the destination folder of the PST file
+            new BulkExportToPST().exportToPSTFile(message, (BulkNSFClass)objMigrationType, p_objStatusReport);
+        }
+
+        public override void createMailboxUser(ExchangeInfoClass p_objExchInfo, string p_strMailBoxName, MigrationType p_objMigrationType)
+        {
+            m_strMailboxName = new CreateMailbox().createActiveDirUser(p_objExchInfo, p_strMailBoxName);
+        }
+
+        public override void importNSFToExchnage(string strExchServerName, string strExchDomainName, MigrationType objMigrationType, StatusReport p_objStatusReport)
+        {
+            new BulkExportToExchangeMailBox().importNSFToMailbox((BulkNSFClass)objMigrationType, strExchServerName, strExchDomainName, p_objStatusReport, m_strMailboxName);
+        }
+    }
+
+    #endregion Class BulkDominoExchangeMediator
 }
