@@ -609,9 +609,10 @@ namespace PrinoVex.ExchangeArchive
             try
             {
                 string nsfPath = NSfGridView.SelectedRows[0].Cells[0].Value as string;
-                // The handlers are added again on every menu click, so after n clicks each run
-                // calls them n times. RunWorkerAsync throws while a run is still going, and the
-                // catch logs it.
+                // The handlers are taken off before they are added, so each run calls them once.
+                // RunWorkerAsync throws while a run is still going, and the catch logs it.
+                loadNSFThread.DoWork -= new DoWorkEventHandler(loadNSFThread_DoWork);
+                loadNSFThread.ProgressChanged -= new ProgressChangedEventHandler(loadNSFThread_ProgressChanged);
                 loadNSFThread.DoWork += new DoWorkEventHandler(loadNSFThread_DoWork);
                 loadNSFThread.ProgressChanged += new ProgressChangedEventHandler(loadNSFThread_ProgressChanged);
                 loadNSFThread.RunWorkerAsync(nsfPath);
@@ -779,9 +780,9 @@ namespace PrinoVex.ExchangeArchive
                 {
                     return;
                 }
-                // Skips the directory lookup for empty text and for the text "<Enter Mailbox
-                // Name>".
-                if (NSfGridView.CurrentCell.Value.ToString() == "" || NSfGridView.CurrentCell.Value.ToString() == "<Enter Mailbox Name>")
+                // Skips the directory lookup for empty text, for the text "<Enter Mailbox
+                // Name>" and for column 3, the password.
+                if (NSfGridView.CurrentCell.Value.ToString() == "" || NSfGridView.CurrentCell.Value.ToString() == "<Enter Mailbox Name>" || NSfGridView.CurrentCell.ColumnIndex == 3)
                 {
                     return;
                 }
@@ -842,6 +843,8 @@ namespace PrinoVex.ExchangeArchive
                 {
                     DataGridViewCellStyle style = new DataGridViewCellStyle();
                     style.Font = new Font(NSfGridView.Font, FontStyle.Strikeout);
+                    // Mono draws no strike-out, so the refused row is shown in red as well.
+                    style.ForeColor = Color.Red;
                     NSfGridView.Rows[NSfGridView.CurrentCell.RowIndex].DefaultCellStyle = style;
                 }
             }
