@@ -18,17 +18,18 @@ namespace PrinoVex.ExchangeArchive.Tests
         static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DominoData");
         static readonly string MigrationXml = Path.Combine(Application.StartupPath, "Migration.xml");
 
-        /// <summary>Answers the program's file dialog with a path (null: Cancel), other dialogs with their button.</summary>
-        static Action<Form> Answer(Func<string> file, string button = "OK")
+        /// <summary>Answers the program's file dialog with a path, the message boxes with OK.</summary>
+        static Action<Form> Answer(Func<string> file)
         {
             return form =>
             {
                 System.Reflection.FieldInfo field = form.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 CommonDialog owner = field == null ? null : field.GetValue(form) as CommonDialog;
                 if (owner == null)
-                    Ui.Click(form, button);
-                else if (file() == null)
-                    Ui.Click(form, "Cancel");
+                {
+                    if (Ui.AlertText(form) != null)
+                        Ui.Click(form, "OK");
+                }
                 else
                 {
                     // The dialog fills its file name box while it opens: answer it a moment later.
@@ -62,7 +63,7 @@ namespace PrinoVex.ExchangeArchive.Tests
 
         static StatusReport WaitForReport()
         {
-            StatusReport report = Application.OpenForms.OfType<StatusReport>().Single();
+            StatusReport report = Application.OpenForms.OfType<StatusReport>().Single(r => r.Visible);
             DateTime end = DateTime.Now.AddMinutes(2);
             while (!report.btnOk.Enabled && DateTime.Now < end)
             {
@@ -107,7 +108,7 @@ namespace PrinoVex.ExchangeArchive.Tests
                     filter.btnStart.PerformClick();
                     Assert.Contains("Please select the destination folder of the PST files.", answerer.Alerts);
                     Assert.Contains(answerer.Alerts, a => a.StartsWith("Unable to open the Lotus Notes session."));
-                    Assert.Empty(Application.OpenForms.OfType<StatusReport>());
+                    Assert.DoesNotContain(Application.OpenForms.OfType<StatusReport>(), r => r.Visible);
 
                     main.m_objConfigureDtls.m_strNotesPassword = File.ReadAllLines(Path.Combine(Data, "notes-id.txt"))[0];
                     filter.btnStart.PerformClick();
@@ -145,7 +146,7 @@ namespace PrinoVex.ExchangeArchive.Tests
                 + "<NSF Path=\"" + pending + "\" ExchangeMailbox=\"pending\" Status=\"Pending\" DestFileType=\"File\"/></Migrator>");
             Ui.Run(() =>
             {
-                using (DialogAnswerer answerer = new DialogAnswerer(Answer(() => null, "Yes")))
+                using (DialogAnswerer answerer = new DialogAnswerer(form => Ui.Click(form, Ui.AlertText(form).StartsWith("Do you like") ? "Yes" : "OK")))
                 {
                     MainForm main = StartMain(File.ReadAllLines(Path.Combine(Data, "notes-id.txt"))[0]);
                     main.toolStrpMigrationBtn.PerformClick();

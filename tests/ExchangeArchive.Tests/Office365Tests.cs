@@ -24,18 +24,9 @@ namespace PrinoVex.ExchangeArchive.Tests
         /// <summary>Runs one export per (NSF, user ID) pair side by side, as the filter page's workers do, and returns the status form.</summary>
         static StatusReport Export(ExportFilterOptions filter, params string[] nsfAndUser)
         {
-            StatusReport report = new StatusReport();
+            StatusReport report = new StatusReport("NsfToExchangeOnline");
             Ui.Run(() =>
             {
-                report.grdvwCurrent.AllowUserToAddRows = report.grdvwComplete.AllowUserToAddRows = false;
-                report.grdvwCurrent.Columns.Add("Mailbox", "Mailbox");
-                report.grdvwCurrent.Columns.Add(new DataGridViewImageColumn());
-                for (int i = 2; i < 8; i++)
-                    report.grdvwCurrent.Columns.Add("c" + i, "c" + i);
-                for (int i = 0; i < 8; i++)
-                    report.grdvwComplete.Columns.Add("c" + i, "c" + i);
-                for (int i = 0; i < 9; i++)
-                    report.m_objReportDataTable.Columns.Add("c" + i);
                 report.Show();
                 NotesSession session = new NotesSessionClass();
                 session.Initialize("NotesPass2010");

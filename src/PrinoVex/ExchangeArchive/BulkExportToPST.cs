@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Security.Principal;
 using System.Threading;
 using System.Windows.Forms;
@@ -187,8 +188,8 @@ namespace PrinoVex.ExchangeArchive
         }
 
         /// <summary>
-        /// The PST folder of an NSF folder path: the NSF's Inbox, Sent, Drafts, Trash and JunkMail go to the PST's
-        /// own folders, every other folder (with its sub-folders, e.g. "Projects\2010") under the top of the PST.
+        /// The PST folder of an NSF folder path (the reader names the mail folders with the Folder Mapping names,
+        /// e.g. "Inbox", "Sent Items"; a user folder keeps its path, e.g. "Projects\\2010"), made when missing.
         /// </summary>
         private RDOFolder getPstFolder(string p_strFolderPath)
         {
@@ -198,23 +199,6 @@ namespace PrinoVex.ExchangeArchive
             {
                 strFolderName = p_strFolderPath.Substring(p_strFolderPath.LastIndexOf('\\') + 1);
                 objParent = getPstFolder(p_strFolderPath.Substring(0, p_strFolderPath.LastIndexOf('\\')));
-            }
-            else
-            {
-                switch (p_strFolderPath.ToUpper())
-                {
-                    case "INBOX":
-                        return m_objPstStore.GetDefaultFolder(rdoDefaultFolders.olFolderInbox);
-                    case "SENT":
-                        return m_objPstStore.GetDefaultFolder(rdoDefaultFolders.olFolderSentMail);
-                    case "DRAFTS":
-                        return m_objPstStore.GetDefaultFolder(rdoDefaultFolders.olFolderDrafts);
-                    case "TRASH":
-                        return m_objPstStore.GetDefaultFolder(rdoDefaultFolders.olFolderDeletedItems);
-                    case "JUNKMAIL":
-                        strFolderName = "Junk E-mail";
-                        break;
-                }
             }
             RDOFolder objFolder = objParent.Folders.Item(strFolderName);
             if (objFolder == null)
@@ -272,6 +256,135 @@ namespace PrinoVex.ExchangeArchive
                     m_objLogFile.Error("BulkExportToPST class : writeMails :  On " + exp.StackTrace + exp.Message);
                 }
             }
+        }
+
+        private delegate void FillItemDelegate(RDOMail p_objItem, DataRow p_objRow);
+
+        /// <summary>
+        /// Writes the rows of the contacts, calendar or to-do table into the PST folder of that kind; returns the
+        /// number of rows not written (placeholders with Empty "True", failures).
+        /// </summary>
+        private int writeItems(DataTable p_objTable, rdoDefaultFolders p_folderType, FillItemDelegate p_fillItem)
+        {
+            int iNotWritten = 0;
+            RDOFolder objFolder = m_objPstStore.GetDefaultFolder(p_folderType);
+            foreach (DataRow objRow in p_objTable.Rows)
+            {
+                try
+                {
+                    if (objRow["Empty"].ToString().ToUpper() == "TRUE")
+                    {
+                        iNotWritten++;
+                        continue;
+                    }
+                    RDOMail objItem = objFolder.Items.Add();
+                    p_fillItem(objItem, objRow);
+                    if (p_objTable.Columns.Contains("Attachments"))
+                    {
+                        addAttachments(objItem, objRow["Attachments"]);
+                    }
+                    objItem.Save();
+                }
+                catch (System.Exception exp)
+                {
+                    iNotWritten++;
+                    m_objLogFile.Error("BulkExportToPST class : writeItems :  On " + exp.StackTrace + exp.Message);
+                }
+            }
+            return iNotWritten;
+        }
+
+        private void fillContact(RDOMail p_objItem, DataRow p_objRow)
+        {
+            RDOContactItem objContact = (RDOContactItem)p_objItem;
+            // FullName holds the hierarchical name first and the common name last.
+            string[] arrNames = getMemberList(p_objRow["FullName"].ToString());
+            objContact.FullName = arrNames[arrNames.Length - 1];
+            objContact.Subject = objContact.FullName;
+            objContact.FirstName = p_objRow["FirstName"].ToString();
+            objContact.MiddleName = p_objRow["MiddleInitial"].ToString();
+            objContact.LastName = p_objRow["LastName"].ToString();
+            objContact.CompanyName = p_objRow["CompanyName"].ToString();
+            objContact.JobTitle = p_objRow["JobTitle"].ToString();
+            objContact.Department = p_objRow["Department"].ToString();
+            objContact.Email1Address = p_objRow["InternetAddress"].ToString() != "" ? p_objRow["InternetAddress"].ToString() : p_objRow["MailAddress"].ToString();
+            objContact.BusinessTelephoneNumber = p_objRow["OfficePhoneNumber"].ToString();
+            objContact.HomeTelephoneNumber = p_objRow["PhoneNumber"].ToString();
+            objContact.MobileTelephoneNumber = p_objRow["CellPhoneNumber"].ToString();
+            objContact.BusinessFaxNumber = p_objRow["OfficeFAXPhoneNumber"].ToString();
+            objContact.BusinessAddress = string.Join(", ", new string[] { p_objRow["OfficeStreetAddress"].ToString(), p_objRow["OfficeCity"].ToString(), p_objRow["OfficeState"].ToString(), p_objRow["OfficeZip"].ToString(), p_objRow["OfficeCountry"].ToString() }.Where(a => a != "").ToArray());
+            objContact.HomeAddress = string.Join(", ", new string[] { p_objRow["StreetAddress"].ToString(), p_objRow["City"].ToString(), p_objRow["State"].ToString(), p_objRow["Zip"].ToString(), p_objRow["Country"].ToString() }.Where(a => a != "").ToArray());
+            objContact.WebPage = p_objRow["WebSite"].ToString();
+            objContact.Categories = p_objRow["Categories"].ToString();
+            objContact.Body = p_objRow["Comment"].ToString();
+            if ((DateTime)p_objRow["Birthday"] != DateTime.MinValue)
+            {
+                objContact.Birthday = (DateTime)p_objRow["Birthday"];
+            }
+        }
+
+        private void fillAppointment(RDOMail p_objItem, DataRow p_objRow)
+        {
+            RDOAppointmentItem objAppointment = (RDOAppointmentItem)p_objItem;
+            objAppointment.Subject = p_objRow["Subject"].ToString();
+            objAppointment.Body = p_objRow["Body"].ToString();
+            objAppointment.Location = p_objRow["Location"].ToString();
+            objAppointment.Categories = p_objRow["Categories"].ToString();
+            objAppointment.Organizer = p_objRow["Chair"].ToString();
+            objAppointment.RequiredAttendees = string.Join("; ", getMemberList(p_objRow["SendTo"].ToString()));
+            objAppointment.Start = (DateTime)p_objRow["STARTDATETIME"] != DateTime.MinValue ? (DateTime)p_objRow["STARTDATETIME"] : (DateTime)p_objRow["StartDate"];
+            objAppointment.End = (DateTime)p_objRow["EndDateTime"] != DateTime.MinValue ? (DateTime)p_objRow["EndDateTime"] : (DateTime)p_objRow["EndDate"];
+            // AppointmentType 1 (anniversary) and 2 (all day event) take whole days.
+            objAppointment.AllDayEvent = p_objRow["AppointmentType"].ToString() == "1" || p_objRow["AppointmentType"].ToString() == "2";
+            if (p_objRow["Repeats"].ToString() == "1")
+            {
+                RDORecurrencePattern objPattern = objAppointment.GetRecurrencePattern();
+                switch (p_objRow["RepeatUnit"].ToString().ToUpper())
+                {
+                    case "D":
+                        objPattern.RecurrenceType = rdoRecurrenceType.rdoRecursDaily;
+                        break;
+                    case "W":
+                        objPattern.RecurrenceType = rdoRecurrenceType.rdoRecursWeekly;
+                        objPattern.DayOfWeekMask = 1 << (int)objAppointment.Start.DayOfWeek;
+                        break;
+                    case "Y":
+                        objPattern.RecurrenceType = rdoRecurrenceType.rdoRecursYearly;
+                        objPattern.MonthOfYear = objAppointment.Start.Month;
+                        objPattern.DayOfMonth = objAppointment.Start.Day;
+                        break;
+                    default:
+                        objPattern.RecurrenceType = rdoRecurrenceType.rdoRecursMonthly;
+                        objPattern.DayOfMonth = objAppointment.Start.Day;
+                        break;
+                }
+                int iInterval;
+                objPattern.Interval = int.TryParse(p_objRow["RepeatInterval"].ToString(), out iInterval) && iInterval > 0 ? iInterval : 1;
+                objPattern.PatternStartDate = ((DateTime)p_objRow["RepeatStartDate"] != DateTime.MinValue ? (DateTime)p_objRow["RepeatStartDate"] : objAppointment.Start).Date;
+                if ((DateTime)p_objRow["RepeatUntil"] != DateTime.MinValue)
+                {
+                    objPattern.PatternEndDate = ((DateTime)p_objRow["RepeatUntil"]).Date;
+                }
+            }
+        }
+
+        private void fillTask(RDOMail p_objItem, DataRow p_objRow)
+        {
+            RDOTaskItem objTask = (RDOTaskItem)p_objItem;
+            objTask.Subject = p_objRow["Subject"].ToString();
+            objTask.Body = p_objRow["Body"].ToString();
+            objTask.Categories = p_objRow["Categories"].ToString();
+            objTask.Owner = p_objRow["Chair"].ToString();
+            if ((DateTime)p_objRow["StartDate"] != DateTime.MinValue)
+            {
+                objTask.StartDate = (DateTime)p_objRow["StartDate"];
+            }
+            if ((DateTime)p_objRow["DueDate"] != DateTime.MinValue)
+            {
+                objTask.DueDate = (DateTime)p_objRow["DueDate"];
+            }
+            // Notes importance 1 high, 2 normal, 3 low; Outlook 2 high, 1 normal, 0 low.
+            objTask.Importance = p_objRow["Importance"].ToString() == "1" ? 2 : p_objRow["Importance"].ToString() == "3" ? 0 : 1;
         }
 
         /// <summary>
@@ -371,6 +484,7 @@ namespace PrinoVex.ExchangeArchive
 
                 if (m_objNSFClass.objContactsTable != null)
                 {
+                    m_iEmptyContactCnt = writeItems(m_objNSFClass.objContactsTable, rdoDefaultFolders.olFolderContacts, fillContact);
                     m_iContactCnt = m_objNSFClass.objContactsTable.Rows.Count - m_iEmptyContactCnt;
                 }
 
@@ -387,6 +501,7 @@ namespace PrinoVex.ExchangeArchive
 
                 if (m_objNSFClass.objCalenderTable != null)
                 {
+                    m_iEmptyCalenderCnt = writeItems(m_objNSFClass.objCalenderTable, rdoDefaultFolders.olFolderCalendar, fillAppointment);
                     m_iCalenderCnt = m_objNSFClass.objCalenderTable.Rows.Count - m_iEmptyCalenderCnt;
 
                 }
@@ -403,6 +518,7 @@ namespace PrinoVex.ExchangeArchive
                     Application.DoEvents();
                     if (m_objNSFClass.objToDoTable != null)
                     {
+                        m_iEmptyTaskCnt = writeItems(m_objNSFClass.objToDoTable, rdoDefaultFolders.olFolderTasks, fillTask);
                         m_iTasksCnt = m_objNSFClass.objToDoTable.Rows.Count - m_iEmptyTaskCnt;
                     }
                     
