@@ -58,17 +58,9 @@ namespace PrinoVex.ExchangeArchive.Tests
             Assert.NotNull(Value(user, "homeMDB"));
             Assert.NotNull(Value(user, "msExchHomeServerName"));
 
-            StatusReport report = new StatusReport();
+            StatusReport report = new StatusReport("NsfToExchange");
             Ui.Run(() =>
             {
-                report.grdvwCurrent.AllowUserToAddRows = report.grdvwComplete.AllowUserToAddRows = false;
-                report.grdvwCurrent.Columns.Add("Mailbox", "Mailbox");
-                for (int i = 1; i < 5; i++)
-                    report.grdvwCurrent.Columns.Add(new DataGridViewImageColumn());
-                for (int i = 0; i < 5; i++)
-                    report.grdvwComplete.Columns.Add("c" + i, "c" + i);
-                for (int i = 0; i < 9; i++)
-                    report.m_objReportDataTable.Columns.Add("c" + i);
                 report.Show();
                 report.grdvwCurrent.Rows.Add("sample");
                 string nsfPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DominoData", "sample.nsf");
