@@ -13,17 +13,33 @@ namespace PrinoVex.ExchangeArchive.Tests
     /// </summary>
     static class Ui
     {
+        // All window work runs on one STA thread, as in the program: Mono's WinForms posts completions
+        // (BackgroundWorker, Invoke) to the first thread that made a window.
+        static readonly System.Collections.Concurrent.BlockingCollection<Action> s_work = new System.Collections.Concurrent.BlockingCollection<Action>();
+
+        static Ui()
+        {
+            Thread thread = new Thread(() =>
+            {
+                foreach (Action work in s_work.GetConsumingEnumerable())
+                    work();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
         public static void Run(Action body)
         {
             Exception error = null;
-            Thread thread = new Thread(() =>
+            ManualResetEventSlim done = new ManualResetEventSlim();
+            s_work.Add(() =>
             {
                 try { body(); }
                 catch (Exception ex) { error = ex; }
+                finally { done.Set(); }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert(thread.Join(TimeSpan.FromMinutes(3)), "the window work did not end");
+            Assert(done.Wait(TimeSpan.FromMinutes(3)), "the window work did not end");
             if (error != null)
                 throw new Exception("window work failed", error);
         }
