@@ -53,9 +53,15 @@ namespace PrinoVex.ExchangeArchive.Tests
         }
 
         [Fact]
-        public void ConnectListsTheMailboxesByLetterAndNextHandsTheChosenOnesToTheBulkGrid()
+        public void ChosenServerMailboxesEndInTheDirectoryUsersArchives()
         {
+            string exchange = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExchangeData");
+            foreach (string user in new[] { "alex.moreno@example.com", "jane.doe@example.com" })
+                if (Directory.Exists(Path.Combine(exchange, user)))
+                    Directory.Delete(Path.Combine(exchange, user), true);
             Ui.SetAppSetting("ImpersonatedUserID", "admin@example.com");
+            Ui.SetAppSetting("ImpersonatedUserPassword", "Secret1");
+            File.Delete(Path.Combine(Application.StartupPath, "Migration.xml"));
             Ui.Run(() =>
             {
                 using (DialogAnswerer answerer = new DialogAnswerer(form => Ui.Click(form, "OK")))
@@ -93,9 +99,29 @@ namespace PrinoVex.ExchangeArchive.Tests
                     BulkMigrationUsrCntrl bulk = (BulkMigrationUsrCntrl)main.pnlMainBody.Controls.Cast<Control>().Single();
                     Assert.Equal(new[] { "amoreno", "jdoe" }, Names(bulk.NSfGridView, 0));
                     Assert.Equal(@"mail\jdoe.nsf", ((Domino.NotesDatabase)bulk.NSfGridView.Rows[1].Cells[5].Value).FilePath);
+
+                    // The owners' directory user IDs, checked as they are typed; then the filter page's Start.
+                    foreach (DataGridViewRow row in bulk.NSfGridView.Rows)
+                    {
+                        bulk.NSfGridView.CurrentCell = row.Cells[2];
+                        row.Cells[2].Value = row.Cells[0].Value;
+                        typeof(DataGridView).GetMethod("OnCellEndEdit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bulk.NSfGridView, new object[] { new DataGridViewCellEventArgs(2, row.Index) });
+                    }
+                    Ui.Field<Button>(bulk, "ExportToPst_btn").PerformClick();
+                    FilterUsrCntrl filter = (FilterUsrCntrl)main.pnlMainBody.Controls.Cast<Control>().Single();
+                    filter.btnStart.PerformClick();
+                    StatusReport report = Ui.Field<StatusReport>(filter, "m_objStatusReport");
+                    for (DateTime end = DateTime.Now.AddMinutes(2); !report.btnOk.Enabled && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+                        Application.DoEvents();
+                    Assert.Equal(new[] { "amoreno", "jdoe" }, Names(report.grdvwComplete, 0).OrderBy(n => n));
+                    report.btnOk.PerformClick();
+                    main.m_bIsCompleted = true;
                     main.Dispose();
                 }
             });
+            Func<string, string, int> mails = (user, folder) => Directory.GetFiles(Path.Combine(exchange, user, "ArchiveMsgFolderRoot", folder), "*.eml").Length;
+            foreach (string user in new[] { "alex.moreno@example.com", "jane.doe@example.com" })
+                Assert.Equal(new[] { 2, 1, 1 }, new[] { mails(user, "Inbox"), mails(user, "Sent Items"), mails(user, "Archive") });
         }
 
         [Fact]
