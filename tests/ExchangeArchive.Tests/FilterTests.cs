@@ -32,15 +32,13 @@ namespace PrinoVex.ExchangeArchive.Tests
                 }
                 else
                 {
-                    // The dialog fills its file name box while it opens: answer it a moment later.
-                    Timer later = new Timer { Interval = 500 };
-                    later.Tick += (s, e) =>
-                    {
-                        later.Dispose();
-                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner)).Text = file();
-                        Ui.Click(form, "Open");
-                    };
-                    later.Start();
+                    // As a user would: type the file's folder and open it first, since Mono's dialog may start in a
+                    // folder that is gone (the last one used, or a missing ~/Desktop) and refuses any file there.
+                    ComboBox name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
+                    name.Text = Path.GetDirectoryName(file());
+                    Ui.Click(form, "Open");
+                    name.Text = file();
+                    Ui.Click(form, "Open");
                 }
             };
         }

@@ -32,14 +32,35 @@ namespace PrinoVex.ExchangeArchive.Tests
         public static void Run(Action body)
         {
             Exception error = null;
+            bool hung = false;
             ManualResetEventSlim done = new ManualResetEventSlim();
             s_work.Add(() =>
             {
+                // Work that has not ended in 3 minutes has its dialogs cancelled (again each second), so that it
+                // fails by itself and the window thread goes on with the next test.
+                System.Windows.Forms.Timer watchdog = new System.Windows.Forms.Timer { Interval = 180000 };
+                watchdog.Tick += (s, e) =>
+                {
+                    hung = true;
+                    watchdog.Interval = 1000;
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                        form.DialogResult = DialogResult.Cancel;
+                };
+                watchdog.Start();
+                List<Form> before = Application.OpenForms.Cast<Form>().ToList();
                 try { body(); }
                 catch (Exception ex) { error = ex; }
-                finally { done.Set(); }
+                finally
+                {
+                    watchdog.Dispose();
+                    // Windows a failed test left open are hidden, so that the next test does not find them.
+                    if (error != null || hung)
+                        foreach (Form form in Application.OpenForms.Cast<Form>().Except(before).ToList())
+                            form.Hide();
+                    done.Set();
+                }
             });
-            Assert(done.Wait(TimeSpan.FromMinutes(3)), "the window work did not end");
+            Assert(done.Wait(TimeSpan.FromMinutes(4)) && !hung, "the window work did not end");
             if (error != null)
                 throw new Exception("window work failed", error);
         }
