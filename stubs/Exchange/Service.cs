@@ -164,7 +164,7 @@ namespace Microsoft.Exchange.WebServices.Data
             string mailbox = MailboxPath();
             if (folderId.UniqueId == null)
             {
-                return Path.Combine(mailbox, folderId.WellKnownName.ToString());
+                return ExchangeStore.WellKnownPath(mailbox, folderId.WellKnownName);
             }
             string dir = ExchangeStore.FullPath(folderId.UniqueId);
             string mailboxName = folderId.UniqueId.Split('/')[0];
@@ -296,18 +296,28 @@ namespace Microsoft.Exchange.WebServices.Data
         private static readonly Dictionary<WellKnownFolderName, string[]> WellKnownFolders = new Dictionary<WellKnownFolderName, string[]>
         {
             { WellKnownFolderName.MsgFolderRoot, new[] { "Top of Information Store", null } },
-            { WellKnownFolderName.Inbox, new[] { "Inbox", "IPF.Note" } },
-            { WellKnownFolderName.SentItems, new[] { "Sent Items", "IPF.Note" } },
-            { WellKnownFolderName.Drafts, new[] { "Drafts", "IPF.Note" } },
-            { WellKnownFolderName.DeletedItems, new[] { "Deleted Items", "IPF.Note" } },
-            { WellKnownFolderName.JunkEmail, new[] { "Junk Email", "IPF.Note" } },
-            { WellKnownFolderName.Calendar, new[] { "Calendar", "IPF.Appointment" } },
-            { WellKnownFolderName.Contacts, new[] { "Contacts", "IPF.Contact" } },
-            { WellKnownFolderName.Tasks, new[] { "Tasks", "IPF.Task" } },
+            { WellKnownFolderName.Inbox, new[] { "Inbox", "IPF.Note", "MsgFolderRoot" } },
+            { WellKnownFolderName.SentItems, new[] { "Sent Items", "IPF.Note", "MsgFolderRoot" } },
+            { WellKnownFolderName.Drafts, new[] { "Drafts", "IPF.Note", "MsgFolderRoot" } },
+            { WellKnownFolderName.DeletedItems, new[] { "Deleted Items", "IPF.Note", "MsgFolderRoot" } },
+            { WellKnownFolderName.JunkEmail, new[] { "Junk Email", "IPF.Note", "MsgFolderRoot" } },
+            { WellKnownFolderName.Calendar, new[] { "Calendar", "IPF.Appointment", "MsgFolderRoot" } },
+            { WellKnownFolderName.Contacts, new[] { "Contacts", "IPF.Contact", "MsgFolderRoot" } },
+            { WellKnownFolderName.Tasks, new[] { "Tasks", "IPF.Task", "MsgFolderRoot" } },
             { WellKnownFolderName.ArchiveRoot, new[] { "Archive Root", null } },
             { WellKnownFolderName.ArchiveMsgFolderRoot, new[] { "Top of Information Store", null } },
             { WellKnownFolderName.ArchiveDeletedItems, new[] { "Deleted Items", "IPF.Note" } },
         };
+
+        /// <summary>
+        /// The directory of a well-known folder: the ones with a parent (the mailbox's Inbox, Sent Items, ... under its
+        /// MsgFolderRoot) lie there under their display name, the others in the mailbox under their well-known name.
+        /// </summary>
+        internal static string WellKnownPath(string mailbox, WellKnownFolderName name)
+        {
+            string[] known = WellKnownFolders[name];
+            return known.Length > 2 ? Path.Combine(mailbox, known[2], EscapeName(known[0])) : Path.Combine(mailbox, name.ToString());
+        }
 
         /// <summary>The mailbox folder of an address, made with its well-known folders when missing.</summary>
         internal static string OpenMailbox(string address)
@@ -317,7 +327,7 @@ namespace Microsoft.Exchange.WebServices.Data
                 string mailbox = Path.Combine(Root, address.Trim().ToLowerInvariant());
                 foreach (KeyValuePair<WellKnownFolderName, string[]> known in WellKnownFolders)
                 {
-                    string dir = Path.Combine(mailbox, known.Key.ToString());
+                    string dir = WellKnownPath(mailbox, known.Key);
                     if (!Directory.Exists(dir))
                     {
                         Directory.CreateDirectory(dir);

@@ -5,6 +5,8 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Domino;
+using Microsoft.Exchange.WebServices.Data;
+using Office365Writer;
 using Xunit;
 
 namespace PrinoVex.ExchangeArchive.Tests
@@ -84,9 +86,16 @@ namespace PrinoVex.ExchangeArchive.Tests
             Assert.Contains(items("MsgFolderRoot/Inbox", "*.eml"), m => m.Contains("Subject: Budget 2010 draft"));
             Assert.Single(Directory.GetFiles(Path.Combine(mailbox, "MsgFolderRoot/Inbox"), "budget-2010.txt", SearchOption.AllDirectories));
             Assert.Equal(2, items("MsgFolderRoot/Projects/2010", "*.eml").Length);
-            Assert.Contains(items("Contacts", "*.contact"), c => c.Contains("alex.moreno@example.com"));
-            Assert.Contains(items("Calendar", "*.appointment"), a => a.Contains("Subject: Weekly team meeting") && a.Contains("Recurrence: Weekly"));
-            Assert.Contains(items("Tasks", "*.task"), t => t.Contains("Subject: Book the moving van"));
+            Assert.Contains(items("MsgFolderRoot/Contacts", "*.contact"), c => c.Contains("alex.moreno@example.com"));
+            Assert.Contains(items("MsgFolderRoot/Calendar", "*.appointment"), a => a.Contains("Subject: Weekly team meeting") && a.Contains("Recurrence: Weekly"));
+            // Notes importance 1 (high) and 2 (normal).
+            Assert.Contains(items("MsgFolderRoot/Tasks", "*.task"), t => t.Contains("Subject: Send the budget comments") && t.Contains("Importance: High"));
+            Assert.Contains(items("MsgFolderRoot/Tasks", "*.task"), t => t.Contains("Subject: Book the moving van") && t.Contains("Importance: Normal"));
+            // The Inbox the mail went into is the mailbox's own: found as the well-known Inbox and by name under MsgFolderRoot.
+            Office365Engine engine = new Office365Engine();
+            ExchangeService service = engine.Authenticate("admin@example.com", "Secret1", null, true, name + "@example.com", Office365Engine.ExchangeServerVersion.EXCHANGE2010SP1);
+            Assert.Equal(name + "@example.com/MsgFolderRoot/Inbox", Folder.Bind(service, WellKnownFolderName.Inbox).Id.ToString());
+            Assert.Equal(name + "@example.com/MsgFolderRoot/Inbox", engine.getFolder(service, "Inbox", "IPF.Note", WellKnownFolderName.MsgFolderRoot).Id.ToString());
             Assert.Empty(report.grdvwCurrent.Rows.Cast<DataGridViewRow>());
             Assert.Equal(new object[] { "sample", "11", "3", "3", "2" }, report.grdvwComplete.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
         }

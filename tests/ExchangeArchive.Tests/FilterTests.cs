@@ -86,6 +86,7 @@ namespace PrinoVex.ExchangeArchive.Tests
             string dest = TempFolder();
             File.WriteAllText(Path.Combine(dest, "sample.pst"), "an older PST stays");
             string nsf = Path.Combine(Data, "sample.nsf");
+            long logEnd = Ui.LogEnd();
             Ui.Run(() =>
             {
                 using (DialogAnswerer answerer = new DialogAnswerer(Answer(() => nsf)))
@@ -114,6 +115,7 @@ namespace PrinoVex.ExchangeArchive.Tests
                     Assert.Equal(0, report.grdvwCurrent.Rows.Count);
                     DataGridViewRow done = report.grdvwComplete.Rows[0];
                     Assert.Equal(new object[] { "sample", "11", "3", "3", "2" }, done.Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray());
+                    Assert.DoesNotContain("removeRowStatus", Ui.LogSince(logEnd));
                     Assert.True(main.m_bIsCompleted);
                     Assert.True(main.checkLogFileToolStripMenuItem.Enabled);
                     Assert.False(File.Exists(MigrationXml));

@@ -77,6 +77,7 @@ namespace PrinoVex.ExchangeArchive.Tests
             Reset("jane.doe@example.com", "sam.lee@example.com");
             // An attachment limit between the sample attachments' sizes: the kick-off notes (75 bytes) are too large, the budget (53) is not.
             Ui.SetAppSetting("AttachmentLimit", "0.00006");
+            long logEnd = Ui.LogEnd();
             StatusReport report;
             try
             {
@@ -106,6 +107,7 @@ namespace PrinoVex.ExchangeArchive.Tests
             Assert.Empty(report.grdvwCurrent.Rows.Cast<DataGridViewRow>());
             DataGridViewRow done = report.grdvwComplete.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "sample");
             Assert.Equal(new[] { "10", "2", "3" }, new[] { done.Cells[1].Value, done.Cells[2].Value, done.Cells[3].Value });
+            Assert.DoesNotContain("removeRowStatus", Ui.LogSince(logEnd));
         }
 
         [Fact]

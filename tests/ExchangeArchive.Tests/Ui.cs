@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -93,6 +94,25 @@ namespace PrinoVex.ExchangeArchive.Tests
                 yield return child;
                 foreach (Control grandChild in AllControls(child))
                     yield return grandChild;
+            }
+        }
+
+        static readonly string Log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ErrorWarnings.log");
+
+        /// <summary>Where the program's log (log4net, as the program configures it) ends now.</summary>
+        public static long LogEnd()
+        {
+            log4net.Config.XmlConfigurator.Configure();
+            return File.Exists(Log) ? new FileInfo(Log).Length : 0;
+        }
+
+        /// <summary>What the program logged after the given end.</summary>
+        public static string LogSince(long end)
+        {
+            using (FileStream stream = new FileStream(Log, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite))
+            {
+                stream.Position = end;
+                return new StreamReader(stream).ReadToEnd();
             }
         }
 

@@ -578,7 +578,8 @@ namespace PrinoVex.ExchangeArchive
             objTask.DueDateTime = (DateTime)p_objRow["DueDateTime"];
             objTask.STARTDATETIME = (DateTime)p_objRow["STARTDATETIME"];
             int.TryParse(p_objRow["Importance"].ToString(), out iImportance);
-            objTask.Importance = iImportance;
+            // Notes importance 1 high, 2 normal, 3 low; TaskProperties 2 high, 1 normal, 0 low.
+            objTask.Importance = iImportance == 1 ? 2 : iImportance == 3 ? 0 : 1;
             objTask.ListOfAttachments = getAttachmentList(p_objRow["Attachments"]);
             return objTask;
         }

@@ -759,8 +759,7 @@ namespace PrinoVex.ExchangeArchive
                         m_objStatusReport.grdvwComplete.Rows.Add(p_strMailboxName, m_iMailCnt.ToString(), m_iContactCnt.ToString(), m_iCalenderCnt.ToString(), m_iTasksCnt.ToString());
                         m_objStatusReport.m_objReportDataTable.Rows.Add(p_strMailboxName, m_iMailCnt.ToString(), m_iContactCnt.ToString(), m_iCalenderCnt.ToString(), m_iTasksCnt.ToString(), "0", "", "", "Done");
                         m_objStatusReport.grdvwCurrent.Rows.Remove(row);
-
-
+                        break;
                     }
 
                 }

@@ -400,11 +400,9 @@ namespace PrinoVex.ExchangeArchive
                         Application.DoEvents();
 
                         m_statusReport.m_objReportDataTable.Rows.Add(p_strMailboxName, m_iMailCnt.ToString(), m_iContactCnt.ToString(), m_iCalenderCnt.ToString(), m_iTasksCnt.ToString(), "0", nsfSize.ToString() + " Mb", t1.ToString() + " Min(s)", "Done");
-                        
-                        // Removing the row while enumerating the same collection makes the
-                        // enumerator throw on the next step. The catch below absorbs that after
-                        // the first matching row has been moved.
+
                         m_statusReport.grdvwCurrent.Rows.Remove(row);
+                        break;
                     }
                 }
                 Application.DoEvents();

@@ -137,7 +137,7 @@ namespace PrinoVex.ExchangeArchive
                             // row from being marked complete.
                             sendMail(m_strEmailID, "Migration Successfull", strSubject);
                         }
-                        
+                        break;
                     }
                 }
                 
