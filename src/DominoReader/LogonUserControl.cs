@@ -270,6 +270,7 @@ namespace DominoReader
             catch (Exception exLogonServerDB)
             {
                 m_objLogFile.Error("LogonUserControl class -> logonServerDB() : " + exLogonServerDB.Message + exLogonServerDB.StackTrace);
+                _serverDatabase = null;
             }
 
             return _serverDatabase;

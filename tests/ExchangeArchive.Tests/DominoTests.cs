@@ -100,13 +100,15 @@ namespace PrinoVex.ExchangeArchive.Tests
                     Assert.Equal(new[] { "amoreno", "jdoe" }, Names(bulk.NSfGridView, 0));
                     Assert.Equal(@"mail\jdoe.nsf", ((Domino.NotesDatabase)bulk.NSfGridView.Rows[1].Cells[5].Value).FilePath);
 
-                    // The owners' directory user IDs, checked as they are typed; then the filter page's Start.
+                    // The owners' directory user IDs, checked as they are typed, and a password typed beside
+                    // them (not looked up in the directory); then the filter page's Start.
                     foreach (DataGridViewRow row in bulk.NSfGridView.Rows)
-                    {
-                        bulk.NSfGridView.CurrentCell = row.Cells[2];
-                        row.Cells[2].Value = row.Cells[0].Value;
-                        typeof(DataGridView).GetMethod("OnCellEndEdit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bulk.NSfGridView, new object[] { new DataGridViewCellEventArgs(2, row.Index) });
-                    }
+                        foreach (int column in new[] { 2, 3 })
+                        {
+                            bulk.NSfGridView.CurrentCell = row.Cells[column];
+                            row.Cells[column].Value = column == 2 ? row.Cells[0].Value : "Mailbox1";
+                            typeof(DataGridView).GetMethod("OnCellEndEdit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bulk.NSfGridView, new object[] { new DataGridViewCellEventArgs(column, row.Index) });
+                        }
                     Ui.Field<Button>(bulk, "ExportToPst_btn").PerformClick();
                     FilterUsrCntrl filter = (FilterUsrCntrl)main.pnlMainBody.Controls.Cast<Control>().Single();
                     filter.btnStart.PerformClick();
@@ -154,6 +156,31 @@ namespace PrinoVex.ExchangeArchive.Tests
                 logon.Dispose();
             });
             Directory.Delete(Path.GetDirectoryName(server), true);
+        }
+
+        [Fact]
+        public void AMailboxThatCannotBeOpenedAtNextIsLeftOutWithoutTakingAnotherMailboxsDatabase()
+        {
+            string server = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DominoData", "servers", "Domui44", "mail");
+            Directory.CreateDirectory(server);
+            foreach (string mailbox in new[] { "aadams", "abrown" })
+                File.WriteAllText(Path.Combine(server, mailbox + ".nsf"), "");
+            System.Data.DataTable handed = null;
+            Ui.Run(() =>
+            {
+                LogonUserControl logon = new LogonUserControl(true, "DominoToExchangeOnline", "PrinoVex", "Test");
+                logon.GetDataTableEvent += table => handed = table;
+                logon.dominoServerTxt.Text = "Domui44";
+                logon.notesPasswordTxt.Text = "NotesPass2010";
+                logon.connectButton.PerformClick();
+                Find<Button>(logon, "btnSelectAll").PerformClick();
+                // abrown's file is damaged after the listing, so it cannot be opened at Next.
+                File.WriteAllText(Path.Combine(server, "abrown.nsf"), "not an nsf\n");
+                Find<Button>(logon, "btnNext").PerformClick();
+                logon.Dispose();
+            });
+            Directory.Delete(Path.GetDirectoryName(server), true);
+            Assert.Equal(new[] { @"aadams mail\aadams.nsf" }, handed.Rows.Cast<System.Data.DataRow>().Select(r => r[0] + " " + ((Domino.NotesDatabase)r[2]).FilePath));
         }
     }
 }

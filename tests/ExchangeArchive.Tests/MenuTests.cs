@@ -160,6 +160,9 @@ namespace PrinoVex.ExchangeArchive.Tests
             string browserLog = Path.GetTempFileName();
             File.Delete(browserLog);
             Environment.SetEnvironmentVariable("BROWSER_LOG", browserLog);
+            // The component file lies beside the program (here the test host), as in the program's own folder.
+            string dll = Path.Combine(Application.StartupPath, "Redemption.dll");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Redemption.dll"), dll, true);
             List<string> alerts = WithMainWindow(form =>
             {
                 Control[] key = form.Controls.Find("txtKey", true);
@@ -174,6 +177,7 @@ namespace PrinoVex.ExchangeArchive.Tests
                     Click(main, item);
                 Assert.Equal("PrinoVex Mail Migration 2010 v1.0 - Demo Version", main.Text);
             });
+            File.Delete(dll);
             File.Delete(browserLog);
             Assert.Equal(new[]
             {
@@ -185,6 +189,43 @@ namespace PrinoVex.ExchangeArchive.Tests
             }, alerts);
             Assert.Null(ConfigurationManager.AppSettings["ProductKey"]);
             Assert.False(PrinoVex.Gadgets.Util.IsFullVersion());
+        }
+
+        [Fact]
+        public void RegisterComponentTellsWhenTheRegistrationFails()
+        {
+            // No component file beside the program (here the test host), so it cannot be registered.
+            File.Delete(Path.Combine(Application.StartupPath, "Redemption.dll"));
+            List<string> alerts = WithMainWindow(form => Ui.Click(form, "OK"), main => Click(main, "registerComponentToolStripMenuItem"));
+            Assert.Contains(alerts, a => a.StartsWith("The component could not be registered"));
+            Assert.DoesNotContain("Redemption API registered successfully.", alerts);
+        }
+
+        [Fact]
+        public void ViewOnTheNsfGridReadsTheNsfOnceEachTimeItIsClicked()
+        {
+            string nsf = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DominoData", "sample.nsf");
+            File.Delete(Path.Combine(Application.StartupPath, "Migration.xml"));
+            // No Lotus Notes password is given, so each read of the NSF tells the user so once.
+            List<string> alerts = WithMainWindow(form => Ui.Click(form, "OK"), main =>
+            {
+                Click(main, "toolStrpMigrationBtn");
+                OptionUsrControls options = (OptionUsrControls)main.pnlMainBody.Controls[0];
+                Ui.Field<RadioButton>(options, "rbtnNsfToPst").Checked = true;
+                Ui.Field<Button>(options, "btnNext").PerformClick();
+                BulkMigrationUsrCntrl bulk = (BulkMigrationUsrCntrl)main.pnlMainBody.Controls[0];
+                bulk.NSfGridView.Rows.Add(nsf);
+                bulk.NSfGridView.Rows[0].Selected = true;
+                System.ComponentModel.BackgroundWorker worker = Ui.Field<System.ComponentModel.BackgroundWorker>(bulk, "loadNSFThread");
+                for (int i = 0; i < 2; i++)
+                {
+                    bulk.NsfContextMenu.Items.Cast<ToolStripItem>().Single(item => item.Text == "View").PerformClick();
+                    System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+                    while ((worker.IsBusy || !bulk.Enabled) && watch.Elapsed.TotalSeconds < 60)
+                        Application.DoEvents();
+                }
+            });
+            Assert.Equal(2, alerts.Count(a => a.StartsWith("The Lotus Notes password is not correct")));
         }
     }
 }

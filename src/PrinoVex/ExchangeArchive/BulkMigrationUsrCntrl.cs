@@ -721,6 +721,8 @@ namespace PrinoVex.ExchangeArchive
             catch (Exception ex)
             {
                 m_objLogFile.Error("Main Form : startProgressBar :  On " + ex.StackTrace + ex.Message);
+                this.Enabled = true;
+                f_objProgressForm.Close();
             }
         }
         /// <summary>

@@ -62,6 +62,7 @@ namespace PrinoVex.ExchangeArchive
             }
             catch (System.Exception ex)
             {
+                PrinoVex.Gadgets.Util.ShowAlert(MessageClass.strAppTitle, ex.Message);
             }
         }
 

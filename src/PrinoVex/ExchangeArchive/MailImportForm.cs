@@ -275,22 +275,22 @@ namespace PrinoVex.ExchangeArchive
 
                                                 if (name == "__substg1.0_0E03001E")
                                                 {
-                                                    m_strCcValue = Encoding.ASCII.GetString(data);
+                                                    m_strCcValue = Encoding.Default.GetString(data);
                                                 }
 
                                                 if (name == "__substg1.0_0E04001E")
                                                 {
-                                                    m_strToValue = Encoding.ASCII.GetString(data);
+                                                    m_strToValue = Encoding.Default.GetString(data);
                                                 }
 
                                                 if (name == "__substg1.0_0E1D001E")
                                                 {
-                                                    m_strSubjectValue = Encoding.ASCII.GetString(data);
+                                                    m_strSubjectValue = Encoding.Default.GetString(data);
                                                 }
 
                                                 if (name == "__substg1.0_1000001E")
                                                 {
-                                                    m_strBodyValue = Encoding.ASCII.GetString(data);
+                                                    m_strBodyValue = Encoding.Default.GetString(data);
                                                 }
                                                 if (Marshal.IsComObject(subStream)) Marshal.ReleaseComObject(subStream);
                                                 break;

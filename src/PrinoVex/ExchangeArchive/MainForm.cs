@@ -429,16 +429,16 @@ namespace PrinoVex.ExchangeArchive
                 pReg.StartInfo.RedirectStandardOutput = true;
                 pReg.Start();
 
-                // The exit code is not checked, so the success alert is shown once regsvr32 ends,
-                // whatever its result.
+                // regsvr32 exits with 0 only when the component was registered.
                 pReg.WaitForExit();
+                int iExitCode = pReg.ExitCode;
                 pReg.Close();
 
-                // The success alert appears only when the user chose Register Component from the
+                // The result alert appears only when the user chose Register Component from the
                 // menu. At startup registration stays silent unless it throws.
                 if (!IsFormLoadCall)
                 {
-                    Util.ShowAlert(MessageClass.strAppTitle, "Redemption API registered successfully.");
+                    Util.ShowAlert(MessageClass.strAppTitle, iExitCode == 0 ? "Redemption API registered successfully." : "The component could not be registered (exit code " + iExitCode + ").");
                 }
 
             }
