@@ -136,6 +136,44 @@ namespace PrinoVex.ExchangeArchive.Tests
         }
 
         [Fact]
+        public void NsfToOffice365KeepsTheMailOfTheDateRangesFirstAndLastDays()
+        {
+            string archive = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExchangeData", "jane.doe@example.com");
+            if (Directory.Exists(archive))
+                Directory.Delete(archive, true);
+            File.Delete(MigrationXml);
+            string nsf = Path.Combine(Data, "sample.nsf");
+            Ui.Run(() =>
+            {
+                using (new DialogAnswerer(Answer(() => nsf)))
+                {
+                    MainForm main = StartMain(File.ReadAllLines(Path.Combine(Data, "notes-id.txt"))[0]);
+                    main.toolStrpMigrationBtn.PerformClick();
+                    OptionUsrControls options = Page<OptionUsrControls>(main);
+                    Ui.Field<RadioButton>(options, "rbtnNsfToExchangeOnline").Checked = true;
+                    Ui.Field<Button>(options, "btnNext").PerformClick();
+                    BulkMigrationUsrCntrl bulk = Page<BulkMigrationUsrCntrl>(main);
+                    Ui.Field<Button>(bulk, "AddNsf_btn").PerformClick();
+                    bulk.NSfGridView.CurrentCell = bulk.NSfGridView.Rows[0].Cells[2];
+                    bulk.NSfGridView.Rows[0].Cells[2].Value = "jdoe";
+                    typeof(DataGridView).GetMethod("OnCellEndEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(bulk.NSfGridView, new object[] { new DataGridViewCellEventArgs(2, 0) });
+                    Ui.Field<Button>(bulk, "ExportToPst_btn").PerformClick();
+                    FilterUsrCntrl filter = Page<FilterUsrCntrl>(main);
+
+                    // The Sent mails are dated 17 and 19 March.
+                    filter.chkMailInterval.Checked = true;
+                    filter.dtpMailFrom.Value = new DateTime(2010, 3, 17);
+                    filter.dtpMailTo.Value = new DateTime(2010, 3, 19);
+                    filter.btnStart.PerformClick();
+                    WaitForReport().btnOk.PerformClick();
+                    main.Close();
+                }
+            });
+            Assert.Equal(2, Directory.GetFiles(Path.Combine(archive, "ArchiveMsgFolderRoot", "Sent Items"), "*.eml").Length);
+        }
+
+        [Fact]
         public void ResumeMigratesOnlyThePendingEntriesOfMigrationXml()
         {
             string dest = TempFolder();

@@ -101,6 +101,43 @@ namespace PrinoVex.ExchangeArchive.Tests
             });
         }
 
+        /// <summary>Reads an NSF holding one Inbox mail with the given lines; returns that mail's row.</summary>
+        static DataRow ReadOneMail(string lines)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "one-mail.nsf");
+            File.WriteAllText(path, "folder ($Inbox)\ndoc 8FA 5A1C3E7F0B9D42A68E1F2C3D4B5A0001\nin ($Inbox)\ntext Form=Memo\n" + lines);
+            DataRow mail = null;
+            Ui.SetAppSetting("ImpersonatedUserID", "admin@example.com");
+            Ui.Run(() =>
+            {
+                using (Answerer("NotesPass2010"))
+                {
+                    MainForm main;
+                    BulkNSFClass nsf = new BulkNSFManager(Start("NotesPass2010", out main)).ReadNsf(path);
+                    mail = nsf.objMailTable.Select("Folder_Path = 'Inbox'").Single();
+                    if (Directory.Exists(nsf.attachmentPath))
+                        Directory.Delete(nsf.attachmentPath, true);
+                    main.Dispose();
+                }
+            });
+            File.Delete(path);
+            return mail;
+        }
+
+        [Fact]
+        public void AReceivedDateWithAPositiveTimeZoneKeepsItsDateText()
+        {
+            DataRow mail = ReadOneMail("text Received=from mx1.example.com by mail01.example.com; Mon, 15 Mar 2010 09:12:40 +0100\n");
+            Assert.Equal(" Mon, 15 Mar 2010 09:12:40 ", mail["Received"]);
+        }
+
+        [Fact]
+        public void TheMailSizeIsGivenInKilobytes()
+        {
+            DataRow mail = ReadOneMail("file big.bin=" + Convert.ToBase64String(new byte[5000]) + "\n");
+            Assert.Equal("4 KB", mail["Size"]);
+        }
+
         [Fact]
         public void AWrongNotesPasswordIsRefusedWhenTheNsfIsRead()
         {

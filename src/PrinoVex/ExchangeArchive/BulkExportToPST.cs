@@ -21,8 +21,8 @@ namespace PrinoVex.ExchangeArchive
     class BulkExportToPST {
 
         /// <summary>
-        /// The counts are instance fields and are not reset per export. If a table is null for a
-        /// later mailbox, the completed grid shows the count left from the earlier one.
+        /// The counts are instance fields, reset at the start of each export, so a table that is null
+        /// for a later mailbox counts 0 for it.
         /// </summary>
         int m_iMailCnt;
 
@@ -125,9 +125,10 @@ namespace PrinoVex.ExchangeArchive
             {
                 m_objStatusReport = p_objStatusReport;
 
-                // The instance can be reused for several mailboxes, so the folder list is emptied
-                // at the start of each export.
+                // The instance can be reused for several mailboxes, so the folder list and the
+                // counts are emptied at the start of each export.
                 m_objFolderList.Clear();
+                m_iMailCnt = m_iContactCnt = m_iCalenderCnt = m_iTasksCnt = 0;
 
                 m_objNSFClass = p_objNSFClass;
 

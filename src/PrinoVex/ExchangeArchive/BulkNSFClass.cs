@@ -32,9 +32,8 @@ namespace PrinoVex.ExchangeArchive
             // gets no row in MailTable and no blank entry either.
             try
             {
-                // Only one author survives: the loop overwrites docAuthors, so it ends up holding
-                // the last non-null entry. For Authors ["A", null, "B"] the result is "B". The
-                // text "null" is stored when the first entry is null.
+                // The non-null authors are joined with commas. For Authors ["A", null, "B"] the
+                // result is "A,B". The text "null" is stored when the first entry is null.
                 string docAuthors = null;
                 object[] docAuthorArray = CurDocInbox.Authors as object[];
                 if (docAuthorArray[0] == null)
@@ -44,12 +43,12 @@ namespace PrinoVex.ExchangeArchive
                     foreach (object author in docAuthorArray)
                     {
                         if (author != null)
-                            docAuthors = author.ToString();
+                            docAuthors = docAuthors == null ? author.ToString() : docAuthors + "," + author;
 
                     }
                 }
 
-                // As with the authors, only the last encryption key is kept, and "null" is stored
+                // Unlike the authors, only the last encryption key is kept, and "null" is stored
                 // when the first entry is null.
                 string docEncryptionKeys = null;
                 object[] EncryptionKeysArray = CurDocInbox.EncryptionKeys as object[];
@@ -480,8 +479,8 @@ namespace PrinoVex.ExchangeArchive
                     // Takes the part after the last ';' of the Received header. With a '-' in it,
                     // the text before the last '-' is kept. For "by host; Tue, 3 Jan 2012 10:00:00
                     // -0500", temp becomes " Tue, 3 Jan 2012 10:00:00 ". Without '-', the text
-                    // after the last '+' is kept. A null Received value throws here and the
-                    // message is dropped by the catch.
+                    // before the last '+' is kept (all of it without a '+'). A null Received value
+                    // throws here and the message is dropped by the catch.
                     if (Mail_Received != "")
                     {
                         desSplit = Mail_Received.Split(';');
@@ -494,7 +493,7 @@ namespace PrinoVex.ExchangeArchive
                         else
                         {
                             desSplit = descar.Split('+');
-                            temp = desSplit[desSplit.Length - 1];
+                            temp = desSplit[Math.Max(desSplit.Length - 2, 0)];
                         }
                     }
                     else
@@ -504,9 +503,9 @@ namespace PrinoVex.ExchangeArchive
                     }
 
                     int size = CurDocInbox.Size;
-                    // The raw Size value is labelled " KB" without conversion. A Size of 2048 is
-                    // stored as "2048 KB".
-                    string Mail_Size = size.ToString() + " KB";
+                    // The Size in bytes is stored in whole KB. A Size of 2048 is stored as
+                    // "2 KB".
+                    string Mail_Size = (size / 1024).ToString() + " KB";
 
                     // Attachments are handled by getAttachment before the filter check. That call
                     // runs even for messages that end up as a blank entry.

@@ -56,11 +56,10 @@ namespace PrinoVex.ExchangeArchive
                 }
                 else
                 {
-                    // Each pass overwrites author, so only the last entry of a multi-valued
-                    // Authors list is stored. No names are joined.
+                    // The entries of a multi-valued Authors list are joined with commas.
                     foreach (object x in atr)
                     {
-                        author = x.ToString();
+                        author = author == null ? x.ToString() : author + "," + x;
                     }
                 }
 
@@ -71,7 +70,7 @@ namespace PrinoVex.ExchangeArchive
                 }
                 else
                 {
-                    // As with Authors, only the last encryption key survives the loop.
+                    // Unlike Authors, only the last encryption key survives the loop.
                     foreach (object x in EncryKey)
                     {
                         EncryptionKey = x.ToString();
@@ -424,7 +423,7 @@ namespace PrinoVex.ExchangeArchive
                 //------------------------------------ To Extract all the attachemnt in that particular email -----------------------------------
 
 
-                Size = docInbox.Size + " KB";
+                Size = (docInbox.Size / 1024) + " KB";
                 // When m_bViewNsf is set, attachments are not extracted to attachmentPath and
                 // attachmentData stays null in the row.
                 if (!m_bViewNsf)

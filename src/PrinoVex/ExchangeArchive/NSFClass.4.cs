@@ -453,10 +453,10 @@ namespace PrinoVex.ExchangeArchive
             {
                 foreach (string item in p_arrExcludedFolders)
                 {
-                    // This is a substring test on the upper-cased full path. Any path containing
-                    // an excluded entry anywhere, not only as a leading segment, counts as a
-                    // match. Entries must be upper case to match at all.
-                    if (p_strFolderPath.ToUpper().Contains(item))
+                    // Each folder of the upper-cased full path is compared with the entry, so
+                    // "ARCHIVE" matches "ARCHIVE\X" but not "OLDARCHIVE\X". Entries must be upper
+                    // case to match at all.
+                    if (Array.IndexOf(p_strFolderPath.ToUpper().Split('\\'), item) >= 0)
                     {
                         res = true;     // Folder is a child of folder which is the part of excluded folder
                         break;
@@ -540,8 +540,8 @@ namespace PrinoVex.ExchangeArchive
 
                         var Comment = ((object[])_GroupDoc.GetItemValue("Comment"))[0] as string;
                         var DisplayName = ((object[])_GroupDoc.GetItemValue("DisplayName"))[0] as string;
-                        var Comment1 = ((object[])_GroupDoc.GetItemValue("Comment"))[0] as string;
-                        var DisplayName1 = ((object[])_GroupDoc.GetItemValue("DisplayName"))[0] as string;
+                        var Comment1 = ((object[])_GroupDoc.GetItemValue("DocumentAccess"))[0] as string;
+                        var DisplayName1 = ((object[])_GroupDoc.GetItemValue("dspAdmin"))[0] as string;
                         var dspCategory = ((object[])_GroupDoc.GetItemValue("dspCategory"))[0] as string;
                         var dspDesc = ((object[])_GroupDoc.GetItemValue("dspDesc"))[0] as string;
                         var dspMembers = ((object[])_GroupDoc.GetItemValue("dspMembers"))[0] as string;

@@ -34,8 +34,8 @@ namespace PrinoVex.ExchangeArchive
                     objDocLink = (NotesRichTextDoclink)objRichTextNav.GetFirstElement(RT_ELEM.RTELEM_TYPE_DOCLINK);
                     while (objDocLink != null)
                     {
-                        // An empty server hint is written as "Local"; createNDLFile receives it
-                        // but does not write it into the file.
+                        // An empty server hint is passed as "Local"; createNDLFile writes any
+                        // other hint into the file.
                         if (objDocLink.ServerHint == "")
                         {
                             st_strServerName = "Local";
@@ -111,6 +111,7 @@ namespace PrinoVex.ExchangeArchive
                 StreamWriter objSWriter = new StreamWriter(NDLPath);
                 objSWriter.WriteLine("<NDL>");
                 objSWriter.WriteLine("<REPLICA " + DBReplicaID + ">");
+                if (ServerHint != "Local") objSWriter.WriteLine("<HINT>" + ServerHint + "</HINT>");
                 objSWriter.WriteLine("<VIEW OF" + ViewUNID + ">");
                 objSWriter.WriteLine("<NOTE OF" + DocUNID + ">");
                 objSWriter.WriteLine("<REM>" + DisplayComment + "</REM>");

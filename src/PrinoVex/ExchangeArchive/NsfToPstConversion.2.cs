@@ -822,6 +822,8 @@ namespace PrinoVex.ExchangeArchive
                     }
                     
                     DataRowCollection TabRow = CalendarTable.Rows;
+                    // A row left by a call that failed before its removal below is dropped first.
+                    TabRow.Clear();
                     // Values are matched to CalendarTable columns by position only. Adding,
                     // removing or reordering an entry here must follow the table's column order,
                     // or values land in the wrong columns. More values than columns makes Add
@@ -913,8 +915,8 @@ namespace PrinoVex.ExchangeArchive
                         confidential
                     });
 
-                    // Row 0 is the row just added only while the table is empty on entry. The
-                    // Remove below restores that after every handled entry, so the table holds at
+                    // Row 0 is the row just added, as the table is emptied before the Add. The
+                    // Remove below also empties it after every handled entry, so the table holds at
                     // most one row between calls.
                     DataRow drRow = CalendarTable.Rows[0];
                     if (drRow != null)

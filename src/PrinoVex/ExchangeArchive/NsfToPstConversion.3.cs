@@ -241,15 +241,13 @@ namespace PrinoVex.ExchangeArchive
                                             // current document as its position in the view.
                                             Domino.NotesDocument prevDoc = _DocInbox;
                                             _DocInbox = _InboxView.GetNextDocument(_DocInbox);
-                                            // When the view runs out before the entry count, the
-                                            // last document is kept unreleased here and is
-                                            // released after the loop instead.
-                                            if (_DocInbox == null)
-                                                break;
                                             // Each COM wrapper is released as soon as it is
                                             // passed, so a large view does not hold one live Notes
                                             // document per entry until the garbage collector runs.
+                                            // The last one is released before the loop ends.
                                             if (System.Runtime.InteropServices.Marshal.IsComObject(prevDoc)) System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
+                                            if (_DocInbox == null)
+                                                break;
                                            
                                         }
                                     }
@@ -394,11 +392,9 @@ namespace PrinoVex.ExchangeArchive
                                                         }
                                                     }
 
-                                                    // Sent uses strict comparisons, so mail dated
-                                                    // exactly on the From or To day is left out. With a
-                                                    // range of 1 to 31 March, only mail dated 2 to 30
-                                                    // March is kept.
-                                                    if (documentDate.Date > m_ExportFilter.Email_ReceivedOn_From.Date && documentDate.Date < m_ExportFilter.Email_ReceivedOn_To.Date)
+                                                    // As with Inbox, both ends of the range are
+                                                    // included.
+                                                    if (documentDate.Date >= m_ExportFilter.Email_ReceivedOn_From.Date && documentDate.Date <= m_ExportFilter.Email_ReceivedOn_To.Date)
                                                     {
                                                         noteIDArr.Add(_DocSent.NoteID);
                                                     }
@@ -409,9 +405,9 @@ namespace PrinoVex.ExchangeArchive
                                                 }
                                                 Domino.NotesDocument prevDoc = _DocSent;
                                                 _DocSent = _SentView.GetNextDocument(_DocSent);
+                                                if (System.Runtime.InteropServices.Marshal.IsComObject(prevDoc)) System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
                                                 if (_DocSent == null)
                                                     break;
-                                                if (System.Runtime.InteropServices.Marshal.IsComObject(prevDoc)) System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
                                             }
                                         }
                                         catch (Exception ex)
@@ -522,9 +518,9 @@ namespace PrinoVex.ExchangeArchive
                                                         documentDate = DateTime.MinValue;
                                                     }
                                                 }
-                                                // As with Sent, both range ends are excluded here,
-                                                // unlike Inbox.
-                                                if (documentDate.Date > m_ExportFilter.Email_ReceivedOn_From.Date && documentDate.Date < m_ExportFilter.Email_ReceivedOn_To.Date)
+                                                // As with Inbox and Sent, both range ends are
+                                                // included here.
+                                                if (documentDate.Date >= m_ExportFilter.Email_ReceivedOn_From.Date && documentDate.Date <= m_ExportFilter.Email_ReceivedOn_To.Date)
                                                 {
                                                     noteIDArr.Add(_DocDrafts.NoteID);
                                                 }
@@ -535,9 +531,9 @@ namespace PrinoVex.ExchangeArchive
                                             }
                                             Domino.NotesDocument prevDoc = _DocDrafts;
                                             _DocDrafts = _DraftsView.GetNextDocument(_DocDrafts);
+                                            if (System.Runtime.InteropServices.Marshal.IsComObject(prevDoc)) System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
                                             if (_DocDrafts == null)
                                                 break;
-                                            if (System.Runtime.InteropServices.Marshal.IsComObject(prevDoc)) System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
                                         }
                                     }
                                     catch (Exception ex)
@@ -661,9 +657,9 @@ namespace PrinoVex.ExchangeArchive
                                                         }
                                                     }
 
-                                                    // Trash excludes both range ends, the same as Sent
+                                                    // Trash includes both range ends, the same as Sent
                                                     // and Drafts.
-                                                    if (documentDate.Date > m_ExportFilter.Email_ReceivedOn_From.Date && documentDate.Date < m_ExportFilter.Email_ReceivedOn_To.Date)
+                                                    if (documentDate.Date >= m_ExportFilter.Email_ReceivedOn_From.Date && documentDate.Date <= m_ExportFilter.Email_ReceivedOn_To.Date)
                                                     {
                                                         noteIDArr.Add(_DocTrash.NoteID);
                                                     }
@@ -674,9 +670,9 @@ namespace PrinoVex.ExchangeArchive
                                                 }
                                                 Domino.NotesDocument prevDoc = _DocTrash;
                                                 _DocTrash = _TrashView.GetNextDocument(_DocTrash);
+                                                if (System.Runtime.InteropServices.Marshal.IsComObject(prevDoc)) System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
                                                 if (_DocTrash == null)
                                                     break;
-                                                if (System.Runtime.InteropServices.Marshal.IsComObject(prevDoc)) System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
                                             }
                                         }
                                         catch (Exception ex)
@@ -802,9 +798,9 @@ namespace PrinoVex.ExchangeArchive
                                                         documentDate = DateTime.MinValue;
                                                     }
                                                 }
-                                                // Junk mail excludes both range ends, the same as
+                                                // Junk mail includes both range ends, the same as
                                                 // Sent, Drafts and Trash.
-                                                if (documentDate.Date > m_ExportFilter.Email_ReceivedOn_From.Date && documentDate.Date < m_ExportFilter.Email_ReceivedOn_To.Date)
+                                                if (documentDate.Date >= m_ExportFilter.Email_ReceivedOn_From.Date && documentDate.Date <= m_ExportFilter.Email_ReceivedOn_To.Date)
                                                 {
                                                     noteIDArr.Add(_DocJunk.NoteID);
                                                 }
@@ -815,9 +811,9 @@ namespace PrinoVex.ExchangeArchive
                                             }
                                             Domino.NotesDocument prevDoc = _DocJunk;
                                             _DocJunk = _JunkMailsView.GetNextDocument(_DocJunk);
+                                            if (System.Runtime.InteropServices.Marshal.IsComObject(prevDoc)) System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
                                             if (_DocJunk == null)
                                                 break;
-                                            if (System.Runtime.InteropServices.Marshal.IsComObject(prevDoc)) System.Runtime.InteropServices.Marshal.ReleaseComObject(prevDoc);
                                         }
                                     }
                                     catch (Exception ex)

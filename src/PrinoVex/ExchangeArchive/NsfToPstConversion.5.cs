@@ -52,7 +52,7 @@ namespace PrinoVex.ExchangeArchive
 						{
 							bool flag2 = false;
 							bool flag3 = false;
-							string text4 = ConfigurationManager.AppSettings["OtherFolder"].ToString();
+							string text4 = ConfigurationManager.AppSettings["OtherFolder"];
 							if (text4 != "" && text4 != null)
 							{
 								string[] array4 = text4.Split(',');
@@ -194,16 +194,15 @@ namespace PrinoVex.ExchangeArchive
 														}
 														// The current document is kept until GetNextDocument
 														// has used it, and only then released. Releasing it
-														// first would break the walk. The last document is
-														// released at 185 instead.
+														// first would break the walk.
 														NotesDocument folderDoc = _FolderDoc;
 														_FolderDoc = (notesView as Domino.IView).GetNextDocument(_FolderDoc);
 														num7++;
+														if (Marshal.IsComObject(folderDoc)) Marshal.ReleaseComObject(folderDoc);
 														if (_FolderDoc == null)
 														{
 															break;
 														}
-														if (Marshal.IsComObject(folderDoc)) Marshal.ReleaseComObject(folderDoc);
 													}
 												}
 												catch (Exception ex2)
@@ -369,9 +368,12 @@ namespace PrinoVex.ExchangeArchive
 														catch (Exception)
 														{
 															// A failure on one document is logged with its
-															// NoteID, and the loop moves on to the next ID.
+															// NoteID, the document is released, and the loop
+															// moves on to the next ID.
 															string[] logParts = new string[6] { "NSF Name : ", m_strNSFName, " Folder Path : ", m_strNsfFolderPath, " DocID : ", arrayList2[k].ToString() };
 															m_objLogFile.Error(string.Concat(logParts));
+															if (_FolderDoc != null && Marshal.IsComObject(_FolderDoc)) Marshal.ReleaseComObject(_FolderDoc);
+															_FolderDoc = null;
 														}
 													}
 													stopwatch.Stop();
@@ -457,9 +459,9 @@ namespace PrinoVex.ExchangeArchive
 				foreach (string p_arrExcludedFolder in p_arrExcludedFolders)
 				{
 					// The path is upper-cased but the list entry is not, so entries must already
-					// be upper case. Contains matches any substring: the entry "ARCHIVE" also
-					// matches "OLDARCHIVE\X".
-					if (p_strFolderPath.ToUpper().Contains(p_arrExcludedFolder))
+					// be upper case. Each folder of the path is compared: the entry "ARCHIVE"
+					// matches "ARCHIVE\X" but not "OLDARCHIVE\X".
+					if (Array.IndexOf(p_strFolderPath.ToUpper().Split('\\'), p_arrExcludedFolder) >= 0)
 					{
 						result = true;
 						break;

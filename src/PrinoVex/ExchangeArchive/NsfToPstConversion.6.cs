@@ -185,9 +185,8 @@ namespace PrinoVex.ExchangeArchive
             try
             {
                 string fileName = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Report.csv");
-                // This writer opens Report.csv without append, so the file always holds only the
-                // line of the latest call.
-                System.IO.TextWriter tw = new System.IO.StreamWriter(fileName);
+                // This writer appends to Report.csv, so the file keeps one line per call.
+                System.IO.TextWriter tw = new System.IO.StreamWriter(fileName, true);
                 tw.WriteLine(p_strSourceNsfPath + "," + m_iMailCnt + "," + m_iContactCnt + "," + m_iCalenderCnt
                                                          + "," + m_iTasksCnt + "," + m_iJournalCnt);
                 tw.Close();

@@ -376,6 +376,8 @@ namespace PrinoVex.ExchangeArchive
 									m_objLogFile.Error("-------------" + m_strNSFName + "---------------");
 									m_objLogFile.Error("NsfToPstConversion class -> getGroupTable() :Inside While Loop " + ex.Message);
 									m_objLogFile.Error(" Stack Strace :: " + ex.StackTrace);
+									// The walk cannot go on without the next document.
+									break;
 								}
 							}
 						}
@@ -450,8 +452,8 @@ namespace PrinoVex.ExchangeArchive
 
                 string Comment = ((object[])p_groupDoc.GetItemValue("Comment"))[0] as string;
                 string DisplayName = ((object[])p_groupDoc.GetItemValue("DisplayName"))[0] as string;
-                string DocumentAccess = ((object[])p_groupDoc.GetItemValue("Comment"))[0] as string;
-                string _dspAdmin8 = ((object[])p_groupDoc.GetItemValue("DisplayName"))[0] as string;
+                string DocumentAccess = ((object[])p_groupDoc.GetItemValue("DocumentAccess"))[0] as string;
+                string _dspAdmin8 = ((object[])p_groupDoc.GetItemValue("dspAdmin"))[0] as string;
                 string dspCategory = ((object[])p_groupDoc.GetItemValue("dspCategory"))[0] as string;
                 string dspDesc = ((object[])p_groupDoc.GetItemValue("dspDesc"))[0] as string;
                 string dspMembers = ((object[])p_groupDoc.GetItemValue("dspMembers"))[0] as string;
@@ -526,13 +528,15 @@ namespace PrinoVex.ExchangeArchive
                 { }
 
                 System.Data.DataRowCollection dataRowCollection = GroupTable.Rows;
+                // A row left by a call that failed before its removal below is dropped first.
+                dataRowCollection.Clear();
 
                 //Fill dataTable with LotusData
                 dataRowCollection.Add(0, "Contacts", "Contacts", AvailableForDirSync, Categories2, Comment, DisplayName, DocumentAccess, _dspAdmin8, dspCategory, dspDesc, dspMembers, dspOwners, dspSync, Form, GroupTitle, GroupType, ISNEWDOC, ListDescription, listName, ListName8, Members, mnote, SavedUpdate, Type, "False");
 
-                // Each row is removed at the end of this method, so the table holds at most this
-                // one row and index 0 is always the row just added. If the removal below is
-                // skipped after an exception, later calls would read the stale row instead.
+                // Each row is removed at the end of this method, or before the next row is added
+                // when a failure skipped that, so the table holds at most this one row and index
+                // 0 is always the row just added.
                 DataRow dataRow = GroupTable.Rows[0];
 
                 if (dataRow != null)
