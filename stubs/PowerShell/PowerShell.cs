@@ -61,7 +61,7 @@ namespace System.Management.Automation
     }
 
     /// <summary>Runs the commands in the remote Exchange session of its runspace; the stand-in knows New-Mailbox.</summary>
-    public class PowerShell
+    public class PowerShell : IDisposable
     {
         private PowerShell()
         {
@@ -90,6 +90,10 @@ namespace System.Management.Automation
                 }
                 NewMailbox.Run(Runspace.ConnectionInfo, command.Value);
             }
+        }
+
+        public void Dispose()
+        {
         }
     }
 }
@@ -127,7 +131,7 @@ namespace System.Management.Automation.Runspaces
     }
 
     /// <summary>A remote session; opening it signs in to the directory with the connection's credential.</summary>
-    public class Runspace
+    public class Runspace : IDisposable
     {
         internal readonly WSManConnectionInfo ConnectionInfo;
         internal bool IsOpen;
@@ -145,6 +149,12 @@ namespace System.Management.Automation.Runspaces
             }
             new DirectoryConnection(ConnectionInfo).CheckSignIn();
             IsOpen = true;
+        }
+
+        /// <summary>Closes the session.</summary>
+        public void Dispose()
+        {
+            IsOpen = false;
         }
     }
 }

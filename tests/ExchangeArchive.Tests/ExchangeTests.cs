@@ -59,6 +59,8 @@ namespace PrinoVex.ExchangeArchive.Tests
             Assert.Equal(name, Value(user, "mailNickname"));
             Assert.NotNull(Value(user, "homeMDB"));
             Assert.NotNull(Value(user, "msExchHomeServerName"));
+            // The new account has a password of its own, not the administrator's.
+            Assert.Contains(File.ReadAllLines(Path.Combine(Exchange, "accounts.txt")), l => l.StartsWith(name + "@example.com;") && !l.StartsWith(name + "@example.com;Secret1;"));
 
             StatusReport report = new StatusReport("NsfToExchange");
             Ui.Run(() =>
@@ -103,16 +105,47 @@ namespace PrinoVex.ExchangeArchive.Tests
         [Fact]
         public void AnExistingUserWithoutMailboxIsGivenOne()
         {
-            // Exchange 2003: the user is made over LDAP with its mail store attributes (the server adds the address later).
+            // Exchange 2003: the user is made over LDAP with its mail store attributes (the server adds the address later),
+            // a normal account disabled until it is given a password.
             string name = NewName();
             Assert.Equal(name, new CreateMailbox().createActiveDirUser(Details("exch2003"), name));
             ResultPropertyCollection user = DirectoryUser(name);
-            Assert.Equal(new[] { name, "32", null }, new[] { Value(user, "mailNickname"), Value(user, "userAccountControl"), Value(user, "mail") });
+            Assert.Equal(new[] { name, "514", null }, new[] { Value(user, "mailNickname"), Value(user, "userAccountControl"), Value(user, "mail") });
 
             // The second run (Exchange 2010) finds the user without a mailbox and gives it one.
             Assert.Equal(name, new CreateMailbox().createActiveDirUser(Details("exch2010"), name));
             Assert.Equal(name + "@example.com", Value(DirectoryUser(name), "mail"));
             Assert.Contains(File.ReadAllLines(Path.Combine(Exchange, "accounts.txt")), l => l.StartsWith(name + "@example.com;"));
+        }
+
+        [Theory]
+        [InlineData("exch2003")]
+        [InlineData("exch2010")]
+        public void AUserThatCouldNotBeMadeGivesNoMailboxName(string version)
+        {
+            ExchangeInfoClass details = Details(version);
+            details.m_strUserOUPath = "CN=Nowhere";
+            string name = NewName();
+            Assert.Null(new CreateMailbox().createActiveDirUser(details, name));
+            Assert.Null(DirectoryUser(name));
+        }
+
+        [Fact]
+        public void TheMailStoreIsCheckedInTheGivenDomainByItsWholeName()
+        {
+            Func<string, string, string> check = (domain, store) => new CheckExchangeValidation().connectToExchange("localhost", domain, store, "CN=admin,DC=example,DC=com", "Secret1");
+            Assert.Equal("DOMAIN_NAME_INVALID", check("nowhere.invalid", "Mailbox Database"));
+
+            // A mail-enabled user without a mailbox (no mailNickname, no homeMDB) is passed over.
+            DirectoryEntry user = new DirectoryEntry("LDAP://example.com/CN=Users,DC=example,DC=com", "CN=admin,DC=example,DC=com", "Secret1").Children.Add("CN=" + NewName(), "user");
+            user.Properties["objectClass"].Value = "user";
+            user.Properties["objectCategory"].Value = "person";
+            user.Properties["mail"].Value = "nobox@example.com";
+            user.CommitChanges();
+            Assert.Equal("MAILSTORE_NAME_NOT_FOUND", check("example.com", "No Such Store"));
+            // "Mailbox" is a part of the store name "Mailbox Database", not a store.
+            Assert.Equal("MAILSTORE_NAME_NOT_FOUND", check("example.com", "Mailbox"));
+            Assert.Equal("NO_ERROR", check("example.com", "Mailbox Database"));
         }
 
         [Fact]

@@ -39,7 +39,7 @@ namespace PrinoVex.ExchangeArchive
         private StatusReport m_objStatusReport;
         private int m_iMailCnt, m_iCalenderCnt, m_iContactCnt, m_iTasksCnt;
         private int m_iEmptyMailCnt, m_iEmptyContactCnt, m_iEmptyCalenderCnt, m_iEmptyTaskCnt;
-        private string m_strServerName, m_strDomainName, m_strUserName, m_strPassword;
+        private string m_strServerName, m_strDomainName, m_strDCString, m_strUserName, m_strPassword;
         private string m_strMailStoreName, m_strHomeMDBPath, m_strHomeMTAPath, m_strExchHomeServerName;
         private bool m_bExchLogon;
         private bool m_bUserExist;
@@ -94,8 +94,8 @@ namespace PrinoVex.ExchangeArchive
                 m_strUserName = p_objExchInfo.m_strUserName;
                 m_strPassword = p_objExchInfo.m_strPassword;
 
-                //Replace zebra.net.com to zebra.net
-                m_strDomainName = m_strDomainName.Replace(".com", "");
+                //DC parts of the domain: zebra.net.com to DC=zebra,DC=net,DC=com
+                m_strDCString = "DC=" + m_strDomainName.Replace(".", ",DC=");
 
                 //Check User
                 m_bUserExist = searchUser(p_strMailboxName);
@@ -142,10 +142,10 @@ namespace PrinoVex.ExchangeArchive
                     objUser = objRes.GetDirectoryEntry();
                     if (objUser.Properties["mail"].Value != null)
                     {
-                        // mailNickname is read only for users that have a mail value. The
-                        // comparison is exact and case-sensitive, and the loop keeps running after
-                        // a match.
-                        if (objUser.Properties["mailNickname"].Value.ToString() == p_strMailboxName)
+                        // mailNickname is read only for users that have a mail value (one without it
+                        // does not match). The comparison is exact and case-sensitive, and the loop
+                        // keeps running after a match.
+                        if (Convert.ToString(objUser.Properties["mailNickname"].Value) == p_strMailboxName)
                         {
                             bUserExist = true;
                         }
@@ -177,7 +177,7 @@ namespace PrinoVex.ExchangeArchive
                 DirectoryEntry objUser;
 
                 //Create User
-                objRoot = new DirectoryEntry("LDAP://" + m_strDomainName + "/CN=Users,DC=" + m_strDomainName + ",DC=com", m_strUserName, m_strPassword, AuthenticationTypes.Secure);
+                objRoot = new DirectoryEntry("LDAP://" + m_strDomainName + "/CN=Users," + m_strDCString, m_strUserName, m_strPassword, AuthenticationTypes.Secure);
                 
                 // The cn and sAMAccountName are both the raw mailbox name. Adding a name that
                 // already exists under CN=Users throws, and the exception is logged below.
@@ -186,12 +186,13 @@ namespace PrinoVex.ExchangeArchive
                 objUser.Properties["homeMTA"].Value = m_strHomeMTAPath;
                 objUser.Properties["homeMDB"].Value = m_strHomeMDBPath;
                 objUser.Properties["mailNickname"].Value = strUserName;
-                objUser.Properties["userPrincipalName"].Value = strUserName + "@" + m_strDomainName + ".com";
+                objUser.Properties["userPrincipalName"].Value = strUserName + "@" + m_strDomainName;
                 objUser.Properties["msExchHomeServerName"].Value = m_strExchHomeServerName;
                 // The user object is committed first so that it exists in the directory.
-                // userAccountControl is then written in a second commit on that entry.
+                // userAccountControl is then written in a second commit on that entry: a normal
+                // account, disabled until an administrator gives it a password.
                 objUser.CommitChanges();
-                objUser.Properties["userAccountControl"].Value = 32;
+                objUser.Properties["userAccountControl"].Value = 514;
                 objUser.CommitChanges();
             }
             catch (Exception ex)
@@ -236,9 +237,9 @@ namespace PrinoVex.ExchangeArchive
         private bool searchCurrUser(string p_strMailboxName)
         {
             bool bUserExist = false;
-            // ".com" is stripped so the value can be compared with the plain domain names returned
-            // by GetDomainList.
-            string strDomain = m_strDomainName.Replace(".com", "");
+            // The first label is kept so the value can be compared with the plain domain names
+            // returned by GetDomainList.
+            string strDomain = m_strDomainName.Split('.')[0];
             try
             {
                 //Get All Domain Name
@@ -250,13 +251,13 @@ namespace PrinoVex.ExchangeArchive
                     // Only the domain whose name matches is enumerated. The others are skipped.
                     if (strDomainName == strDomain)
                     {
-                        DirectoryEntry objRoot = new DirectoryEntry("LDAP://" + strDomainName + "/CN=Users,DC=" + strDomain + ",DC=com");
+                        DirectoryEntry objRoot = new DirectoryEntry("LDAP://" + strDomainName + "/CN=Users,DC=" + m_strDomainName.Replace(".", ",DC="));
                         foreach (DirectoryEntry objEntry in objRoot.Children)
                         {
                             Application.DoEvents();
                             if (objEntry.Properties["mail"].Value != null)
                             {
-                                if (objEntry.Properties["mailnickname"].Value.ToString() == p_strMailboxName)
+                                if (Convert.ToString(objEntry.Properties["mailnickname"].Value) == p_strMailboxName)
                                 {
                                     bUserExist = true;
                                 }

@@ -110,12 +110,13 @@ namespace PrinoVex.ExchangeArchive
             {
                 # region Create DC String
 
-                //Domain name entered by now in AD format.
-                l_SelectedDomain = p_strDomainName.Replace(".com", "");
+                //Domain name entered by now in AD format: corp.example.com to DC=corp,DC=example,DC=com
+                l_SelectedDomain = "DC=" + p_strDomainName.Replace(".", ",DC=");
 
-                //Bind the Root Object
-                 strLDAPPath = "LDAP://" + p_strDomainName + "/CN=Users,DC=" + l_SelectedDomain + ",DC=com";
-                new DirectoryEntry(strLDAPPath,p_strUsrName, p_strPwd, AuthenticationTypes.Secure);
+                //Bind the Root Object (the constructor does not bind; RefreshCache does, and throws
+                //for a domain that does not answer or has no such container)
+                 strLDAPPath = "LDAP://" + p_strDomainName + "/CN=Users," + l_SelectedDomain;
+                new DirectoryEntry(strLDAPPath,p_strUsrName, p_strPwd, AuthenticationTypes.Secure).RefreshCache();
 
                 #endregion
             }
@@ -135,16 +136,14 @@ namespace PrinoVex.ExchangeArchive
                     if (loopDrtObj.Properties["mail"].Value != null)
                     {
                         string strUserHomeMDB = null;
-                        // An entry with mail but without cn, mailNickname or homeMDB throws here.
-                        // In this method that ends the whole search with an error code, rather
-                        // than skipping the user.
-                        String strCommonName = loopDrtObj.Properties["cn"].Value.ToString();
-                        String strMailNickName = loopDrtObj.Properties["mailNickname"].Value.ToString();
-                        strUserHomeMDB = loopDrtObj.Properties["homeMDB"].Value.ToString();
-                        // This is a substring test on the whole homeMDB DN, so a store name such
-                        // as "Store" also matches "Store2" or any DN part containing it. The other
-                        // two methods compare the first RDN exactly.
-                        if (strUserHomeMDB.Contains(p_strMailStoreName) && flag == false)
+                        // An entry with mail but without cn, mailNickname or homeMDB reads them as
+                        // empty, so a user without a mailbox does not match and the scan goes on.
+                        String strCommonName = Convert.ToString(loopDrtObj.Properties["cn"].Value);
+                        String strMailNickName = Convert.ToString(loopDrtObj.Properties["mailNickname"].Value);
+                        strUserHomeMDB = Convert.ToString(loopDrtObj.Properties["homeMDB"].Value);
+                        // Only the first RDN of homeMDB is compared, without case, as in the other
+                        // two methods: "Store" does not match "CN=Store2,...".
+                        if (strUserHomeMDB.Split(',')[0].Equals("CN=" + p_strMailStoreName, StringComparison.OrdinalIgnoreCase) && flag == false)
                         {
                             flag = true;
                             m_strHomeMDBPath = strUserHomeMDB;

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using log4net;
 using System.Management.Automation;
 using System.Security;
+using System.Security.Cryptography;
 using System.Management.Automation.Runspaces;
 
 namespace PrinoVex.ExchangeArchive
@@ -79,13 +80,13 @@ namespace PrinoVex.ExchangeArchive
                     if (p_objExchInfo.m_strExchVer == "exch2003")
                     {
                         // The returned login name is the same value as the nickname written to
-                        // mailNickname for the new user.
+                        // mailNickname for the new user, or null when the user was not made.
                         m_strMailNickName = CreateMailBoxUserForExch2003(p_strSAMAccountName, m_strUserOUPath);
                     }
                     else
                     {
                         // New-Mailbox uses this field for Alias, Name and UserPrincipalName, so it
-                        // has to be set before the script runs.
+                        // has to be set before the script runs; a failed script sets it back to null.
                         m_strMailNickName = p_strSAMAccountName;
                         runPowerShellScript(false);
                     }
@@ -122,8 +123,7 @@ namespace PrinoVex.ExchangeArchive
 
         /// <summary>
         /// Scans every person object below the server root and matches on mailNickname. Entries
-        /// that have "mail" but no mailNickname throw here and end the whole scan through the outer
-        /// catch.
+        /// that have "mail" but no mailNickname do not match.
         /// </summary>
         private bool searchUser(string p_strMailboxName)
         {
@@ -147,7 +147,7 @@ namespace PrinoVex.ExchangeArchive
                     foundUser = adEntery.GetDirectoryEntry();
                     if (foundUser.Properties["mail"].Value != null)
                     {
-                        if (foundUser.Properties["mailNickname"].Value.ToString() == p_strMailboxName)
+                        if (Convert.ToString(foundUser.Properties["mailNickname"].Value) == p_strMailboxName)
                         {
                             bUserFound = true;
                         }
@@ -330,8 +330,9 @@ namespace PrinoVex.ExchangeArchive
                             
                             ChildEntry.CommitChanges();
 
-                            //set the account control flags of the user account (as text: Mono sends text values only)
-                            ChildEntry.Properties["userAccountControl"].Value = "32";
+                            //set the account control flags of the user account: a normal account, whose
+                            //password stays required (as text: Mono sends text values only)
+                            ChildEntry.Properties["userAccountControl"].Value = "512";
 
                             ChildEntry.CommitChanges();
 
@@ -396,8 +397,9 @@ namespace PrinoVex.ExchangeArchive
                 // separate commits.
                 newUser.CommitChanges();
 
-                //set the account control flags of the user account (as text: Mono sends text values only)
-                newUser.Properties["userAccountControl"].Value = "32";
+                //set the account control flags of the user account: a normal account, disabled until
+                //an administrator gives it a password (as text: Mono sends text values only)
+                newUser.Properties["userAccountControl"].Value = "514";
 
                 newUser.CommitChanges();
             }
@@ -405,9 +407,9 @@ namespace PrinoVex.ExchangeArchive
             {
                 m_objLogFile.Error("CreateMailbox class -> CreateMailBoxUserForExch2003() : " + ex.Message);
                 m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
+                strLoginName = null;
             }
-            // The login name is returned even if creation failed, because it is assigned before
-            // anything that can throw.
+            // Null when the user was not created.
             return strLoginName;
         }
 
@@ -455,6 +457,8 @@ namespace PrinoVex.ExchangeArchive
         {
             string userID = null;
             string webServiceURL = null;
+            Runspace currentPSRunspace = null;
+            PowerShell currentPowerShell = null;
 
             try
             {
@@ -469,6 +473,10 @@ namespace PrinoVex.ExchangeArchive
                 //power shell scripts does not require OU path prefix 
                 m_strUserOUPath = m_strUserOUPath.Replace("CN=", "");
                 m_strUserOUPath = m_strUserOUPath.Replace("OU=", "");
+                //and take a nested path as its canonical name: Sub,Parent to domain/Parent/Sub
+                string[] arrOUNames = m_strUserOUPath.Split(',');
+                Array.Reverse(arrOUNames);
+                m_strUserOUPath = m_strDomainName + "/" + string.Join("/", arrOUNames);
 
                 //pass plain text password in dotNet SecureString format
                 SecureString passWOrd = new SecureString();
@@ -488,13 +496,13 @@ namespace PrinoVex.ExchangeArchive
 
                 //Open new runspace for the connection
                 //Using Runspace on a remote Exchange server creates a remote Windows PowerShell session
-                Runspace currentPSRunspace = RunspaceFactory.CreateRunspace(remoteShellConnectionInfo);
+                currentPSRunspace = RunspaceFactory.CreateRunspace(remoteShellConnectionInfo);
 
                 //Set connection authentication mechanism to Kerberos authentication
                 remoteShellConnectionInfo.AuthenticationMechanism = AuthenticationMechanism.Kerberos;
 
                 //instantiate powershell object
-                PowerShell currentPowerShell = PowerShell.Create();
+                currentPowerShell = PowerShell.Create();
 
                 PSCommand addMailBoxCmdLet = new PSCommand();
 
@@ -509,9 +517,11 @@ namespace PrinoVex.ExchangeArchive
                     addMailBoxCmdLet.AddParameter("Database", m_strMailStoreName);
                     addMailBoxCmdLet.AddParameter("Name", m_strMailNickName);
                     addMailBoxCmdLet.AddParameter("OrganizationalUnit", m_strUserOUPath);
-                    // The new mailbox gets the operator's own password, and the user must change
-                    // it at first logon.
-                    addMailBoxCmdLet.AddParameter("Password", passWOrd);
+                    // The new mailbox gets a generated password of its own, not the operator's, and
+                    // the user must change it at first logon.
+                    byte[] arrNewPassword = new byte[16];
+                    RandomNumberGenerator.Create().GetBytes(arrNewPassword);
+                    addMailBoxCmdLet.AddParameter("Password", new System.Net.NetworkCredential("", Convert.ToBase64String(arrNewPassword)).SecurePassword);
                     addMailBoxCmdLet.AddParameter("FirstName", m_strMailNickName);
                     addMailBoxCmdLet.AddParameter("LastName", "");
                     addMailBoxCmdLet.AddParameter("DisplayName", m_strMailNickName);
@@ -521,8 +531,7 @@ namespace PrinoVex.ExchangeArchive
                 currentPowerShell.Commands = addMailBoxCmdLet;
 
                 // The runspace has to be open before it is attached to the PowerShell object and
-                // Invoke is called. Neither the runspace nor the PowerShell object is disposed
-                // afterwards.
+                // Invoke is called. Both are disposed below, which closes the remote session.
                 currentPSRunspace.Open();
 
                 currentPowerShell.Runspace = currentPSRunspace;
@@ -534,6 +543,19 @@ namespace PrinoVex.ExchangeArchive
             {
                 m_objLogFile.Error("CheckExchangeValidation class runPowerShellScript() : " + ex.Message);
                 m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
+                // No mailbox was made: the caller gets no mailbox name.
+                m_strMailNickName = null;
+            }
+            finally
+            {
+                if (currentPowerShell != null)
+                {
+                    currentPowerShell.Dispose();
+                }
+                if (currentPSRunspace != null)
+                {
+                    currentPSRunspace.Dispose();
+                }
             }
 
         }

@@ -236,9 +236,9 @@ namespace PrinoVex.ExchangeArchive
             }
             catch (Exception objException)
             {
-                // Exceptions are logged, not shown. The user sees no message and the form stays
-                // open.
+                // Exceptions are logged and shown; the form stays open.
                 m_objLogFile.Error("ExchangeDtlsForm class -> btnOk_Click() : " + objException.Message);
+                Gadgets.Util.ShowAlert("", MessageClass.strAppName, "Unable to check the Exchange details, please try again. \n\nError : " + objException.Message, Gadgets.Choice.OK, Gadgets.IconType.INFORMATION);
             }
         }
 
@@ -269,11 +269,13 @@ namespace PrinoVex.ExchangeArchive
         /// <param name="e"></param>
         private void btnOk_Click_1(object sender, System.EventArgs e)
         {
-            // The server check runs first, then the entries are saved. The save happens whichever
-            // way the check ends, including when fields were empty or the server reported an
-            // error.
+            // The server check runs first, then the entries are saved, only when the check
+            // accepted them.
             btnOk_Click(sender, e);
-            ImportSerialization();
+            if (m_bIsSuccessfull)
+            {
+                ImportSerialization();
+            }
         }
 
         /// <summary>
@@ -404,9 +406,9 @@ namespace PrinoVex.ExchangeArchive
                     m_objrdDSrzStore.StrSrzExchangeVersion = arrSrzValues[7];
                     m_strRdDSrzStore = m_objrdDSrzStore.StrSrzServerName;
                     // The saved details are filled in only when the typed server name matches the
-                    // saved one exactly. Any other text clears domain, mail store and user name.
-                    // The OU path, system mailbox path and Exchange server fields are left as they
-                    // are.
+                    // saved one exactly. Any other text clears domain, mail store and user name
+                    // while they still hold the saved values, not what the user typed. The OU
+                    // path, system mailbox path and Exchange server fields are left as they are.
                     if (txtNameofServer.Text == m_objrdDSrzStore.StrSrzServerName)
                     {
                         txtNameofDomain.Text = m_objrdDSrzStore.StrSrzDomainName;
@@ -432,7 +434,7 @@ namespace PrinoVex.ExchangeArchive
                                 break;
                         }
                     }
-                    else
+                    else if (txtNameofDomain.Text == m_objrdDSrzStore.StrSrzDomainName && txtNameofMailStore.Text == m_objrdDSrzStore.StrSrzMailStorename && txtUsrName.Text == m_objrdDSrzStore.StrSrzUserName)
                     {
                         txtNameofDomain.Text = null;
                         txtNameofMailStore.Text = null;

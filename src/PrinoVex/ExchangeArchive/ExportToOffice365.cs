@@ -235,9 +235,9 @@ namespace PrinoVex.ExchangeArchive
                     office365UserEmailID = user.Properties["userPrincipalName"].Value.ToString();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                m_objLogFile.Error(@"ReadNSFProperties class : getADUserEmailID() : " + userName + " : " + ex.Message);
             }
             return office365UserEmailID;
         }
