@@ -448,7 +448,7 @@ namespace Office365Writer
                             catch (Exception ex)
                             {
                                 office365Appointment.Save();
-                                office365Appointment.Move(p_saveAppointmentInFolder);
+                                office365Appointment = (Appointment)office365Appointment.Move(p_saveAppointmentInFolder);
                             }
                             if (p_calendarProperties.ListOfAttachments != null)
                             {
@@ -539,8 +539,8 @@ namespace Office365Writer
                 office365Appointment.End = p_rdoAppointment.End;
                 bool recurrencePatternSet = false;
                 // This flag is true for every non-recurring item and for every recurring one. It
-                // is false only when reading the pattern throws. As a result, the all-day branch
-                // below runs only in that failure case.
+                // is false only when reading the pattern throws. The all-day flag below is copied
+                // in every case.
                 if (!p_rdoAppointment.IsRecurring)
                 {
                     recurrencePatternSet = true;
@@ -694,9 +694,9 @@ namespace Office365Writer
                                     }
                                     break;
                                 case rdoRecurrenceType.rdoRecursYearNth://Yearly based on nth day in a given month.
-                                    // Intervals over one (counted in months) go to the copy loop,
+                                    // Intervals over twelve (counted in months) go to the copy loop,
                                     // because RelativeYearlyPattern has no interval.
-                                    if (apptRecurrencePattern.Interval > 1)
+                                    if (apptRecurrencePattern.Interval > 12)
                                     {
                                         bool isRecurSuccessful = createcreateCustomYearlyNthAppointment(p_exchangeService, p_rdoAppointment, p_saveAppointmentInFolder, p_calendarProperties);
                                         new Email(m_Office365Engine).deleteAttachments(p_calendarProperties.ListOfAttachments);
@@ -736,12 +736,9 @@ namespace Office365Writer
                         }
                     }
                 }
-                else
+                if (p_rdoAppointment.AllDayEvent)
                 {
-                    if (p_rdoAppointment.AllDayEvent)
-                    {
-                        office365Appointment.IsAllDayEvent = p_rdoAppointment.AllDayEvent;
-                    }
+                    office365Appointment.IsAllDayEvent = p_rdoAppointment.AllDayEvent;
                 }
                 if (p_rdoAppointment.ReminderSet)
                 {
@@ -765,7 +762,7 @@ namespace Office365Writer
                             catch (Exception ex)
                             {
                                 office365Appointment.Save();
-                                office365Appointment.Move(p_saveAppointmentInFolder);
+                                office365Appointment = (Appointment)office365Appointment.Move(p_saveAppointmentInFolder);
                             }
                             if (p_calendarProperties.ListOfAttachments != null)
                             {
@@ -923,7 +920,7 @@ namespace Office365Writer
                                         catch (Exception ex1)
                                         {
                                             customAppointment.Save();
-                                            customAppointment.Move(p_saveAppointmentInFolder);
+                                            customAppointment = (Appointment)customAppointment.Move(p_saveAppointmentInFolder);
                                         }
                                         if (p_calendarProperties.ListOfAttachments != null)
                                         {
@@ -1008,9 +1005,9 @@ namespace Office365Writer
                 RDORecurrencePattern apptRecurrencePattern = p_appointment.GetRecurrencePattern();
                 if (apptRecurrencePattern != null)
                 {
-                    // The loop runs once per Interval step, one single meeting per year from the
-                    // start year. For example, an interval of 2 gives the start year and the next
-                    // year. Each copy keeps the original month, day and times.
+                    // The loop runs once per Interval step, one single meeting every Interval
+                    // years from the start year. For example, an interval of 2 gives the start
+                    // year and two years later. Each copy keeps the original month, day and times.
                     for (int iMultiDayIncrement = 0; iMultiDayIncrement < apptRecurrencePattern.Interval; iMultiDayIncrement++)
                     {
                         Appointment customAppointment = new Appointment(p_exchangeService);
@@ -1025,8 +1022,8 @@ namespace Office365Writer
                         // Adding whole years to the date fails for a 29 February start whose
                         // target year is not a leap year. That throws, and the outer catch returns
                         // false.
-                        customAppointment.Start = new DateTime(p_appointment.Start.Year + iMultiDayIncrement, p_appointment.Start.Month, p_appointment.Start.Day, p_appointment.Start.Hour, p_appointment.Start.Minute, p_appointment.Start.Second, p_appointment.Start.Millisecond);
-                        customAppointment.End = new DateTime(p_appointment.End.Year + iMultiDayIncrement, p_appointment.End.Month, p_appointment.End.Day, p_appointment.End.Hour, p_appointment.End.Minute, p_appointment.End.Second, p_appointment.End.Millisecond);
+                        customAppointment.Start = new DateTime(p_appointment.Start.Year + iMultiDayIncrement * apptRecurrencePattern.Interval, p_appointment.Start.Month, p_appointment.Start.Day, p_appointment.Start.Hour, p_appointment.Start.Minute, p_appointment.Start.Second, p_appointment.Start.Millisecond);
+                        customAppointment.End = new DateTime(p_appointment.End.Year + iMultiDayIncrement * apptRecurrencePattern.Interval, p_appointment.End.Month, p_appointment.End.Day, p_appointment.End.Hour, p_appointment.End.Minute, p_appointment.End.Second, p_appointment.End.Millisecond);
                         switch (p_appointment.BusyStatus)
                         {
                             case rdoBusyStatus.rdoBusy:
@@ -1062,14 +1059,14 @@ namespace Office365Writer
                                 customAppointment.Body = p_appointment.Body;
                             }
                         }
-                        // Outlook importance here is 1 for high and 2 for low, so it does not use
-                        // the same codes as the property path. Any other value keeps the default.
+                        // Outlook importance uses the same codes as the property path: 0 low, 1
+                        // normal, 2 high. Normal and any other value keep the default.
                         switch (p_appointment.Importance)
                         {
-                            case 1:
+                            case 2:
                                 customAppointment.Importance = Importance.High;
                                 break;
-                            case 2:
+                            case 0:
                                 customAppointment.Importance = Importance.Low;
                                 break;
                         }
@@ -1089,7 +1086,7 @@ namespace Office365Writer
                                     catch (Exception ex1)
                                     {
                                         customAppointment.Save();
-                                        customAppointment.Move(p_saveAppoinmentInFolder);
+                                        customAppointment = (Appointment)customAppointment.Move(p_saveAppoinmentInFolder);
                                     }
                                     if (p_calendarProperties.ListOfAttachments != null)
                                     {
@@ -1226,10 +1223,10 @@ namespace Office365Writer
 
                         switch (p_appointment.Importance)
                         {
-                            case 1:
+                            case 2:
                                 customAppointment.Importance = Importance.High;
                                 break;
-                            case 2:
+                            case 0:
                                 customAppointment.Importance = Importance.Low;
                                 break;
                         }
@@ -1279,7 +1276,7 @@ namespace Office365Writer
                                     catch (Exception ex1)
                                     {
                                         customAppointment.Save();
-                                        customAppointment.Move(p_saveAppoinmentInFolder);
+                                        customAppointment = (Appointment)customAppointment.Move(p_saveAppoinmentInFolder);
                                     }
                                     if (p_calendarProperties.ListOfAttachments != null)
                                     {

@@ -52,7 +52,7 @@ namespace Office365Writer
                 }
                                 
                 // Holds the extensions of attachments that stay in the message; any attachment
-                // whose extension occurs in this string is left embedded.
+                // whose extension is listed in this string is left embedded.
                 string inlineImagesFormat = new UserAppConfigDetails().getValue("InlineImagesFileFormat");
                 //// attachment DropSingleAttachment
                 attachmentList = new ArrayList();
@@ -82,10 +82,9 @@ namespace Office365Writer
                                     // Only the extension text is kept from here on, so the full
                                     // name must be read again below when the saved path is built.
                                     attachmentName = attachmentName.Substring(attachmentName.LastIndexOf('.') + 1);
-                                    // This is a substring test, not an exact match: with a list
-                                    // such as "JPEG,PNG", an extension "PEG" or "NG" also counts
-                                    // as an image and stays embedded.
-                                    if (  !inlineImagesFormat.ToUpper().Contains((attachmentName.ToUpper())))
+                                    // The extension must match one entry of the comma-separated
+                                    // list exactly (any case) to stay embedded.
+                                    if (  !inlineImagesFormat.ToUpper().Split(',').Contains((attachmentName.ToUpper())))
                                     {
                                         // A return value of 1 means the file was written; on any
                                         // other value the attachment stays in the message and is
@@ -202,8 +201,8 @@ namespace Office365Writer
                 catch (Exception exp)
                 {
                     
-                    // After this error chilkatEmail is still the empty object created above, not
-                    // null, and the attachment list is null.
+                    // After this error no mail is returned, and the attachment list is null.
+                    chilkatEmail = null;
                     ExceptionLogger.logError("Office365Writer ChilkatEmailClass Class getChilkatMail() Mail Save:", exp);
                 }
                 finally
@@ -299,21 +298,23 @@ namespace Office365Writer
                 if (!string.IsNullOrEmpty(p_emailProperties.SendTo))
                 {
                     // SendTo is handed over as one string to be split into several recipients; CC
-                    // and BCC below are each added as a single recipient.
+                    // and BCC below are split here, one recipient per entry.
                     chilkatEmail.AddMultipleTo(p_emailProperties.SendTo);
                 }
                 
                 /// Copy to 
                 if (!string.IsNullOrEmpty(p_emailProperties.CopyTo))
                 {
-                    // The same string is passed as both name and address, so the display name
-                    // repeats the address.
-                    chilkatEmail.AddCC(p_emailProperties.CopyTo, p_emailProperties.CopyTo);
+                    // The comma-separated list is split as SendTo is; each entry is passed as both
+                    // name and address, so the display name repeats the address.
+                    foreach (string copyTo in p_emailProperties.CopyTo.Split(','))
+                        chilkatEmail.AddCC(copyTo, copyTo);
                 }
                 /// Sending BCC
                 if (!string.IsNullOrEmpty(p_emailProperties.BlindCopyTo))
                 {
-                    chilkatEmail.AddBcc(p_emailProperties.BlindCopyTo, p_emailProperties.BlindCopyTo);
+                    foreach (string blindCopyTo in p_emailProperties.BlindCopyTo.Split(','))
+                        chilkatEmail.AddBcc(blindCopyTo, blindCopyTo);
                 }
 
                 /// setting the Date and Time

@@ -324,7 +324,7 @@ namespace Office365Writer
                             catch (Exception ec)
                             {
                                 contact.Save();
-                                contact.Move(p_saveContactInFolder);
+                                contact = (Contact)contact.Move(p_saveContactInFolder);
                             }
 
                             if (p_contactProperties.AttachmentList != null && p_contactProperties.AttachmentList.Count > 0)
@@ -638,27 +638,29 @@ namespace Office365Writer
                             dt.Load();
 
                             // The IM addresses are checked before the email addresses, and the
-                            // first non-null result wins.
-                            smtp_address = checkSmtpAdrressIsNull(dt.ImAddresses[ImAddressKey.ImAddress1]);
+                            // first non-null result wins. Entries the contact lacks are skipped.
+                            string imAddress;
+                            EmailAddress emailAddress;
+                            smtp_address = dt.ImAddresses.TryGetValue(ImAddressKey.ImAddress1, out imAddress) ? checkSmtpAdrressIsNull(imAddress) : null;
                             if (smtp_address == null)
                             {
-                                smtp_address = checkSmtpAdrressIsNull(dt.ImAddresses[ImAddressKey.ImAddress2]);
+                                smtp_address = dt.ImAddresses.TryGetValue(ImAddressKey.ImAddress2, out imAddress) ? checkSmtpAdrressIsNull(imAddress) : null;
                             }
                             if (smtp_address == null)
                             {
-                                smtp_address = checkSmtpAdrressIsNull(dt.ImAddresses[ImAddressKey.ImAddress3]);
+                                smtp_address = dt.ImAddresses.TryGetValue(ImAddressKey.ImAddress3, out imAddress) ? checkSmtpAdrressIsNull(imAddress) : null;
                             }
                             if (smtp_address == null)
                             {
-                                smtp_address = checkSmtpAdrressIsNull(dt.EmailAddresses[EmailAddressKey.EmailAddress1]);
+                                smtp_address = dt.EmailAddresses.TryGetValue(EmailAddressKey.EmailAddress1, out emailAddress) ? checkSmtpAdrressIsNull(emailAddress) : null;
                             }
                             if (smtp_address == null)
                             {
-                                smtp_address = checkSmtpAdrressIsNull(dt.EmailAddresses[EmailAddressKey.EmailAddress2]);
+                                smtp_address = dt.EmailAddresses.TryGetValue(EmailAddressKey.EmailAddress2, out emailAddress) ? checkSmtpAdrressIsNull(emailAddress) : null;
                             }
                             if (smtp_address == null)
                             {
-                                smtp_address = checkSmtpAdrressIsNull(dt.EmailAddresses[EmailAddressKey.EmailAddress3]);
+                                smtp_address = dt.EmailAddresses.TryGetValue(EmailAddressKey.EmailAddress3, out emailAddress) ? checkSmtpAdrressIsNull(emailAddress) : null;
                             }
 
                             if (smtp_address != null)

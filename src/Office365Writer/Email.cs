@@ -77,8 +77,7 @@ namespace Office365Writer
                     if (emailMessage != null)
                     {
                         emailMessage.MimeContent = new MimeContent();
-                        // The MIME is encoded as UTF-8 bytes. The EmailProperties overload encodes
-                        // it as ASCII instead.
+                        // The MIME is encoded as UTF-8 bytes, as in the other overloads.
                         emailMessage.MimeContent.Content = new System.Text.UTF8Encoding().GetBytes(objChilkatEmail2.GetMime());
                     }
 
@@ -121,7 +120,7 @@ namespace Office365Writer
                 }
 
                 // Nothing is written, and true is returned, when the attachment path is empty or
-                // p_rdoMail is null.
+                // p_rdoMail is null; a mail that could not be converted returns false.
                 if (objChilkatEmail2 != null)
                 {
                     EmailMessage emailMessage = new EmailMessage(p_exchangeService);
@@ -148,7 +147,7 @@ namespace Office365Writer
                 ExceptionLogger.logError("Office365Writer Email Class saveEmail() :", ex);
                 return false;
             }
-            return true;
+            return p_rdoMail == null || string.IsNullOrEmpty(p_attachmentSavePath);
         }
 
         //Save Email for FullFidelity Accounts
@@ -172,10 +171,10 @@ namespace Office365Writer
                     //Now add the eml file
                     if (emailMessage != null)
                     {
-                        // ASCIIEncoding turns every non-ASCII character into '?', so any 8-bit
-                        // text left in the MIME is lost.
-                        ASCIIEncoding ascii=new ASCIIEncoding();
-                        byte[] mimeArray = ascii.GetBytes(objChilkatEmail2.GetMime());
+                        // The MIME is encoded as UTF-8 bytes, as in the other overloads, so any
+                        // 8-bit text left in it is kept.
+                        UTF8Encoding utf8=new UTF8Encoding();
+                        byte[] mimeArray = utf8.GetBytes(objChilkatEmail2.GetMime());
                         emailMessage.MimeContent = new MimeContent();
                         emailMessage.MimeContent.Content = mimeArray;
                         mimeArray = null;
@@ -275,7 +274,7 @@ namespace Office365Writer
                                     catch(Exception exx)
                                     {
                                         p_mailMessage.Save();
-                                        p_mailMessage.Move(p_saveMailInFolder);
+                                        p_mailMessage = (EmailMessage)p_mailMessage.Move(p_saveMailInFolder);
                                     }
                                     sw.Stop();
 
@@ -425,10 +424,10 @@ namespace Office365Writer
                             }
 
                             // The running total includes the current file before the comparison.
-                            // The first file that pushes the total to or past the limit is
-                            // skipped, and any later file is skipped as well, since the total only
-                            // grows.
-                            if (attachmentSize < attachmentSizeLimit)
+                            // The first file that pushes the total past the limit is skipped,
+                            // and any later file is skipped as well, since the total only grows;
+                            // a total equal to the limit passes, as in the check before saving.
+                            if (attachmentSize <= attachmentSizeLimit)
                             {
                                 // Every attachment triggers its own Update of the whole item. Each
                                 // Update is retried up to three times, and a final failure is only

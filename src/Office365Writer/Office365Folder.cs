@@ -17,7 +17,7 @@ namespace Office365Writer
         internal Folder createFolders(ExchangeService p_ExchangeService, string p_FolderPath, string p_FolderType, WellKnownFolderName p_parentFolderRoot)
         {
             // Returns the deepest folder reached, or null when the service is null, the path is
-            // empty, or a bind or search throws.
+            // empty, a bind or search throws, or a level can be neither saved nor found.
             Folder folderCreated = null;
             Folder parentFolder = null;
 
@@ -69,8 +69,8 @@ namespace Office365Writer
                                     // Only the first 10 substring matches are examined, so a
                                     // same-named folder beyond them is not found.
                                     FindFoldersResults findFolderResults = p_ExchangeService.FindFolders(parentFolder.Id, searchFilter, new FolderView(10));
-                                    // With no match, parentFolder stays at the previous level and
-                                    // later segments are created there.
+                                    // With no match, the save's error is thrown again, so no later
+                                    // segment is created under the previous level.
                                     if (findFolderResults != null && findFolderResults.Folders != null && findFolderResults.Folders.Count > 0)
                                     {
                                         foreach (Folder folder in findFolderResults.Folders)
@@ -91,6 +91,8 @@ namespace Office365Writer
                                             catch { }
                                         }
                                     }
+                                    if (parentFolder != folderCreated)
+                                        throw;
                                 }
                             }
                        }

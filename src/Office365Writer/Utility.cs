@@ -193,13 +193,13 @@ namespace Office365Writer
                                 {
                                     // The offset is divided by 24 and 60 and the result is added
                                     // as days. For example -21600 gives -15, so the reminder falls
-                                    // 15 days before the start date. Integer division drops any
-                                    // remainder, and with no start date no reminder time is set.
+                                    // 15 days before the start date; -15 gives a quarter of an hour
+                                    // before it. With no start date no reminder time is set.
                                     if (p_taskProperties.AlarmOffset != 0)
                                     {
                                         //1 hour = 60 minutes;
                                         //-(15 * 24 * 60)
-                                        int minutes = p_taskProperties.AlarmOffset / 24 / 60;
+                                        double minutes = p_taskProperties.AlarmOffset / 24.0 / 60;
                                         DateTime strtDTM = DateTime.MinValue;
                                         if (p_taskProperties.StartDate != DateTime.MinValue)
                                         {
@@ -245,7 +245,7 @@ namespace Office365Writer
                                 catch (Exception e)
                                 {
                                     l_task.Save();
-                                    l_task.Move(p_savetaskInFolder);
+                                    l_task = (Microsoft.Exchange.WebServices.Data.Task)l_task.Move(p_savetaskInFolder);
                                 }
 
                                 // Attachments are added only after the task exists on the server.

@@ -91,6 +91,8 @@ namespace PrinoVex.ExchangeArchive.Tests
             string[] inbox = Items(Archive("jane.doe@example.com", "Inbox"), "*.eml");
             Assert.Equal(3, inbox.Length);
             Assert.Contains(inbox, m => m.Contains("Subject: Budget 2010 draft") && m.Contains("From: alex.moreno@example.com"));
+            // The mail's two copy recipients stay two addresses.
+            Assert.Contains(inbox, m => m.Contains("Subject: Budget 2010 draft") && m.Contains("<priya.natarajan@example.com>") && m.Contains("<tom.becker@example.com>"));
             Assert.Equal("Budget 2010 (draft)", File.ReadAllLines(Directory.GetFiles(Archive("jane.doe@example.com", "Inbox"), "budget-2010.txt", SearchOption.AllDirectories).Single())[0]);
             Assert.Equal(2, Items(Archive("jane.doe@example.com", "Sent Items"), "*.eml").Length);
             Assert.Single(Items(Archive("jane.doe@example.com", "Projects"), "*.eml"));
@@ -189,6 +191,92 @@ namespace PrinoVex.ExchangeArchive.Tests
             Assert.Single(Items(archive, "*.contactgroup"), g => g.Contains("Member: Ben Kowalski"));
             Assert.Single(Items(archive, "*.task"));
             Directory.Delete(temp, true);
+        }
+
+        [Fact]
+        public void RdoAppointmentsKeepTheirImportanceYearsAndAllDayFlag()
+        {
+            Reset("chris.nguyen@example.com");
+            string temp = Path.Combine(Path.GetTempPath(), "j18-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(temp);
+            Office365Engine engine = new Office365Engine();
+            ExchangeService own = engine.Authenticate("chris.nguyen@example.com", "Chris2010", Office365Engine.ExchangeServerVersion.EXCHANGE2010SP1);
+            FolderId calendar = engine.getFolder(own, "J18", "IPF.Appointment").Id;
+            RDOSession session = new RDOSession();
+            session.LogonPstStore(Path.Combine(temp, "j18.pst"));
+            Func<string, int, rdoRecurrenceType?, int, RDOAppointmentItem> add = (subject, importance, type, interval) =>
+            {
+                RDOAppointmentItem item = (RDOAppointmentItem)session.GetDefaultFolder(rdoDefaultFolders.olFolderCalendar).Items.Add();
+                item.Subject = subject;
+                item.Importance = importance;
+                // The second Monday of March 2010.
+                item.Start = new DateTime(2010, 3, 8, 9, 0, 0);
+                item.End = new DateTime(2010, 3, 8, 10, 0, 0);
+                if (type != null)
+                {
+                    RDORecurrencePattern pattern = item.GetRecurrencePattern();
+                    pattern.RecurrenceType = type.Value;
+                    pattern.Interval = interval;
+                    pattern.DayOfMonth = 8;
+                    pattern.MonthOfYear = 3;
+                    pattern.DayOfWeekMask = 2;
+                    pattern.Instance = 2;
+                }
+                item.Save();
+                return item;
+            };
+            RDOAppointmentItem allDay = add("All day", 1, null, 0);
+            allDay.AllDayEvent = true;
+            allDay.Start = new DateTime(2010, 3, 8);
+            allDay.End = new DateTime(2010, 3, 9);
+            allDay.Save();
+
+            foreach (RDOAppointmentItem item in new[] { add("Every two years", 1, rdoRecurrenceType.rdoRecursYearly, 2),
+                add("Every 24 months", 2, rdoRecurrenceType.rdoRecursYearNth, 24), add("Every 12 months", 1, rdoRecurrenceType.rdoRecursYearNth, 12), allDay })
+            {
+                Assert.True(engine.saveCalendar(own, calendar, temp, item));
+            }
+
+            string[] saved = Items(Path.Combine(Exchange, "chris.nguyen@example.com", "MsgFolderRoot", "J18"), "*.appointment");
+            string[] everyTwoYears = saved.Where(a => a.Contains("Subject: Every two years")).ToArray();
+            Assert.Equal(new[] { "Start: 2010-03-08T09:00:00.0000000", "Start: 2012-03-08T09:00:00.0000000" }, everyTwoYears.Select(a => a.Split('\n').Single(l => l.StartsWith("Start: "))).OrderBy(l => l));
+            Assert.All(everyTwoYears, a => Assert.Contains("Importance: Normal", a));
+            Assert.Equal(new[] { "Importance: High", "Importance: High" }, saved.Where(a => a.Contains("Subject: Every 24 months")).Select(a => a.Split('\n').Single(l => l.StartsWith("Importance: "))));
+            Assert.Contains("Recurrence: RelativeYearly", Assert.Single(saved, a => a.Contains("Subject: Every 12 months")));
+            Assert.Contains("IsAllDayEvent: True", Assert.Single(saved, a => a.Contains("Subject: All day")));
+            Directory.Delete(temp, true);
+        }
+
+        [Fact]
+        public void ContactGroupMemberGetsTheFoundContactsMailAddress()
+        {
+            Reset("chris.nguyen@example.com");
+            Office365Engine engine = new Office365Engine();
+            ExchangeService own = engine.Authenticate("chris.nguyen@example.com", "Chris2010", Office365Engine.ExchangeServerVersion.EXCHANGE2010SP1);
+            FolderId folder = engine.getFolder(own, "J18", "IPF.Contact").Id;
+            // A contact with a mail address and no instant-messaging address.
+            Assert.True(engine.saveContact(own, WellKnownFolderName.Contacts, new ContactProperties { GivenName = "Ben", Surname = "Kowalski", EmailAddress1 = "ben.kowalski@example.com" }));
+            Assert.True(engine.saveContactGroup(own, folder, new ContactGroupProperties { DisplayName = "Team", membersList = new[] { "Ben Kowalski" } }));
+            Assert.Single(Items(Path.Combine(Exchange, "chris.nguyen@example.com", "MsgFolderRoot", "J18"), "*.contactgroup"), g => g.Contains("Member: Ben Kowalski <ben.kowalski@example.com>"));
+        }
+
+        [Fact]
+        public void RdoMailThatCannotBeWrittenToTheTemporaryFolderFails()
+        {
+            Reset("chris.nguyen@example.com");
+            Office365Engine engine = new Office365Engine();
+            ExchangeService own = engine.Authenticate("chris.nguyen@example.com", "Chris2010", Office365Engine.ExchangeServerVersion.EXCHANGE2010SP1);
+            FolderId folder = engine.getFolder(own, "J18", "IPF.Note").Id;
+            // The temporary folder is missing, so the mail cannot be written there: no empty message is saved.
+            RDOSession session = new RDOSession();
+            string pst = Path.Combine(Path.GetTempPath(), "j18-" + Guid.NewGuid().ToString("N") + ".pst");
+            session.LogonPstStore(pst);
+            RDOMail rdoMail = session.GetDefaultFolder(rdoDefaultFolders.olFolderInbox).Items.Add();
+            rdoMail.Subject = "Not written";
+            rdoMail.Save();
+            Assert.False(engine.saveEmail(own, folder, Path.Combine(Path.GetTempPath(), "missing-" + Guid.NewGuid().ToString("N")), rdoMail));
+            Assert.Empty(Items(Path.Combine(Exchange, "chris.nguyen@example.com", "MsgFolderRoot", "J18"), "*.eml"));
+            File.Delete(pst);
         }
     }
 }
