@@ -102,7 +102,6 @@ namespace Office365Writer
         /// </summary>
         public ExchangeService Authenticate(string office365UserId, string office365Password, ExchangeServerVersion serverVersion)
         {
-            ExchangeService service2;
             ExchangeService service = null;
             try
             {
@@ -131,8 +130,7 @@ namespace Office365Writer
                 // cannot tell a thrown error from skipped empty input.
                 ExceptionLogger.logError("Office365Writer Office365Engine Class Authenticate() :", exception);
             }
-            service2 = service;
-            return service2;
+            return service;
         }
 
         /// <summary>
@@ -141,7 +139,6 @@ namespace Office365Writer
         /// </summary>
         public ExchangeService Authenticate(string office365UserId, string office365Password, string domainName, ExchangeServerVersion serverVersion)
         {
-            ExchangeService service2;
             ExchangeService service = null;
             try
             {
@@ -162,8 +159,7 @@ namespace Office365Writer
             {
                 ExceptionLogger.logError("Office365Writer Office365Engine Class Authenticate() :", exception);
             }
-            service2 = service;
-            return service2;
+            return service;
         }
 
         /// <summary>
@@ -172,7 +168,6 @@ namespace Office365Writer
         /// </summary>
         public ExchangeService Authenticate(string office365UserId, string office365Password, string domainName, bool isImpersonation, string impersonatorID, ExchangeServerVersion serverVersion)
         {
-            ExchangeService service2;
             ExchangeService service = null;
             try
             {
@@ -193,8 +188,7 @@ namespace Office365Writer
             {
                 ExceptionLogger.logError("Office365Writer Office365Engine Class Authenticate() :", exception);
             }
-            service2 = service;
-            return service2;
+            return service;
         }
 
         public Folder getFolder(ExchangeService exchangeService, string folderPath, string p_FolderType)
@@ -259,7 +253,6 @@ namespace Office365Writer
         /// </summary>
         public bool saveEmail(ExchangeService exchangeService, FolderId saveMailInFolder, string emlPath, bool unRead, string temporaryAttachmentSavePath)
         {
-            bool flag2;
             bool flag = false;
             try
             {
@@ -290,8 +283,7 @@ namespace Office365Writer
             {
                 ExceptionLogger.logError("Office365Writer Office365Engine Class saveEmail() :", exception);
             }
-            flag2 = flag;
-            return flag2;
+            return flag;
         }
 
         /// <summary>
@@ -300,7 +292,6 @@ namespace Office365Writer
         /// </summary>
         public bool saveEmail(ExchangeService exchangeService, FolderId saveMailInFolder, EmailProperties emailProperties)
         {
-            bool flag2;
             bool flag = false;
             try
             {
@@ -323,8 +314,7 @@ namespace Office365Writer
             {
                 ExceptionLogger.logError("Office365Writer Office365Engine Class saveEmail() :", exception);
             }
-            flag2 = flag;
-            return flag2;
+            return flag;
         }
 
         /// <summary>
@@ -333,7 +323,6 @@ namespace Office365Writer
         /// </summary>
         public bool saveEmail(ExchangeService exchangeService, FolderId saveMailInFolder, string temporaryAttachmentSavePath, Redemption.RDOMail rdoMail)
         {
-            bool flag2;
             bool flag = false;
             try
             {
@@ -356,8 +345,7 @@ namespace Office365Writer
             {
                 ExceptionLogger.logError("Office365Writer Office365Engine Class saveEmail() :", exception);
             }
-            flag2 = flag;
-            return flag2;
+            return flag;
         }
 
         /// <summary>
@@ -365,7 +353,6 @@ namespace Office365Writer
         /// </summary>
         public bool saveCalendar(ExchangeService exchangeService, FolderId saveAppointmentInFolder, string attachmentSavePath, Redemption.RDOAppointmentItem rdoAppointment)
         {
-            bool flag2;
             bool flag = false;
             try
             {
@@ -384,8 +371,7 @@ namespace Office365Writer
             {
                 ExceptionLogger.logError("Office365Writer Office365Engine Class saveCalendar() :", exception);
             }
-            flag2 = flag;
-            return flag2;
+            return flag;
         }
 
         /// <summary>
@@ -394,7 +380,6 @@ namespace Office365Writer
         /// </summary>
         public bool saveCalendar(ExchangeService exchangeService, FolderId saveAppointmentInFolder, CalendarProperties p_calendarProperties)
         {
-            bool flag2;
             bool flag = false;
             try
             {
@@ -411,8 +396,7 @@ namespace Office365Writer
             {
                 ExceptionLogger.logError("Office365Writer Office365Engine Class saveCalendar() :", exception);
             }
-            flag2 = flag;
-            return flag2;
+            return flag;
         }
 
         /// <summary>
@@ -421,7 +405,6 @@ namespace Office365Writer
         /// </summary>
         public bool saveContact(ExchangeService exchangeService, FolderId saveAppointmentInFolder, ContactProperties contactProperties)
         {
-            bool flag2;
             bool flag = false;
             try
             {
@@ -438,8 +421,7 @@ namespace Office365Writer
             {
                 ExceptionLogger.logError("Office365Writer Office365Engine Class saveContact() :", exception);
             }
-            flag2 = flag;
-            return flag2;
+            return flag;
         }
 
         /// <summary>
@@ -447,7 +429,6 @@ namespace Office365Writer
         /// </summary>
         public bool saveContactGroup(ExchangeService exchangeService, FolderId saveContactGroupAppointmentInFolder, ContactGroupProperties contactGroupProperties)
         {
-            bool flag2;
             bool flag = false;
             try
             {
@@ -464,8 +445,7 @@ namespace Office365Writer
             {
                 ExceptionLogger.logError("Office365Writer Office365Engine Class saveContactGroup() :", exception);
             }
-            flag2 = flag;
-            return flag2;
+            return flag;
         }
 
         /// <summary>
@@ -473,7 +453,6 @@ namespace Office365Writer
         /// </summary>
         public bool saveTask(ExchangeService exchangeService, FolderId saveTaskInFolder, TaskProperties taskProperties)
         {
-            bool flag2;
             bool flag = false;
             try
             {
@@ -490,8 +469,7 @@ namespace Office365Writer
             {
                 ExceptionLogger.logError("Office365Writer Office365Engine Class saveTask() :", exception);
             }
-            flag2 = flag;
-            return flag2;
+            return flag;
         }
 
         internal void objEmail_GetUploadRateEvent(string uploadRate)
