@@ -193,7 +193,7 @@ namespace Office365Writer
 
         public Folder getFolder(ExchangeService exchangeService, string folderPath, string p_FolderType)
         {
-            Folder folder2;
+            Folder result;
             Folder folder = null;
             try
             {
@@ -203,11 +203,11 @@ namespace Office365Writer
                     // Path folders are created or found beneath the mailbox's top folder of the
                     // message hierarchy. Use the overload with a root parameter for other roots
                     // such as Calendar or Contacts.
-                    folder2 = new Office365Folder().createFolders(exchangeService, folderPath, p_FolderType, WellKnownFolderName.MsgFolderRoot);
+                    result = new Office365Folder().createFolders(exchangeService, folderPath, p_FolderType, WellKnownFolderName.MsgFolderRoot);
                 }
                 else
                 {
-                    folder2 = folder;
+                    result = folder;
                 }
             }
             catch (Exception exception)
@@ -215,9 +215,9 @@ namespace Office365Writer
                 // Errors while creating folders are logged and turned into a null folder. Callers
                 // must check for null before saving items into it.
                 ExceptionLogger.logError("Office365Writer Office365Engine Class getFolder() :", exception);
-                folder2 = folder;
+                result = folder;
             }
-            return folder2;
+            return result;
         }
 
         /// <summary>
@@ -226,25 +226,25 @@ namespace Office365Writer
         /// </summary>
         public Folder getFolder(ExchangeService exchangeService, string folderPath, string p_FolderType, WellKnownFolderName p_parentFolderRoot)
         {
-            Folder folder2;
+            Folder result;
             Folder folder = null;
             try
             {
                 if ((exchangeService != null) && !string.IsNullOrEmpty(folderPath))
                 {
-                    folder2 = new Office365Folder().createFolders(exchangeService, folderPath, p_FolderType, p_parentFolderRoot);
+                    result = new Office365Folder().createFolders(exchangeService, folderPath, p_FolderType, p_parentFolderRoot);
                 }
                 else
                 {
-                    folder2 = folder;
+                    result = folder;
                 }
             }
             catch (Exception exception)
             {
                 ExceptionLogger.logError("Office365Writer Office365Engine Class getFolder() :", exception);
-                folder2 = folder;
+                result = folder;
             }
-            return folder2;
+            return result;
         }
 
         /// <summary>
@@ -410,11 +410,11 @@ namespace Office365Writer
             {
                 if (((exchangeService != null) && (saveAppointmentInFolder != null)) && (contactProperties != null))
                 {
-                    ContactClass class2 = new ContactClass(this);
-                    class2.GetUploadRateEvent += new ContactClass.GetUploadRateDelegate(this.objEmail_GetUploadRateEvent);
-                    flag = class2.saveContact(exchangeService, saveAppointmentInFolder, contactProperties);
-                    class2.GetUploadRateEvent -= new ContactClass.GetUploadRateDelegate(this.objEmail_GetUploadRateEvent);
-                    class2 = null;
+                    ContactClass contactClass = new ContactClass(this);
+                    contactClass.GetUploadRateEvent += new ContactClass.GetUploadRateDelegate(this.objEmail_GetUploadRateEvent);
+                    flag = contactClass.saveContact(exchangeService, saveAppointmentInFolder, contactProperties);
+                    contactClass.GetUploadRateEvent -= new ContactClass.GetUploadRateDelegate(this.objEmail_GetUploadRateEvent);
+                    contactClass = null;
                 }
             }
             catch (Exception exception)
@@ -434,11 +434,11 @@ namespace Office365Writer
             {
                 if (((exchangeService != null) && (saveContactGroupAppointmentInFolder != null)) && (contactGroupProperties != null))
                 {
-                    ContactClass class2 = new ContactClass(this);
-                    class2.GetUploadRateEvent += new ContactClass.GetUploadRateDelegate(this.objEmail_GetUploadRateEvent);
-                    flag = class2.saveContactGroup(exchangeService, saveContactGroupAppointmentInFolder, contactGroupProperties);
-                    class2.GetUploadRateEvent -= new ContactClass.GetUploadRateDelegate(this.objEmail_GetUploadRateEvent);
-                    class2 = null;
+                    ContactClass contactClass = new ContactClass(this);
+                    contactClass.GetUploadRateEvent += new ContactClass.GetUploadRateDelegate(this.objEmail_GetUploadRateEvent);
+                    flag = contactClass.saveContactGroup(exchangeService, saveContactGroupAppointmentInFolder, contactGroupProperties);
+                    contactClass.GetUploadRateEvent -= new ContactClass.GetUploadRateDelegate(this.objEmail_GetUploadRateEvent);
+                    contactClass = null;
                 }
             }
             catch (Exception exception)
@@ -458,11 +458,11 @@ namespace Office365Writer
             {
                 if (((exchangeService != null) && (saveTaskInFolder != null)) && (taskProperties != null))
                 {
-                    TaskClass class2 = new TaskClass(this);
-                    class2.GetUploadRateEvent += new TaskClass.GetUploadRateDelegate(this.objEmail_GetUploadRateEvent);
-                    flag = class2.saveTask(exchangeService, saveTaskInFolder, taskProperties);
-                    class2.GetUploadRateEvent -= new TaskClass.GetUploadRateDelegate(this.objEmail_GetUploadRateEvent);
-                    class2 = null;
+                    TaskClass taskClass = new TaskClass(this);
+                    taskClass.GetUploadRateEvent += new TaskClass.GetUploadRateDelegate(this.objEmail_GetUploadRateEvent);
+                    flag = taskClass.saveTask(exchangeService, saveTaskInFolder, taskProperties);
+                    taskClass.GetUploadRateEvent -= new TaskClass.GetUploadRateDelegate(this.objEmail_GetUploadRateEvent);
+                    taskClass = null;
                 }
             }
             catch (Exception exception)
