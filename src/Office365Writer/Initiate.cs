@@ -261,8 +261,7 @@ namespace Office365Writer
         {
             // Exact, case-sensitive string match; every other redirect is refused, which makes
             // Autodiscover fail.
-            bool flag = (redirectionUrl == "https://autodiscover-s.outlook.com/autodiscover/autodiscover.xml");
-            return flag;
+            return redirectionUrl == "https://autodiscover-s.outlook.com/autodiscover/autodiscover.xml";
         }
 
         /// <summary>
