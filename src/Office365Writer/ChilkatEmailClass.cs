@@ -193,7 +193,7 @@ namespace Office365Writer
                 {
                     // The mail must be written to disk first, because dropAttachmentFromEML loads
                     // the message from a file path.
-                    p_rdoMail.SaveAs(filePath, ((int)(1024)));
+                    p_rdoMail.SaveAs(filePath, 1024);
                     // Only ReceivedTime and SentOn are passed to the loader, so the date set on
                     // the result follows the order of precedence used there.
                     chilkatEmail = dropAttachmentFromEML(p_tempSavePath, filePath, p_rdoMail.ReceivedTime, p_rdoMail.SentOn, out attachmentList);

@@ -267,10 +267,10 @@ namespace Office365Writer
                 // DateTime.MinValue means "no date" here. Any other value, including a very early
                 // real date, is sent as is.
                 if (DateTime.MinValue != p_contactProperties.Birthday)
-                    contact.Birthday = (DateTime?)p_contactProperties.Birthday;
+                    contact.Birthday = p_contactProperties.Birthday;
 
                 if (DateTime.MinValue != p_contactProperties.WeddingAnniversary)
-                    contact.WeddingAnniversary = (DateTime?)p_contactProperties.WeddingAnniversary;
+                    contact.WeddingAnniversary = p_contactProperties.WeddingAnniversary;
 
                 // The HTML body wins over the plain body. The plain body is used only when there
                 // is no HTML body.

@@ -603,7 +603,7 @@ namespace Office365Writer
             {
                 // The parameter holds bytes and is divided by 1024 twice to give MB. For example,
                 // 5,242,880 bytes gives 5.0.
-                sizein = (double)(((double)fileSizeInKB / 1024d) / 1024d);
+                sizein = ((double)fileSizeInKB / 1024d) / 1024d;
             }
             catch (Exception ex)
             {
