@@ -36,7 +36,7 @@ namespace DominoReader
         /// Letter of the active filter, or '*' for All. enableLinkLabel reads it to know which link
         /// to turn back on.
         /// </summary>
-        char m_ch = 'A';
+        char m_chActiveFilter = 'A';
         private CheckBox checkboxHeader = new CheckBox();
         
         //datamembers
@@ -580,7 +580,7 @@ namespace DominoReader
                
                 enableLinkLabel();
                 lnkLbl_A.Enabled = false;
-                m_ch = 'A';
+                m_chActiveFilter = 'A';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 // Shows mailboxes whose names start with "a" or "A" and resets paging to the first
@@ -600,7 +600,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_B.Enabled = false;
-                m_ch = 'B';
+                m_chActiveFilter = 'B';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("b%");
@@ -619,7 +619,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_C.Enabled = false;
-                m_ch = 'C';
+                m_chActiveFilter = 'C';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("c%");
@@ -638,7 +638,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_D.Enabled = false;
-                m_ch = 'D';
+                m_chActiveFilter = 'D';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("d%");
@@ -657,7 +657,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_E.Enabled = false;
-                m_ch = 'E';
+                m_chActiveFilter = 'E';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("e%");
@@ -676,7 +676,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_F.Enabled = false;
-                m_ch = 'F';
+                m_chActiveFilter = 'F';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("f%");
@@ -695,7 +695,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_G.Enabled = false;
-                m_ch = 'G';
+                m_chActiveFilter = 'G';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("g%");
@@ -714,7 +714,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_H.Enabled = false;
-                m_ch = 'H';
+                m_chActiveFilter = 'H';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("h%");
@@ -738,7 +738,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_I.Enabled = false;
-                m_ch = 'I';
+                m_chActiveFilter = 'I';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("i%");
@@ -757,7 +757,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_J.Enabled = false;
-                m_ch = 'J';
+                m_chActiveFilter = 'J';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("j%");
@@ -776,7 +776,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_K.Enabled = false;
-                m_ch = 'K';
+                m_chActiveFilter = 'K';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("k%");
@@ -795,7 +795,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_L.Enabled = false;
-                m_ch = 'L';
+                m_chActiveFilter = 'L';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("l%");
@@ -814,7 +814,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_M.Enabled = false;
-                m_ch = 'M';
+                m_chActiveFilter = 'M';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("m%");
@@ -833,7 +833,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_N.Enabled = false;
-                m_ch = 'N';
+                m_chActiveFilter = 'N';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("n%");
@@ -852,7 +852,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_O.Enabled = false;
-                m_ch = 'O';
+                m_chActiveFilter = 'O';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("o%");
@@ -871,7 +871,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_P.Enabled = false;
-                m_ch = 'P';
+                m_chActiveFilter = 'P';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("p%");
@@ -890,7 +890,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_Q.Enabled = false;
-                m_ch = 'Q';
+                m_chActiveFilter = 'Q';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("q%");
@@ -909,7 +909,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_R.Enabled = false;
-                m_ch = 'R';
+                m_chActiveFilter = 'R';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("r%");
@@ -928,7 +928,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_S.Enabled = false;
-                m_ch = 'S';
+                m_chActiveFilter = 'S';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("s%");
@@ -947,7 +947,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_T.Enabled = false;
-                m_ch = 'T';
+                m_chActiveFilter = 'T';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("t%");
@@ -966,7 +966,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_U.Enabled = false;
-                m_ch = 'U';
+                m_chActiveFilter = 'U';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("u%");
@@ -985,7 +985,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_V.Enabled = false;
-                m_ch = 'V';
+                m_chActiveFilter = 'V';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("v%");
@@ -1004,7 +1004,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_W.Enabled = false;
-                m_ch = 'W';
+                m_chActiveFilter = 'W';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("w%");
@@ -1023,7 +1023,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnlLbl_X.Enabled = false;
-                m_ch = 'X';
+                m_chActiveFilter = 'X';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("x%");
@@ -1042,7 +1042,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_Y.Enabled = false;
-                m_ch = 'Y';
+                m_chActiveFilter = 'Y';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("y%");
@@ -1061,7 +1061,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_Z.Enabled = false;
-                m_ch = 'Z';
+                m_chActiveFilter = 'Z';
                 dgviewForDominoMailbox.Rows.Clear();
                 m_objFilteredRows = null;
                 m_objFilteredRows = getFilterDataTable("z%");
@@ -1101,7 +1101,7 @@ namespace DominoReader
             {
                 enableLinkLabel();
                 lnkLbl_All.Enabled = false;
-                m_ch = '*';
+                m_chActiveFilter = '*';
                 // Resets paging so a letter filter picked afterwards, or the next link, starts
                 // from the first row.
                 m_iMaintainRowIndex = 0;
@@ -1242,7 +1242,7 @@ namespace DominoReader
         #region Support Method
 
         /// <summary>
-        /// Re-enables only the link for the filter that was active, recorded in m_ch, before the
+        /// Re-enables only the link for the filter that was active, recorded in m_chActiveFilter, before the
         /// caller disables the new one. This keeps exactly one filter link disabled. Any value
         /// other than 'A' to 'Z' maps to the All link.
         /// </summary>
@@ -1250,7 +1250,7 @@ namespace DominoReader
         {
             try
             {
-                switch (m_ch)
+                switch (m_chActiveFilter)
                 {
                     case 'A':
                         lnkLbl_A.Enabled = true;
