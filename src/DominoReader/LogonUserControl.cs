@@ -157,8 +157,8 @@ namespace DominoReader
                 
                 m_notesPassword = notesPasswordTxt.Text;
                 m_serverName = dominoServerTxt.Text;
-                ConnectingToDomino serverConnection = new ConnectingToDomino();
-                serverConnection.Show();
+                ConnectingToDomino waitForm = new ConnectingToDomino();
+                waitForm.Show();
                 // Lets the progress form paint before the blocking COM calls that follow.
                 Application.DoEvents();
                 m_arrMailBoxes.Clear();
@@ -177,11 +177,11 @@ namespace DominoReader
                 if (connectToDomino(m_notesPassword, m_serverName) == true)
                 {
                     Application.DoEvents();
-                    bool isMailidExist = getMailboxNsf(m_notesPassword , m_serverName);
-                    if (isMailidExist == false)
+                    bool mailboxesListed = getMailboxNsf(m_notesPassword , m_serverName);
+                    if (mailboxesListed == false)
                     {
                         Util.ShowAlert(MessageClass.CompanyName, MessageClass.strAppTitle, "Connection failed, please enter valid server name and password.", Choice.OK, IconType.ERROR);
-                        serverConnection.Close();
+                        waitForm.Close();
                         return;
                     }
                     
@@ -189,7 +189,7 @@ namespace DominoReader
                     labelA();
                     btnNext.Enabled = true;
                     Application.DoEvents();
-                    serverConnection.Close();
+                    waitForm.Close();
                     pnlPageNavigation.Enabled = true;
                     btnSelectAll.Enabled = true;
                     btnUnselectAll.Enabled = true;
@@ -207,7 +207,7 @@ namespace DominoReader
                 {
                     Util.ShowAlert(MessageClass.CompanyName, MessageClass.strAppTitle, "Connection failed, please enter valid server name and password.", Choice.OK, IconType.ERROR);
                 }
-                serverConnection.Close();
+                waitForm.Close();
             }
             catch (Exception serverLogonException)
             {
@@ -1181,11 +1181,11 @@ namespace DominoReader
 
                 // Marks every mailbox in the table as selected, including ones on other pages or
                 // letters. The grid loop below can only tick the rows currently shown.
-                foreach (DataRow m_dr in m_objDominoDataTable.Rows)
+                foreach (DataRow mailboxRow in m_objDominoDataTable.Rows)
                 {
-                    int iRNo = (int)m_dr[0];
+                    int iRNo = (int)mailboxRow[0];
                     iRNo = iRNo - 1;
-                    m_dr[1] = true;
+                    mailboxRow[1] = true;
                     m_iSelMailboxCnt++;
                 }
 
@@ -1212,11 +1212,11 @@ namespace DominoReader
                 // Deselecting everything makes zero the only correct count, so the count is set
                 // outright rather than decremented.
                 m_iSelMailboxCnt = 0;
-                foreach (DataRow m_dr in m_objDominoDataTable.Rows)
+                foreach (DataRow mailboxRow in m_objDominoDataTable.Rows)
                 {
-                    int iRNo = (int)m_dr[0];
+                    int iRNo = (int)mailboxRow[0];
                     iRNo = iRNo - 1;
-                    m_dr[1] = false;
+                    mailboxRow[1] = false;
                 }
                 // Only visible rows are updated in the grid. Other pages pick up false from the
                 // table when they are next shown, because their rows are rebuilt from ItemArray.
@@ -1494,9 +1494,9 @@ namespace DominoReader
         }
         /// <summary>
         /// Checks that the account typed for a row exists in the directory and has a mailbox store,
-        /// then marks the row at index rowcount to show the result.
+        /// then marks the row at index rowIndex to show the result.
         /// </summary>
-        private void checkUserInActiveDirectory(string p_MailboxName, int rowcount)
+        private void checkUserInActiveDirectory(string p_MailboxName, int rowIndex)
         {
             try
             {
@@ -1511,9 +1511,9 @@ namespace DominoReader
                     // The directory lookup runs on its own thread, but Join blocks the UI thread
                     // until it ends. The results come back only through m_result and
                     // m_isUserDirectoryEntryNotFound, which are read after Join.
-                    Thread m_userThread = new Thread(getUserEntry);
-                    m_userThread.Start(p_MailboxName);
-                    m_userThread.Join();
+                    Thread lookupThread = new Thread(getUserEntry);
+                    lookupThread.Start(p_MailboxName);
+                    lookupThread.Join();
                 }
 
                 // When the directory could not be searched, the row's style is left as it was and
@@ -1561,15 +1561,15 @@ namespace DominoReader
                 // same row overwrites the earlier mark.
                 if (isMBExist)
                 {
-                    DataGridViewCellStyle boldStyle = new DataGridViewCellStyle();
-                    boldStyle.Font = new Font(dgviewForDominoMailbox.Font, FontStyle.Underline);
-                    dgviewForDominoMailbox.Rows[rowcount].DefaultCellStyle = boldStyle;
+                    DataGridViewCellStyle underlineStyle = new DataGridViewCellStyle();
+                    underlineStyle.Font = new Font(dgviewForDominoMailbox.Font, FontStyle.Underline);
+                    dgviewForDominoMailbox.Rows[rowIndex].DefaultCellStyle = underlineStyle;
                 }
                 else
                 {
                     DataGridViewCellStyle strikeoutStyle = new DataGridViewCellStyle();
                     strikeoutStyle.Font = new Font(dgviewForDominoMailbox.Font, FontStyle.Strikeout);
-                    dgviewForDominoMailbox.Rows[rowcount].DefaultCellStyle = strikeoutStyle;
+                    dgviewForDominoMailbox.Rows[rowIndex].DefaultCellStyle = strikeoutStyle;
                     Util.ShowAlert(MessageClass.CompanyName, MessageClass.strAppTitle, "User " + p_MailboxName + " does not exist in Exchange Server.", Choice.OK, IconType.INFORMATION);
                 }
             }
