@@ -1222,7 +1222,7 @@ namespace DominoReader
                 // table when they are next shown, because their rows are rebuilt from ItemArray.
                 foreach (DataGridViewRow dr in dgviewForDominoMailbox.Rows)
                 {
-                    ((DataGridViewCheckBoxCell)dr.Cells[1]).Value = false;
+                    dr.Cells[1].Value = false;
                 }
                 dgviewForDominoMailbox.EndEdit();
             }
