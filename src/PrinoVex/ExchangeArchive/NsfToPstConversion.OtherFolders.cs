@@ -29,93 +29,91 @@ namespace PrinoVex.ExchangeArchive
 				{
 					m_objLogFile.Debug("[getOtherFolderTable]Server Database is null.");
 				}
-				object[] array = (m_serverDatabase as Domino.IDatabase).Views as object[];
-				if (array == null)
+				object[] views = (m_serverDatabase as Domino.IDatabase).Views as object[];
+				if (views == null)
 				{
 					m_objLogFile.Debug("docColl is null.");
 				}
-				int num = 0;
-				string text = null;
-				string text2 = null;
-				bool flag = false;
-				string text3 = "";
+				int folderDepth = 0;
+				string folderPath = null;
+				string folderName = null;
+				bool targetFolderFound = false;
+				string contactFolder = "";
 				System.Diagnostics.Stopwatch stopwatch = new System.Diagnostics.Stopwatch();
-				object[] array3 = array;
-				foreach (object obj in array3)
+				foreach (object viewObject in views)
 				{
 					Domino.NotesView notesView = null;
 					try
 					{
-						notesView = (obj as Domino.NotesView);
+						notesView = (viewObject as Domino.NotesView);
 						m_objLogFile.Debug("View Name -> " + (notesView as Domino.IView).Name.ToString());
 						if (notesView != null && (notesView as Domino.IView).IsFolder)
 						{
-							bool flag2 = false;
-							bool flag3 = false;
-							string text4 = ConfigurationManager.AppSettings["OtherFolder"];
-							if (text4 != "" && text4 != null)
+							bool isSelectedFolder = false;
+							bool isListedOtherFolder = false;
+							string otherFolderSetting = ConfigurationManager.AppSettings["OtherFolder"];
+							if (otherFolderSetting != "" && otherFolderSetting != null)
 							{
-								string[] array4 = text4.Split(',');
-								string[] array5 = array4;
-								foreach (string text5 in array5)
+								string[] otherFolderNames = otherFolderSetting.Split(',');
+								foreach (string otherFolderName in otherFolderNames)
 								{
 									// The OtherFolder entries are compared case-insensitively but
 									// are not trimmed, so a space after a comma in the setting
 									// stops that name from matching.
-									if (text5.ToLower() == (notesView as Domino.IView).Name.ToLower())
+									if (otherFolderName.ToLower() == (notesView as Domino.IView).Name.ToLower())
 									{
-										flag3 = true;
+										isListedOtherFolder = true;
 										break;
 									}
 								}
 							}
-							if (!(notesView as Domino.IView).Name.StartsWith("($") && !flag3)
+							if (!(notesView as Domino.IView).Name.StartsWith("($") && !isListedOtherFolder)
 							{
 								if (m_ExportFilter.folderNames != null && m_ExportFilter.folderNames.Count > 0)
 								{
 									// Only the first path segment is matched against
 									// m_ExportFilter.folderNames. Selecting a top-level folder
 									// therefore also brings in every subfolder under it.
-									string[] array6 = (notesView as Domino.IView).Name.Split('\\');
-									if (array6 != null && array6[0] != null && findStringInArrayList(array6[0].ToString()))
+									string[] pathSegments = (notesView as Domino.IView).Name.Split('\\');
+									if (pathSegments != null && pathSegments[0] != null && findStringInArrayList(pathSegments[0].ToString()))
 									{
-										flag2 = true;
+										isSelectedFolder = true;
 									}
 									else
 									{
-										flag2 = false;
+										isSelectedFolder = false;
 									}
 								}
 								else
 								{
-									flag2 = true;
+									isSelectedFolder = true;
 								}
 							}
-							if (flag2)
+							if (isSelectedFolder)
 							{
-								text = (notesView as Domino.IView).Name;
-								m_strNsfFolderPath = text;
+								folderPath = (notesView as Domino.IView).Name;
+								m_strNsfFolderPath = folderPath;
 								m_iPstMailCnt = 0;
-								string text6 = "\\";
-								flag = false;
-								if (text.Contains("\\"))
+								string backslash = "\\";
+								targetFolderFound = false;
+								if (folderPath.Contains("\\"))
 								{
 									try
 									{
-										int num4 = 0;
-										// num counts the backslashes, which gives the nesting
-										// depth, and text2 holds the leaf name. For
-										// "Projects\2020\Q1", num is 2 and text2 is "Q1".
-										for (int j = 0; j < text.Length; j++)
+										int backslashCount = 0;
+										// folderDepth counts the backslashes, which gives the nesting
+										// depth, and folderName holds the leaf name. For
+										// "Projects\2020\Q1", folderDepth is 2 and folderName is "Q1".
+										for (int j = 0; j < folderPath.Length; j++)
 										{
-											if (text6.Equals(text[j].ToString()))
+											if (backslash.Equals(folderPath[j].ToString()))
 											{
-												num4++;
+												backslashCount++;
 											}
 										}
-										num = num4;
-										string[] array7 = text.Split('\\');
-										text2 = array7[array7.Length - 1];
+										folderDepth = backslashCount;
+										string[] pathSegments = folderPath.Split('\\');
+										folderName = pathSegments[pathSegments.Length - 1];
 									}
 									catch (Exception ex)
 									{
@@ -126,42 +124,42 @@ namespace PrinoVex.ExchangeArchive
 								}
 								else
 								{
-									num = 0;
-									text2 = text;
+									folderDepth = 0;
+									folderName = folderPath;
 								}
 								// Only the leaf name is upper-cased before Contains, so excluded
 								// names must already be stored in upper case to match.
-								if (!p_arrExcludedFolders.Contains(text2.ToUpper()))
+								if (!p_arrExcludedFolders.Contains(folderName.ToUpper()))
 								{
-									bool isChildOfExcludedFolder = checkChildOfExcludeFolder(text, p_arrExcludedFolders);
+									bool isChildOfExcludedFolder = checkChildOfExcludeFolder(folderPath, p_arrExcludedFolders);
 									if (!isChildOfExcludedFolder)
 									{
 										_FolderDoc = (notesView as Domino.IView).GetFirstDocument();
 										// Looks up the matching mail folder ("IPF.Note") under
-										// m_targetFolder. If it returns null, flag stays false and
+										// m_targetFolder. If it returns null, targetFolderFound stays false and
 										// no document of this view is processed.
-										Folder folder = m_office365Engine.getFolder(m_exchangeService, text, "IPF.Note", m_targetFolder);
+										Folder folder = m_office365Engine.getFolder(m_exchangeService, folderPath, "IPF.Note", m_targetFolder);
 										if (folder != null)
 										{
 											m_saveMailInFolder = folder.Id;
-											flag = true;
+											targetFolderFound = true;
 										}
-										if (_FolderDoc != null && flag)
+										if (_FolderDoc != null && targetFolderFound)
 										{
 											stopwatch.Start();
-											int num6 = 0;
-											int num7 = 0;
-											ArrayList arrayList2 = null;
+											int entryCount = 0;
+											int entryIndex = 0;
+											ArrayList noteIds = null;
 											if ((notesView as Domino.IView).AllEntries.Count > 0)
 											{
 												// The view's entry count caps the first pass, so the
 												// walk cannot run past the entries that existed when
 												// it started.
-												num6 = (notesView as Domino.IView).AllEntries.Count;
-												arrayList2 = new ArrayList();
+												entryCount = (notesView as Domino.IView).AllEntries.Count;
+												noteIds = new ArrayList();
 												try
 												{
-													while (num7 < num6)
+													while (entryIndex < entryCount)
 													{
 														if (_FolderDoc != null)
 														{
@@ -170,26 +168,26 @@ namespace PrinoVex.ExchangeArchive
 																// A document with no DeliveredDate is treated as
 																// DateTime.MinValue, so it passes only when
 																// Email_ReceivedOn_From falls on MinValue's date.
-																DateTime dateTime = DateTime.MinValue;
+																DateTime deliveredDate = DateTime.MinValue;
 																if (!((object[])_FolderDoc.GetItemValue("DeliveredDate"))[0].Equals(DBNull.Value) && !string.IsNullOrEmpty(((object[])_FolderDoc.GetItemValue("DeliveredDate"))[0].ToString()))
 																{
-																	dateTime = (DateTime)((object[])_FolderDoc.GetItemValue("DeliveredDate"))[0];
+																	deliveredDate = (DateTime)((object[])_FolderDoc.GetItemValue("DeliveredDate"))[0];
 																}
 																else
 																{
-																	dateTime = DateTime.MinValue;
+																	deliveredDate = DateTime.MinValue;
 																}
 																// Both ends of the range are inclusive and compare
 																// dates only, ignoring the time. A From and To on
 																// the same day keep that whole day.
-																if (dateTime.Date >= m_ExportFilter.Email_ReceivedOn_From.Date && dateTime.Date <= m_ExportFilter.Email_ReceivedOn_To.Date)
+																if (deliveredDate.Date >= m_ExportFilter.Email_ReceivedOn_From.Date && deliveredDate.Date <= m_ExportFilter.Email_ReceivedOn_To.Date)
 																{
-																	arrayList2.Add(_FolderDoc.NoteID);
+																	noteIds.Add(_FolderDoc.NoteID);
 																}
 															}
 															else
 															{
-																arrayList2.Add(_FolderDoc.NoteID);
+																noteIds.Add(_FolderDoc.NoteID);
 															}
 														}
 														// The current document is kept until GetNextDocument
@@ -197,7 +195,7 @@ namespace PrinoVex.ExchangeArchive
 														// first would break the walk.
 														NotesDocument folderDoc = _FolderDoc;
 														_FolderDoc = (notesView as Domino.IView).GetNextDocument(_FolderDoc);
-														num7++;
+														entryIndex++;
 														if (Marshal.IsComObject(folderDoc)) Marshal.ReleaseComObject(folderDoc);
 														if (_FolderDoc == null)
 														{
@@ -205,11 +203,11 @@ namespace PrinoVex.ExchangeArchive
 														}
 													}
 												}
-												catch (Exception ex2)
+												catch (Exception ex)
 												{
 													m_objLogFile.Error("----------------" + m_strNSFName + "-----------------------");
-													m_objLogFile.Error("NsfToPST Conversion -> getOtherFolder[Whileloop-NoteId]" + ex2.Message);
-													m_objLogFile.Error("Stack Strace ::" + ex2.StackTrace);
+													m_objLogFile.Error("NsfToPST Conversion -> getOtherFolder[Whileloop-NoteId]" + ex.Message);
+													m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
 												}
 												if (_FolderDoc != null)
 												{
@@ -221,13 +219,13 @@ namespace PrinoVex.ExchangeArchive
 													int num8 = 0;
 													System.Diagnostics.Stopwatch stopwatch2 = new System.Diagnostics.Stopwatch();
 													stopwatch2.Start();
-													for (int k = 0; k < arrayList2.Count; k++)
+													for (int k = 0; k < noteIds.Count; k++)
 													{
 														try
 														{
 															// A NoteID that no longer resolves to a document
 															// adds to m_iOtherContact and is otherwise skipped.
-															_FolderDoc = (m_serverDatabase as Domino.IDatabase).GetDocumentByID(arrayList2[k].ToString());
+															_FolderDoc = (m_serverDatabase as Domino.IDatabase).GetDocumentByID(noteIds[k].ToString());
 															if (_FolderDoc == null)
 															{
 																m_iOtherContact++;
@@ -236,15 +234,15 @@ namespace PrinoVex.ExchangeArchive
 															{
 																continue;
 															}
-															string text7 = (((object[])_FolderDoc.GetItemValue("Form"))[0] as string);
+															string formName = (((object[])_FolderDoc.GetItemValue("Form"))[0] as string);
 															// Mail forms are matched case-insensitively, and an
 															// empty Form is also treated as mail. The other form
 															// types below are matched case-sensitively, so
 															// something like "task" falls through to the unknown
 															// branch.
-															if (text7 == "" || text7.ToUpper() == "MEMO" || text7.ToUpper() == "REPLY" || text7.ToUpper() == "RETURN RECEIPT" || text7.ToUpper() == "TRACE REPORT" || text7.ToUpper() == "NONDELIVERY REPORT" || text7.ToUpper() == "PERSONAL STATIONERY")
+															if (formName == "" || formName.ToUpper() == "MEMO" || formName.ToUpper() == "REPLY" || formName.ToUpper() == "RETURN RECEIPT" || formName.ToUpper() == "TRACE REPORT" || formName.ToUpper() == "NONDELIVERY REPORT" || formName.ToUpper() == "PERSONAL STATIONERY")
 															{
-																if (addMailTableData(attachmentPath, _FolderDoc, num, text2, text))
+																if (addMailTableData(attachmentPath, _FolderDoc, folderDepth, folderName, folderPath))
 																{
 																	num8++;
 																	// num8 is reset for every folder, so in the demo
@@ -256,21 +254,21 @@ namespace PrinoVex.ExchangeArchive
 																	}
 																}
 															}
-															else if (text7 == "Appointment" || text7 == "Notice")
+															else if (formName == "Appointment" || formName == "Notice")
 															{
-																string text8 = ((object[])_FolderDoc.GetItemValue("Subject"))[0] as string;
-																string text9 = ((object[])_FolderDoc.GetItemValue("From"))[0] as string;
-																DateTime dateTime2 = DateTime.MinValue;
-																DateTime dateTime3 = DateTime.MinValue;
+																string subject = ((object[])_FolderDoc.GetItemValue("Subject"))[0] as string;
+																string fromName = ((object[])_FolderDoc.GetItemValue("From"))[0] as string;
+																DateTime startDate = DateTime.MinValue;
+																DateTime endDate = DateTime.MinValue;
 																if (!((object[])_FolderDoc.GetItemValue("STARTDATETIME"))[0].Equals(DBNull.Value))
 																{
 																	if (!string.IsNullOrEmpty(((object[])_FolderDoc.GetItemValue("STARTDATETIME"))[0].ToString()))
 																	{
-																		dateTime2 = (DateTime)((object[])_FolderDoc.GetItemValue("STARTDATETIME"))[0];
+																		startDate = (DateTime)((object[])_FolderDoc.GetItemValue("STARTDATETIME"))[0];
 																	}
 																	else
 																	{
-																		dateTime2 = DateTime.MinValue;
+																		startDate = DateTime.MinValue;
 																	}
 																}
 																// When DeliveredDate is present it overwrites the
@@ -279,16 +277,16 @@ namespace PrinoVex.ExchangeArchive
 																{
 																	if (!string.IsNullOrEmpty(((object[])_FolderDoc.GetItemValue("DeliveredDate"))[0].ToString()))
 																	{
-																		dateTime2 = (DateTime)((object[])_FolderDoc.GetItemValue("DeliveredDate"))[0];
+																		startDate = (DateTime)((object[])_FolderDoc.GetItemValue("DeliveredDate"))[0];
 																	}
 																	else
 																	{
-																		dateTime2 = DateTime.MinValue;
+																		startDate = DateTime.MinValue;
 																	}
 																}
-																if (dateTime3 == DateTime.MinValue)
+																if (endDate == DateTime.MinValue)
 																{
-																	dateTime3 = dateTime2;
+																	endDate = startDate;
 																}
 																m_objLogFile.Debug("");
 																m_objLogFile.Debug("[getOtherFolderTable]-> CalenderEntryFound");
@@ -297,67 +295,67 @@ namespace PrinoVex.ExchangeArchive
 																// entries are only counted and reported through
 																// catchException with the "FORMTYPE" tag. No item is
 																// created for them in the mailbox.
-																catchException(null, m_strNSFName, null, text7.ToUpper(), text, m_officeUserID, "FORMTYPE");
+																catchException(null, m_strNSFName, null, formName.ToUpper(), folderPath, m_officeUserID, "FORMTYPE");
 															}
-															else if (text7 == "Task")
+															else if (formName == "Task")
 															{
 																m_objLogFile.Debug("");
 																m_objLogFile.Debug("[getOtherFolderTable]-> TODOEntryFound");
-																string text8 = ((object[])_FolderDoc.GetItemValue("Subject"))[0] as string;
-																string text9 = ((object[])_FolderDoc.GetItemValue("From"))[0] as string;
+																string subject = ((object[])_FolderDoc.GetItemValue("Subject"))[0] as string;
+																string fromName = ((object[])_FolderDoc.GetItemValue("From"))[0] as string;
 																if (!((object[])_FolderDoc.GetItemValue("STARTDATETIME"))[0].Equals(DBNull.Value))
 																{
 																	if (!string.IsNullOrEmpty(((object[])_FolderDoc.GetItemValue("STARTDATETIME"))[0].ToString()))
 																	{
-																		DateTime dateTime2 = (DateTime)((object[])_FolderDoc.GetItemValue("STARTDATETIME"))[0];
+																		DateTime startDate = (DateTime)((object[])_FolderDoc.GetItemValue("STARTDATETIME"))[0];
 																	}
 																}
 																m_iOtherTask++;
-																catchException(null, m_strNSFName, null, text7.ToUpper(), text, m_officeUserID, "FORMTYPE");
+																catchException(null, m_strNSFName, null, formName.ToUpper(), folderPath, m_officeUserID, "FORMTYPE");
 															}
-															else if (text7 == "Person")
+															else if (formName == "Person")
 															{
-																string text8 = ((object[])_FolderDoc.GetItemValue("FullName"))[0] as string;
-																string text9 = ((object[])_FolderDoc.GetItemValue("InternetAddress"))[0] as string;
-																text3 = ConfigurationManager.AppSettings.Get("Contact");
-																if (text3 == "" || text3 == null)
+																string fullName = ((object[])_FolderDoc.GetItemValue("FullName"))[0] as string;
+																string internetAddress = ((object[])_FolderDoc.GetItemValue("InternetAddress"))[0] as string;
+																contactFolder = ConfigurationManager.AppSettings.Get("Contact");
+																if (contactFolder == "" || contactFolder == null)
 																{
-																	text3 = "Contacts";
+																	contactFolder = "Contacts";
 																}
-																string target_folderName = text3 + "\\" + (notesView as Domino.IView).Name;
+																string target_folderName = contactFolder + "\\" + (notesView as Domino.IView).Name;
 																m_iOtherContact++;
-																catchException(null, m_strNSFName, null, text7.ToUpper(), text, m_officeUserID, "FORMTYPE");
+																catchException(null, m_strNSFName, null, formName.ToUpper(), folderPath, m_officeUserID, "FORMTYPE");
 															}
-															else if (text7 == "Journal")
+															else if (formName == "Journal")
 															{
 																m_objLogFile.Debug("");
 																m_objLogFile.Debug("[getOtherFolderTable]-> JournalEntryFound");
 																m_iOtherJournal++;
-																string text8 = ((object[])_FolderDoc.GetItemValue("Subject"))[0] as string;
+																string subject = ((object[])_FolderDoc.GetItemValue("Subject"))[0] as string;
 																if (!((object[])_FolderDoc.GetItemValue("DiaryDate"))[0].Equals(DBNull.Value))
 																{
 																	if (!string.IsNullOrEmpty(((object[])_FolderDoc.GetItemValue("DiaryDate"))[0].ToString()))
 																	{
-																		DateTime dateTime3 = (DateTime)((object[])_FolderDoc.GetItemValue("DiaryDate"))[0];
+																		DateTime diaryDate = (DateTime)((object[])_FolderDoc.GetItemValue("DiaryDate"))[0];
 																	}
 																}
-																catchException(null, m_strNSFName, null, text7.ToUpper(), text, m_officeUserID, "FORMTYPE");
+																catchException(null, m_strNSFName, null, formName.ToUpper(), folderPath, m_officeUserID, "FORMTYPE");
 															}
 															else
 															{
-																string text10 = "";
+																string subject = "";
 																try
 																{
-																	text10 = (((object[])_FolderDoc.GetItemValue("Subject"))[0] as string);
-																	string text11 = ((object[])_FolderDoc.GetItemValue("From"))[0] as string;
+																	subject = (((object[])_FolderDoc.GetItemValue("Subject"))[0] as string);
+																	string fromName = ((object[])_FolderDoc.GetItemValue("From"))[0] as string;
 																}
 																catch (Exception)
 																{
 																}
 																m_objLogFile.Debug("");
-																m_objLogFile.Debug("[getOtherFolderTable]-> SForm[Unknown] : " + text7);
-																m_objLogFile.Debug("-> Subject : " + text10);
-																catchException(null, m_strNSFName, null, text7.ToUpper(), text, m_officeUserID, "FORMTYPE");
+																m_objLogFile.Debug("[getOtherFolderTable]-> SForm[Unknown] : " + formName);
+																m_objLogFile.Debug("-> Subject : " + subject);
+																catchException(null, m_strNSFName, null, formName.ToUpper(), folderPath, m_officeUserID, "FORMTYPE");
 															}
 															if (_FolderDoc != null)
 															{
@@ -370,7 +368,7 @@ namespace PrinoVex.ExchangeArchive
 															// A failure on one document is logged with its
 															// NoteID, the document is released, and the loop
 															// moves on to the next ID.
-															string[] logParts = new string[6] { "NSF Name : ", m_strNSFName, " Folder Path : ", m_strNsfFolderPath, " DocID : ", arrayList2[k].ToString() };
+															string[] logParts = new string[6] { "NSF Name : ", m_strNSFName, " Folder Path : ", m_strNsfFolderPath, " DocID : ", noteIds[k].ToString() };
 															m_objLogFile.Error(string.Concat(logParts));
 															if (_FolderDoc != null && Marshal.IsComObject(_FolderDoc)) Marshal.ReleaseComObject(_FolderDoc);
 															_FolderDoc = null;
@@ -379,14 +377,14 @@ namespace PrinoVex.ExchangeArchive
 													stopwatch.Stop();
 													stopwatch2.Stop();
 												}
-												catch (Exception ex3)
+												catch (Exception ex)
 												{
 													m_objLogFile.Error("----------------" + m_strNSFName + "-----------------------");
-													m_objLogFile.Error("NsfToExchange Conversion -> getOtherFolder[ForLoop-GetDocId]" + ex3.Message);
-													m_objLogFile.Error("Stack Strace ::" + ex3.StackTrace);
+													m_objLogFile.Error("NsfToExchange Conversion -> getOtherFolder[ForLoop-GetDocId]" + ex.Message);
+													m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
 												}
 											}
-											arrayList2 = null;
+											noteIds = null;
 										}
 									}
 								}
@@ -396,12 +394,12 @@ namespace PrinoVex.ExchangeArchive
 								if (Marshal.IsComObject(_FolderDoc)) Marshal.ReleaseComObject(_FolderDoc);
 							}
 							_FolderDoc = null;
-							// notesView and obj refer to the same runtime wrapper, so its
+							// notesView and viewObject refer to the same runtime wrapper, so its
 							// reference count is decremented twice here.
 							if (notesView != null)
 							{
 								if (Marshal.IsComObject(notesView)) Marshal.ReleaseComObject(notesView);
-								if (Marshal.IsComObject(obj)) Marshal.ReleaseComObject(obj);
+								if (Marshal.IsComObject(viewObject)) Marshal.ReleaseComObject(viewObject);
 							}
 							notesView = null;
 							// A collection runs once per folder so that the released COM wrappers
@@ -409,19 +407,19 @@ namespace PrinoVex.ExchangeArchive
 							GC.Collect();
 						}
 					}
-					catch (Exception ex4)
+					catch (Exception ex)
 					{
 						m_objLogFile.Error("----------------" + m_strNSFName + "-----------------------");
-						m_objLogFile.Error("[For Loop]" + ex4.Message);
-						m_objLogFile.Error("Stack Strace :: " + ex4.StackTrace);
+						m_objLogFile.Error("[For Loop]" + ex.Message);
+						m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
 					}
 				}
 			}
-			catch (Exception ex5)
+			catch (Exception ex)
 			{
 				m_objLogFile.Error("----------------" + m_strNSFName + "-----------------------");
-				m_objLogFile.Error("NsfToPstConversion -> getOtherFolderTable() : " + ex5.Message);
-				m_objLogFile.Error("Stack Strace :: " + ex5.StackTrace);
+				m_objLogFile.Error("NsfToPstConversion -> getOtherFolderTable() : " + ex.Message);
+				m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
 			}
 		}
 
