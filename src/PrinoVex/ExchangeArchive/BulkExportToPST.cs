@@ -175,11 +175,11 @@ namespace PrinoVex.ExchangeArchive
             // NsfToPstConversion.getNewPstName does.
             if (File.Exists(Path.Combine(p_strDestPstPath, strPstName + ".pst")))
             {
-                for (int num = 1; num < 100; num++)
+                for (int copyNumber = 1; copyNumber < 100; copyNumber++)
                 {
-                    if (!File.Exists(Path.Combine(p_strDestPstPath, strPstName + "(" + num + ").pst")))
+                    if (!File.Exists(Path.Combine(p_strDestPstPath, strPstName + "(" + copyNumber + ").pst")))
                     {
-                        strPstName = strPstName + "(" + num + ")";
+                        strPstName = strPstName + "(" + copyNumber + ")";
                         break;
                     }
                 }

@@ -484,10 +484,10 @@ namespace PrinoVex.ExchangeArchive
 			string result = null;
 			try
 			{
-				for (int num = 1; num < 100; num++)
+				for (int copyNumber = 1; copyNumber < 100; copyNumber++)
 				{
 					result = null;
-					result = p_strPstName + "(" + num + ")";
+					result = p_strPstName + "(" + copyNumber + ")";
 					if (!File.Exists(Path.Combine(p_strDestPath, result + ".pst")))
 					{
 						break;
@@ -509,39 +509,29 @@ namespace PrinoVex.ExchangeArchive
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string ANSIDateFormat(int p_iYear, int p_iMonth, int p_iDay, int p_iHr, int p_iMin, int p_iSec, bool OnlyDate)
 		{
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
-			int num4 = 0;
-			int num5 = 0;
-			string text = "";
-			string text2 = "";
-			string text3 = "";
-			string text4 = "";
-			string text5 = "";
-			string text6 = "";
+			string second = "";
+			string day = "";
+			string month = "";
+			string year = "";
+			string hour = "";
+			string minute = "";
 			string result = "";
 			try
 			{
-				num2 = p_iMonth;
-				num = p_iDay;
-				num3 = p_iHr;
-				num4 = p_iMin;
-				num5 = p_iSec;
-				text4 = p_iYear.ToString();
-				text3 = ((num2 >= 10) ? num2.ToString() : ("0" + num2));
-				text2 = ((num >= 10) ? num.ToString() : ("0" + num));
-				text5 = ((num3 >= 10) ? num3.ToString() : ("0" + num3));
-				text6 = ((num4 >= 10) ? num4.ToString() : ("0" + num4));
-				text = ((num5 >= 10) ? num5.ToString() : ("0" + num5));
+				year = p_iYear.ToString();
+				month = ((p_iMonth >= 10) ? p_iMonth.ToString() : ("0" + p_iMonth));
+				day = ((p_iDay >= 10) ? p_iDay.ToString() : ("0" + p_iDay));
+				hour = ((p_iHr >= 10) ? p_iHr.ToString() : ("0" + p_iHr));
+				minute = ((p_iMin >= 10) ? p_iMin.ToString() : ("0" + p_iMin));
+				second = ((p_iSec >= 10) ? p_iSec.ToString() : ("0" + p_iSec));
 				StringBuilder stringBuilder = new StringBuilder(100);
 				if (OnlyDate)
 				{
-					stringBuilder.AppendFormat("{0}-{1}-{2}", text4, text3, text2);
+					stringBuilder.AppendFormat("{0}-{1}-{2}", year, month, day);
 				}
 				else
 				{
-					stringBuilder.AppendFormat("{0}-{1}-{2} {3}:{4}:{5}", text4, text3, text2, text5, text6, text);
+					stringBuilder.AppendFormat("{0}-{1}-{2} {3}:{4}:{5}", year, month, day, hour, minute, second);
 				}
 				result = stringBuilder.ToString();
 			}
@@ -559,9 +549,7 @@ namespace PrinoVex.ExchangeArchive
 			DayDuration = 0;
 			try
 			{
-				DateTime dateTime = StartDate;
-				DateTime dateTime2 = EndDate;
-				TimeSpan timeSpan = dateTime2.Subtract(dateTime);
+				TimeSpan timeSpan = EndDate.Subtract(StartDate);
 				// Convert.ToInt32 rounds the fractional day count to the nearest integer, with
 				// halves going to the even value. For example, 36 hours becomes 2 and 12 hours
 				// becomes 0. Zero or negative results are raised to 1.
@@ -584,9 +572,7 @@ namespace PrinoVex.ExchangeArchive
 			DayDuration = 0;
 			try
 			{
-				DateTime dateTime = StartDate;
-				DateTime dateTime2 = EndDate;
-				TimeSpan timeSpan = dateTime2.Subtract(dateTime);
+				TimeSpan timeSpan = EndDate.Subtract(StartDate);
 				// Same rounding as calculateDayDuration, except a negative span becomes 0 rather
 				// than 1.
 				DayDuration = Convert.ToInt32(timeSpan.TotalDays);
@@ -608,9 +594,7 @@ namespace PrinoVex.ExchangeArchive
 			WeekDuration = 0;
 			try
 			{
-				DateTime dateTime = StartDate;
-				DateTime dateTime2 = EndDate;
-				TimeSpan timeSpan = dateTime2.Subtract(dateTime);
+				TimeSpan timeSpan = EndDate.Subtract(StartDate);
 				int value = Convert.ToInt32(timeSpan.TotalDays);
 				// Integer division truncates and Math.Abs ignores the direction. 20 days gives 2
 				// and -20 gives 2, while anything under 7 days is raised to 1.
@@ -633,9 +617,7 @@ namespace PrinoVex.ExchangeArchive
 			MonthDuration = 0;
 			try
 			{
-				DateTime dateTime = StartDate;
-				DateTime dateTime2 = EndDate;
-				TimeSpan timeSpan = dateTime2.Subtract(dateTime);
+				TimeSpan timeSpan = EndDate.Subtract(StartDate);
 				int value = Convert.ToInt32(timeSpan.TotalDays);
 				// Months are counted as 30 days. 75 days gives 2, and under 30 days gives 1.
 				MonthDuration = Math.Abs(value / 30);
@@ -657,9 +639,7 @@ namespace PrinoVex.ExchangeArchive
 			YearDuration = 0;
 			try
 			{
-				DateTime dateTime = StartDate;
-				DateTime dateTime2 = EndDate;
-				TimeSpan timeSpan = dateTime2.Subtract(dateTime);
+				TimeSpan timeSpan = EndDate.Subtract(StartDate);
 				int value = Convert.ToInt32(timeSpan.TotalDays);
 				// Years are counted as 360 days, so 365 days gives 1 and 719 gives 1.
 				YearDuration = Math.Abs(value / 360);
@@ -681,9 +661,7 @@ namespace PrinoVex.ExchangeArchive
 			Duration = 0;
 			try
 			{
-				DateTime dateTime = StartDate;
-				DateTime dateTime2 = EndDate;
-				TimeSpan timeSpan = dateTime2.Subtract(dateTime);
+				TimeSpan timeSpan = EndDate.Subtract(StartDate);
 				// A negative span is read as wrapping past midnight. A start of 23:00 and an end
 				// of 01:00 on the same date give -1320 minutes, which becomes 1440 - 1320 = 120.
 				Duration = Convert.ToInt32(timeSpan.TotalMinutes);
@@ -710,79 +688,76 @@ namespace PrinoVex.ExchangeArchive
 		{
 			DayDuration = 0;
 			arrWeekDays = null;
-			ArrayList arrayList = new ArrayList();
-			string text = "";
+			ArrayList dayNumbers = new ArrayList();
+			string dayNumber = "";
 			try
 			{
-				string[] array = str_dispRepeatDateList.Split(',');
-				foreach (string source in array)
+				foreach (string source in str_dispRepeatDateList.Split(','))
 				{
-					DateTime dateTime = DateTime.Parse(source.ToString());
-					switch (dateTime.DayOfWeek)
+					DateTime date = DateTime.Parse(source.ToString());
+					switch (date.DayOfWeek)
 					{
 					case DayOfWeek.Sunday:
-						text = 0.ToString();
-						if (!arrayList.Contains(text))
+						dayNumber = 0.ToString();
+						if (!dayNumbers.Contains(dayNumber))
 						{
-							arrayList.Add(text);
+							dayNumbers.Add(dayNumber);
 						}
 						break;
 					case DayOfWeek.Monday:
-						text = 1.ToString();
-						if (!arrayList.Contains(text))
+						dayNumber = 1.ToString();
+						if (!dayNumbers.Contains(dayNumber))
 						{
-							arrayList.Add(text);
+							dayNumbers.Add(dayNumber);
 						}
 						break;
 					case DayOfWeek.Tuesday:
-						text = 2.ToString();
-						if (!arrayList.Contains(text))
+						dayNumber = 2.ToString();
+						if (!dayNumbers.Contains(dayNumber))
 						{
-							arrayList.Add(text);
+							dayNumbers.Add(dayNumber);
 						}
 						break;
 					case DayOfWeek.Wednesday:
-						text = 3.ToString();
-						if (!arrayList.Contains(text))
+						dayNumber = 3.ToString();
+						if (!dayNumbers.Contains(dayNumber))
 						{
-							arrayList.Add(text);
+							dayNumbers.Add(dayNumber);
 						}
 						break;
 					case DayOfWeek.Thursday:
-						text = 4.ToString();
-						if (!arrayList.Contains(text))
+						dayNumber = 4.ToString();
+						if (!dayNumbers.Contains(dayNumber))
 						{
-							arrayList.Add(text);
+							dayNumbers.Add(dayNumber);
 						}
 						break;
 					case DayOfWeek.Friday:
-						text = 5.ToString();
-						if (!arrayList.Contains(text))
+						dayNumber = 5.ToString();
+						if (!dayNumbers.Contains(dayNumber))
 						{
-							arrayList.Add(text);
+							dayNumbers.Add(dayNumber);
 						}
 						break;
 					case DayOfWeek.Saturday:
-						text = 6.ToString();
-						if (!arrayList.Contains(text))
+						dayNumber = 6.ToString();
+						if (!dayNumbers.Contains(dayNumber))
 						{
-							arrayList.Add(text);
+							dayNumbers.Add(dayNumber);
 						}
 						break;
 					}
 				}
-				string text2 = "";
-				for (int j = 0; j < arrayList.Count; j++)
+				string joinedDays = "";
+				for (int j = 0; j < dayNumbers.Count; j++)
 				{
-					string text3 = arrayList[j].ToString();
-					text2 = text2 + text3 + ";";
+					string entry = dayNumbers[j].ToString();
+					joinedDays = joinedDays + entry + ";";
 				}
 				// The trailing ';' is trimmed so that Split does not produce an empty last
 				// element.
-				string text4 = text2.TrimEnd(';');
-				text2 = text4;
-				string[] array2 = text4.Split(';');
-				arrWeekDays = array2;
+				joinedDays = joinedDays.TrimEnd(';');
+				arrWeekDays = joinedDays.Split(';');
 			}
 			catch (Exception ex)
 			{
@@ -815,11 +790,10 @@ namespace PrinoVex.ExchangeArchive
 			string result = null;
 			try
 			{
-				string text2 = p_strFolderPath;
-				string[] array2 = text2.Split('\\');
+				string[] pathParts = p_strFolderPath.Split('\\');
 				// Returns the second-to-last path segment, for example "A" for "A\B". A path with
 				// no backslash throws, which is logged, and null is returned.
-				result = array2[array2.Length - 2];
+				result = pathParts[pathParts.Length - 2];
 			}
 			catch (Exception ex)
 			{
