@@ -54,7 +54,7 @@ namespace PrinoVex.ExchangeArchive
             string strErrMsg = null;
             string strLDAPPath = null;
             String l_SelectedDomain = null;
-            Boolean flag = false;
+            Boolean bMailStoreFound = false;
 
             DirectoryEntry entry = null;
             DirectorySearcher sr;
@@ -143,19 +143,19 @@ namespace PrinoVex.ExchangeArchive
                         strUserHomeMDB = Convert.ToString(loopDrtObj.Properties["homeMDB"].Value);
                         // Only the first RDN of homeMDB is compared, without case, as in the other
                         // two methods: "Store" does not match "CN=Store2,...".
-                        if (strUserHomeMDB.Split(',')[0].Equals("CN=" + p_strMailStoreName, StringComparison.OrdinalIgnoreCase) && flag == false)
+                        if (strUserHomeMDB.Split(',')[0].Equals("CN=" + p_strMailStoreName, StringComparison.OrdinalIgnoreCase) && bMailStoreFound == false)
                         {
-                            flag = true;
+                            bMailStoreFound = true;
                             m_strHomeMDBPath = strUserHomeMDB;
                             m_strHomeMTAPath = loopDrtObj.Properties["homeMTA"].Value.ToString();
                             m_strExchHomeServerName = loopDrtObj.Properties["msExchHomeServerName"].Value.ToString();
                         }
                     }
-                    if (flag == true)
+                    if (bMailStoreFound == true)
                         break;
                 }
 
-                if (flag == false)
+                if (bMailStoreFound == false)
                 {
                     strErrMsg = "MAILSTORE_NAME_NOT_FOUND";
                     return strErrMsg;
@@ -193,7 +193,7 @@ namespace PrinoVex.ExchangeArchive
                                         String p_strSysMailboxPath, String p_strExchServerName)
         {
             string strErrMsg = null;
-            Boolean flag = false;
+            Boolean bMailStoreFound = false;
             DirectoryEntry entryInLoop = null;
             String HomeMDB=null, HomeMTA=null;
 
@@ -240,15 +240,15 @@ namespace PrinoVex.ExchangeArchive
                             // Only the first RDN of homeMDB is compared, without case, e.g.
                             // "CN=Mailbox Store,CN=First Storage Group,..." matches the store name
                             // "mailbox store".
-                            if (TobeCheck[0].Equals("CN=" + p_strMailStoreName, StringComparison.OrdinalIgnoreCase) && flag == false)
+                            if (TobeCheck[0].Equals("CN=" + p_strMailStoreName, StringComparison.OrdinalIgnoreCase) && bMailStoreFound == false)
                             {
                                 m_strHomeMDBPath = strUserHomeMDB;
                                 m_strHomeMTAPath = entry.Properties["homeMTA"].Value.ToString();
                                 m_strExchHomeServerName = entry.Properties["msExchHomeServerName"].Value.ToString();
-                                flag = true;
+                                bMailStoreFound = true;
                             }
                         }
-                        if (flag == true)
+                        if (bMailStoreFound == true)
                             break;
                     }
                     catch (Exception ex)
@@ -269,7 +269,7 @@ namespace PrinoVex.ExchangeArchive
                     }
                 }
 
-                if (flag == false)
+                if (bMailStoreFound == false)
                 {
                     strErrMsg = "MAILSTORE_NAME_NOT_FOUND";
                     return strErrMsg;
@@ -317,7 +317,7 @@ namespace PrinoVex.ExchangeArchive
                                         String p_strSysMailboxPath)
         {
             string strErrMsg = null;
-            Boolean flag = false;
+            Boolean bMailStoreFound = false;
             DirectoryEntry entry = null;
             DirectorySearcher sr;
             SearchResultCollection result;
@@ -352,9 +352,9 @@ namespace PrinoVex.ExchangeArchive
 
                                 string[] TobeCheck = strhomeMDB.Split(',');
 
-                                if (TobeCheck[0].Equals("CN=" + p_strMailStoreName, StringComparison.OrdinalIgnoreCase) && flag == false)
+                                if (TobeCheck[0].Equals("CN=" + p_strMailStoreName, StringComparison.OrdinalIgnoreCase) && bMailStoreFound == false)
                                 {
-                                    flag = true;
+                                    bMailStoreFound = true;
                                     m_strHomeMDBPath = strhomeMDB;
                                     m_strHomeMTAPath = loopDrtObj.Properties["homeMTA"].Value.ToString();
                                     m_strExchHomeServerName = loopDrtObj.Properties["msExchHomeServerName"].Value.ToString();
@@ -375,12 +375,12 @@ namespace PrinoVex.ExchangeArchive
                             m_objLogFile.Error("Stack Strace ::" + ex.StackTrace);
                             continue;
                         }
-                        if (flag == true)
+                        if (bMailStoreFound == true)
                             break;
                     }
 
 
-                    if (flag == false)
+                    if (bMailStoreFound == false)
                     {
                         strErrMsg = "MAILSTORE_NAME_NOT_FOUND";
                         return strErrMsg;
