@@ -388,18 +388,18 @@ namespace PrinoVex.ExchangeArchive
                 {
                     if (row.Cells[0].Value.ToString() == p_strMailboxName)
                     {
-                        long t1;
-                        t1 = 0;
+                        long elapsedMinutes;
+                        elapsedMinutes = 0;
 
                         // Only hours and minutes are counted: days and seconds are dropped, so 1 h
                         // 25 min 50 s reports as 85 and anything under a minute reports as 0.
-                        t1 = (p_stopWatch.Elapsed.Hours * 60) + p_stopWatch.Elapsed.Minutes;
+                        elapsedMinutes = (p_stopWatch.Elapsed.Hours * 60) + p_stopWatch.Elapsed.Minutes;
 
                         // The sixth column is always written as "0".
-                        m_statusReport.grdvwComplete.Rows.Add(p_strMailboxName, m_iMailCnt.ToString(), m_iContactCnt.ToString(), m_iCalenderCnt.ToString(), m_iTasksCnt.ToString(), "0", nsfSize.ToString() + " Mb", t1.ToString() + " Min(s)");
+                        m_statusReport.grdvwComplete.Rows.Add(p_strMailboxName, m_iMailCnt.ToString(), m_iContactCnt.ToString(), m_iCalenderCnt.ToString(), m_iTasksCnt.ToString(), "0", nsfSize.ToString() + " Mb", elapsedMinutes.ToString() + " Min(s)");
                         Application.DoEvents();
 
-                        m_statusReport.m_objReportDataTable.Rows.Add(p_strMailboxName, m_iMailCnt.ToString(), m_iContactCnt.ToString(), m_iCalenderCnt.ToString(), m_iTasksCnt.ToString(), "0", nsfSize.ToString() + " Mb", t1.ToString() + " Min(s)", "Done");
+                        m_statusReport.m_objReportDataTable.Rows.Add(p_strMailboxName, m_iMailCnt.ToString(), m_iContactCnt.ToString(), m_iCalenderCnt.ToString(), m_iTasksCnt.ToString(), "0", nsfSize.ToString() + " Mb", elapsedMinutes.ToString() + " Min(s)", "Done");
 
                         m_statusReport.grdvwCurrent.Rows.Remove(row);
                         break;

@@ -247,10 +247,10 @@ namespace PrinoVex.ExchangeArchive
          */
         private void executeOtherFolders(object obj)
         {
-            Stopwatch sw3 = new Stopwatch();
+            Stopwatch otherFoldersWatch = new Stopwatch();
             try
             {
-                sw3.Start();
+                otherFoldersWatch.Start();
                 if (m_ExportFilter.MailSelected)
                 {
                     // A fresh list is built per run so names excluded in an earlier run do not
@@ -269,12 +269,12 @@ namespace PrinoVex.ExchangeArchive
                     }
 
                     // For Other Folders
-                    sw3.Start();
+                    otherFoldersWatch.Start();
                     getOtherFolderTable(m_strAttachmentPath, m_arrExcludedFolders);
-                    sw3.Stop();
-                    m_objLogFile.Error("getOtherFolders ::" + sw3.ElapsedMilliseconds.ToString());
+                    otherFoldersWatch.Stop();
+                    m_objLogFile.Error("getOtherFolders ::" + otherFoldersWatch.ElapsedMilliseconds.ToString());
 
-                    sw3.Reset();
+                    otherFoldersWatch.Reset();
                 }
             }
             catch (Exception ex)
@@ -453,7 +453,7 @@ namespace PrinoVex.ExchangeArchive
                 string Comment = ((object[])p_groupDoc.GetItemValue("Comment"))[0] as string;
                 string DisplayName = ((object[])p_groupDoc.GetItemValue("DisplayName"))[0] as string;
                 string DocumentAccess = ((object[])p_groupDoc.GetItemValue("DocumentAccess"))[0] as string;
-                string _dspAdmin8 = ((object[])p_groupDoc.GetItemValue("dspAdmin"))[0] as string;
+                string dspAdmin = ((object[])p_groupDoc.GetItemValue("dspAdmin"))[0] as string;
                 string dspCategory = ((object[])p_groupDoc.GetItemValue("dspCategory"))[0] as string;
                 string dspDesc = ((object[])p_groupDoc.GetItemValue("dspDesc"))[0] as string;
                 string dspMembers = ((object[])p_groupDoc.GetItemValue("dspMembers"))[0] as string;
@@ -469,7 +469,7 @@ namespace PrinoVex.ExchangeArchive
                 // "CN=Team/O=Org" becomes "Team/Org".
                 listName = listName.Replace("CN=", "");
                 listName = listName.Replace("O=", "");
-                string ListName8 = ((object[])p_groupDoc.GetItemValue("ListAdmin"))[0] as string;
+                string ListAdmin = ((object[])p_groupDoc.GetItemValue("ListAdmin"))[0] as string;
                 string Members = null;
                 string Members1 = null;
                 string Members2 = null;
@@ -532,7 +532,7 @@ namespace PrinoVex.ExchangeArchive
                 dataRowCollection.Clear();
 
                 //Fill dataTable with LotusData
-                dataRowCollection.Add(0, "Contacts", "Contacts", AvailableForDirSync, Categories2, Comment, DisplayName, DocumentAccess, _dspAdmin8, dspCategory, dspDesc, dspMembers, dspOwners, dspSync, Form, GroupTitle, GroupType, ISNEWDOC, ListDescription, listName, ListName8, Members, mnote, SavedUpdate, Type, "False");
+                dataRowCollection.Add(0, "Contacts", "Contacts", AvailableForDirSync, Categories2, Comment, DisplayName, DocumentAccess, dspAdmin, dspCategory, dspDesc, dspMembers, dspOwners, dspSync, Form, GroupTitle, GroupType, ISNEWDOC, ListDescription, listName, ListAdmin, Members, mnote, SavedUpdate, Type, "False");
 
                 // Each row is removed at the end of this method, or before the next row is added
                 // when a failure skipped that, so the table holds at most this one row and index
