@@ -29,7 +29,7 @@ namespace PrinoVex.ExchangeArchive
 				{
 					m_objLogFile.Debug("[getOtherFolderTable]Server Database is null.");
 				}
-				object[] views = (m_serverDatabase as Domino.IDatabase).Views as object[];
+				object[] views = m_serverDatabase.Views as object[];
 				if (views == null)
 				{
 					m_objLogFile.Debug("docColl is null.");
@@ -46,8 +46,8 @@ namespace PrinoVex.ExchangeArchive
 					try
 					{
 						notesView = (viewObject as Domino.NotesView);
-						m_objLogFile.Debug("View Name -> " + (notesView as Domino.IView).Name.ToString());
-						if (notesView != null && (notesView as Domino.IView).IsFolder)
+						m_objLogFile.Debug("View Name -> " + notesView.Name.ToString());
+						if (notesView != null && notesView.IsFolder)
 						{
 							bool isSelectedFolder = false;
 							bool isListedOtherFolder = false;
@@ -60,21 +60,21 @@ namespace PrinoVex.ExchangeArchive
 									// The OtherFolder entries are compared case-insensitively but
 									// are not trimmed, so a space after a comma in the setting
 									// stops that name from matching.
-									if (otherFolderName.ToLower() == (notesView as Domino.IView).Name.ToLower())
+									if (otherFolderName.ToLower() == notesView.Name.ToLower())
 									{
 										isListedOtherFolder = true;
 										break;
 									}
 								}
 							}
-							if (!(notesView as Domino.IView).Name.StartsWith("($") && !isListedOtherFolder)
+							if (!notesView.Name.StartsWith("($") && !isListedOtherFolder)
 							{
 								if (m_ExportFilter.folderNames != null && m_ExportFilter.folderNames.Count > 0)
 								{
 									// Only the first path segment is matched against
 									// m_ExportFilter.folderNames. Selecting a top-level folder
 									// therefore also brings in every subfolder under it.
-									string[] pathSegments = (notesView as Domino.IView).Name.Split('\\');
+									string[] pathSegments = notesView.Name.Split('\\');
 									if (pathSegments != null && pathSegments[0] != null && findStringInArrayList(pathSegments[0].ToString()))
 									{
 										isSelectedFolder = true;
@@ -91,7 +91,7 @@ namespace PrinoVex.ExchangeArchive
 							}
 							if (isSelectedFolder)
 							{
-								folderPath = (notesView as Domino.IView).Name;
+								folderPath = notesView.Name;
 								m_strNsfFolderPath = folderPath;
 								m_iPstMailCnt = 0;
 								string backslash = "\\";
@@ -134,7 +134,7 @@ namespace PrinoVex.ExchangeArchive
 									bool isChildOfExcludedFolder = checkChildOfExcludeFolder(folderPath, p_arrExcludedFolders);
 									if (!isChildOfExcludedFolder)
 									{
-										_FolderDoc = (notesView as Domino.IView).GetFirstDocument();
+										_FolderDoc = notesView.GetFirstDocument();
 										// Looks up the matching mail folder ("IPF.Note") under
 										// m_targetFolder. If it returns null, targetFolderFound stays false and
 										// no document of this view is processed.
@@ -150,12 +150,12 @@ namespace PrinoVex.ExchangeArchive
 											int entryCount = 0;
 											int entryIndex = 0;
 											ArrayList noteIds = null;
-											if ((notesView as Domino.IView).AllEntries.Count > 0)
+											if (notesView.AllEntries.Count > 0)
 											{
 												// The view's entry count caps the first pass, so the
 												// walk cannot run past the entries that existed when
 												// it started.
-												entryCount = (notesView as Domino.IView).AllEntries.Count;
+												entryCount = notesView.AllEntries.Count;
 												noteIds = new ArrayList();
 												try
 												{
@@ -194,7 +194,7 @@ namespace PrinoVex.ExchangeArchive
 														// has used it, and only then released. Releasing it
 														// first would break the walk.
 														NotesDocument folderDoc = _FolderDoc;
-														_FolderDoc = (notesView as Domino.IView).GetNextDocument(_FolderDoc);
+														_FolderDoc = notesView.GetNextDocument(_FolderDoc);
 														entryIndex++;
 														if (Marshal.IsComObject(folderDoc)) Marshal.ReleaseComObject(folderDoc);
 														if (_FolderDoc == null)
@@ -225,7 +225,7 @@ namespace PrinoVex.ExchangeArchive
 														{
 															// A NoteID that no longer resolves to a document
 															// adds to m_iOtherContact and is otherwise skipped.
-															_FolderDoc = (m_serverDatabase as Domino.IDatabase).GetDocumentByID(noteIds[k].ToString());
+															_FolderDoc = m_serverDatabase.GetDocumentByID(noteIds[k].ToString());
 															if (_FolderDoc == null)
 															{
 																m_iOtherContact++;
@@ -322,7 +322,7 @@ namespace PrinoVex.ExchangeArchive
 																{
 																	contactFolder = "Contacts";
 																}
-																string target_folderName = contactFolder + "\\" + (notesView as Domino.IView).Name;
+																string target_folderName = contactFolder + "\\" + notesView.Name;
 																m_iOtherContact++;
 																catchException(null, m_strNSFName, null, formName.ToUpper(), folderPath, m_officeUserID, "FORMTYPE");
 															}
