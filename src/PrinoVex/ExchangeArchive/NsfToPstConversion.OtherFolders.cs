@@ -368,8 +368,7 @@ namespace PrinoVex.ExchangeArchive
 															// A failure on one document is logged with its
 															// NoteID, the document is released, and the loop
 															// moves on to the next ID.
-															string[] logParts = new string[6] { "NSF Name : ", m_strNSFName, " Folder Path : ", m_strNsfFolderPath, " DocID : ", noteIds[k].ToString() };
-															m_objLogFile.Error(string.Concat(logParts));
+															m_objLogFile.Error("NSF Name : " + m_strNSFName + " Folder Path : " + m_strNsfFolderPath + " DocID : " + noteIds[k].ToString());
 															if (_FolderDoc != null && Marshal.IsComObject(_FolderDoc)) Marshal.ReleaseComObject(_FolderDoc);
 															_FolderDoc = null;
 														}
