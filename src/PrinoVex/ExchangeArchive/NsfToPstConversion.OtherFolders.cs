@@ -217,8 +217,8 @@ namespace PrinoVex.ExchangeArchive
 												try
 												{
 													int num8 = 0;
-													System.Diagnostics.Stopwatch stopwatch2 = new System.Diagnostics.Stopwatch();
-													stopwatch2.Start();
+													System.Diagnostics.Stopwatch secondPassWatch = new System.Diagnostics.Stopwatch();
+													secondPassWatch.Start();
 													for (int k = 0; k < noteIds.Count; k++)
 													{
 														try
@@ -374,7 +374,7 @@ namespace PrinoVex.ExchangeArchive
 														}
 													}
 													stopwatch.Stop();
-													stopwatch2.Stop();
+													secondPassWatch.Stop();
 												}
 												catch (Exception ex)
 												{
