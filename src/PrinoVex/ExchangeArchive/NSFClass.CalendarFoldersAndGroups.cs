@@ -517,7 +517,7 @@ namespace PrinoVex.ExchangeArchive
                         // GetItemValue returns an array. Taking element [0] assumes the item
                         // yields at least one value, and the "as string" cast gives null when that
                         // value is not a string.
-                        var us = ((object[])_GroupDoc.GetItemValue("AvailableForDirSync"))[0] as string;
+                        var AvailableForDirSync = ((object[])_GroupDoc.GetItemValue("AvailableForDirSync"))[0] as string;
                         string Categories = null;
 
                         // Multi-valued items come back as an object array. When the first value is
@@ -540,8 +540,8 @@ namespace PrinoVex.ExchangeArchive
 
                         var Comment = ((object[])_GroupDoc.GetItemValue("Comment"))[0] as string;
                         var DisplayName = ((object[])_GroupDoc.GetItemValue("DisplayName"))[0] as string;
-                        var Comment1 = ((object[])_GroupDoc.GetItemValue("DocumentAccess"))[0] as string;
-                        var DisplayName1 = ((object[])_GroupDoc.GetItemValue("dspAdmin"))[0] as string;
+                        var DocumentAccess = ((object[])_GroupDoc.GetItemValue("DocumentAccess"))[0] as string;
+                        var dspAdmin = ((object[])_GroupDoc.GetItemValue("dspAdmin"))[0] as string;
                         var dspCategory = ((object[])_GroupDoc.GetItemValue("dspCategory"))[0] as string;
                         var dspDesc = ((object[])_GroupDoc.GetItemValue("dspDesc"))[0] as string;
                         var dspMembers = ((object[])_GroupDoc.GetItemValue("dspMembers"))[0] as string;
@@ -578,7 +578,7 @@ namespace PrinoVex.ExchangeArchive
                         // Values are placed by position, not by name, so this list must follow the
                         // column order set up in CreateGroupTable. Adding or moving a column there
                         // shifts every value after it.
-                        GroupTable.Rows.Add(0,"Contacts","Contacts",us,Categories,Comment,DisplayName,Comment1,DisplayName1,dspCategory,dspDesc,dspMembers,
+                        GroupTable.Rows.Add(0,"Contacts","Contacts",AvailableForDirSync,Categories,Comment,DisplayName,DocumentAccess,dspAdmin,dspCategory,dspDesc,dspMembers,
                             dspOwners,dspSync,Form,GroupTitle,GroupType,ISNEWDOC,ListDescription,ListName,ListAdmin,Members,
                             MNOTE,SavedUpdate,Type,"False");
                         _GroupDoc = _GroupView.GetNextDocument(_GroupDoc);
