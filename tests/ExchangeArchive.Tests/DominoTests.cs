@@ -10,7 +10,7 @@ using Xunit;
 namespace PrinoVex.ExchangeArchive.Tests
 {
     /// <summary>
-    /// Domino server mailboxes (J7): the sign-in page the Domino options open, against the sample server Mail01
+    /// Domino server mailboxes: the sign-in page the Domino options open, against the sample server Mail01
     /// (stubs/Domino/data/servers), and what Next hands on.
     /// </summary>
     [Collection("Windows")]

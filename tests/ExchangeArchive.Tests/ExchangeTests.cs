@@ -12,7 +12,7 @@ using Xunit;
 namespace PrinoVex.ExchangeArchive.Tests
 {
     /// <summary>
-    /// NSF files to on-premises Exchange (J5): the details dialog, the mailbox creation (CreateMailbox) and the
+    /// NSF files to on-premises Exchange: the details dialog, the mailbox creation (CreateMailbox) and the
     /// import (BulkExportToExchangeMailBox) against the directory (slapd), PowerShell and Exchange stand-ins.
     /// </summary>
     [Collection("Windows")]

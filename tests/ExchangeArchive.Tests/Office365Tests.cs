@@ -12,7 +12,7 @@ using Xunit;
 namespace PrinoVex.ExchangeArchive.Tests
 {
     /// <summary>
-    /// NSF files to Office 365 (J6) through ExportToOffice365.export, the back end the filter page starts
+    /// NSF files to Office 365 through ExportToOffice365.export, the back end the filter page starts
     /// per grid row, against the directory (slapd) and Exchange stand-ins; read back from the stand-in's files.
     /// </summary>
     [Collection("Windows")]
@@ -153,8 +153,8 @@ namespace PrinoVex.ExchangeArchive.Tests
             ExchangeService own = engine.Authenticate("ana.santos@example.com", "Ana2010", version);
             ExchangeService withDomain = engine.Authenticate("ana.santos@example.com", "Ana2010", "example.com", version);
             ExchangeService impersonated = engine.Authenticate("admin@example.com", "Secret1", null, true, "ana.santos@example.com", version);
-            FolderId mail = engine.getFolder(own, "J18\\Mail", "IPF.Note").Id;
-            FolderId other = engine.getFolder(impersonated, "J18", "IPF.Note", WellKnownFolderName.ArchiveMsgFolderRoot).Id;
+            FolderId mail = engine.getFolder(own, "Imported\\Mail", "IPF.Note").Id;
+            FolderId other = engine.getFolder(impersonated, "Imported", "IPF.Note", WellKnownFolderName.ArchiveMsgFolderRoot).Id;
 
             string eml = Path.Combine(temp, "in.eml");
             File.WriteAllText(eml, "From: a@example.com\r\nTo: ana.santos@example.com\r\nSubject: From EML\r\nMIME-Version: 1.0\r\n"
@@ -180,11 +180,11 @@ namespace PrinoVex.ExchangeArchive.Tests
             Assert.True(engine.saveContactGroup(own, other, new ContactGroupProperties { DisplayName = "Team", membersList = new[] { "Ben Kowalski" } }));
             Assert.True(engine.saveTask(own, other, new TaskProperties { Subject = "Task", DueDate = new DateTime(2010, 4, 3) }));
 
-            string[] mails = Items(Path.Combine(Exchange, "ana.santos@example.com", "MsgFolderRoot", "J18", "Mail"), "*.eml");
+            string[] mails = Items(Path.Combine(Exchange, "ana.santos@example.com", "MsgFolderRoot", "Imported", "Mail"), "*.eml");
             Assert.Equal(3, mails.Length);
             Assert.Contains(mails, m => m.Contains("Subject: From EML"));
-            Assert.Single(Directory.GetFiles(Path.Combine(Exchange, "ana.santos@example.com", "MsgFolderRoot", "J18", "Mail"), "note.txt", SearchOption.AllDirectories));
-            string archive = Archive("ana.santos@example.com", "J18");
+            Assert.Single(Directory.GetFiles(Path.Combine(Exchange, "ana.santos@example.com", "MsgFolderRoot", "Imported", "Mail"), "note.txt", SearchOption.AllDirectories));
+            string archive = Archive("ana.santos@example.com", "Imported");
             Assert.Equal(2, Items(archive, "*.appointment").Length);
             Assert.Contains(Items(archive, "*.appointment"), a => a.Contains("Subject: RDO meeting") && a.Contains("Sensitivity: Normal"));
             Assert.Single(Items(archive, "*.contact"), c => c.Contains("ben.kowalski@example.com"));
@@ -201,7 +201,7 @@ namespace PrinoVex.ExchangeArchive.Tests
             Directory.CreateDirectory(temp);
             Office365Engine engine = new Office365Engine();
             ExchangeService own = engine.Authenticate("chris.nguyen@example.com", "Chris2010", Office365Engine.ExchangeServerVersion.EXCHANGE2010SP1);
-            FolderId calendar = engine.getFolder(own, "J18", "IPF.Appointment").Id;
+            FolderId calendar = engine.getFolder(own, "Imported", "IPF.Appointment").Id;
             RDOSession session = new RDOSession();
             session.LogonPstStore(Path.Combine(temp, "j18.pst"));
             Func<string, int, rdoRecurrenceType?, int, RDOAppointmentItem> add = (subject, importance, type, interval) =>
@@ -237,7 +237,7 @@ namespace PrinoVex.ExchangeArchive.Tests
                 Assert.True(engine.saveCalendar(own, calendar, temp, item));
             }
 
-            string[] saved = Items(Path.Combine(Exchange, "chris.nguyen@example.com", "MsgFolderRoot", "J18"), "*.appointment");
+            string[] saved = Items(Path.Combine(Exchange, "chris.nguyen@example.com", "MsgFolderRoot", "Imported"), "*.appointment");
             string[] everyTwoYears = saved.Where(a => a.Contains("Subject: Every two years")).ToArray();
             Assert.Equal(new[] { "Start: 2010-03-08T09:00:00.0000000", "Start: 2012-03-08T09:00:00.0000000" }, everyTwoYears.Select(a => a.Split('\n').Single(l => l.StartsWith("Start: "))).OrderBy(l => l));
             Assert.All(everyTwoYears, a => Assert.Contains("Importance: Normal", a));
@@ -253,11 +253,11 @@ namespace PrinoVex.ExchangeArchive.Tests
             Reset("chris.nguyen@example.com");
             Office365Engine engine = new Office365Engine();
             ExchangeService own = engine.Authenticate("chris.nguyen@example.com", "Chris2010", Office365Engine.ExchangeServerVersion.EXCHANGE2010SP1);
-            FolderId folder = engine.getFolder(own, "J18", "IPF.Contact").Id;
+            FolderId folder = engine.getFolder(own, "Imported", "IPF.Contact").Id;
             // A contact with a mail address and no instant-messaging address.
             Assert.True(engine.saveContact(own, WellKnownFolderName.Contacts, new ContactProperties { GivenName = "Ben", Surname = "Kowalski", EmailAddress1 = "ben.kowalski@example.com" }));
             Assert.True(engine.saveContactGroup(own, folder, new ContactGroupProperties { DisplayName = "Team", membersList = new[] { "Ben Kowalski" } }));
-            Assert.Single(Items(Path.Combine(Exchange, "chris.nguyen@example.com", "MsgFolderRoot", "J18"), "*.contactgroup"), g => g.Contains("Member: Ben Kowalski <ben.kowalski@example.com>"));
+            Assert.Single(Items(Path.Combine(Exchange, "chris.nguyen@example.com", "MsgFolderRoot", "Imported"), "*.contactgroup"), g => g.Contains("Member: Ben Kowalski <ben.kowalski@example.com>"));
         }
 
         [Fact]
@@ -266,7 +266,7 @@ namespace PrinoVex.ExchangeArchive.Tests
             Reset("chris.nguyen@example.com");
             Office365Engine engine = new Office365Engine();
             ExchangeService own = engine.Authenticate("chris.nguyen@example.com", "Chris2010", Office365Engine.ExchangeServerVersion.EXCHANGE2010SP1);
-            FolderId folder = engine.getFolder(own, "J18", "IPF.Note").Id;
+            FolderId folder = engine.getFolder(own, "Imported", "IPF.Note").Id;
             // The temporary folder is missing, so the mail cannot be written there: no empty message is saved.
             RDOSession session = new RDOSession();
             string pst = Path.Combine(Path.GetTempPath(), "j18-" + Guid.NewGuid().ToString("N") + ".pst");
@@ -275,7 +275,7 @@ namespace PrinoVex.ExchangeArchive.Tests
             rdoMail.Subject = "Not written";
             rdoMail.Save();
             Assert.False(engine.saveEmail(own, folder, Path.Combine(Path.GetTempPath(), "missing-" + Guid.NewGuid().ToString("N")), rdoMail));
-            Assert.Empty(Items(Path.Combine(Exchange, "chris.nguyen@example.com", "MsgFolderRoot", "J18"), "*.eml"));
+            Assert.Empty(Items(Path.Combine(Exchange, "chris.nguyen@example.com", "MsgFolderRoot", "Imported"), "*.eml"));
             File.Delete(pst);
         }
     }
